@@ -1,0 +1,203 @@
+using CE603.HAL;
+using CE60x.Defines;
+using WeifenLuo.WinFormsUI.Docking;
+using SE600_StructsAccess;
+using System;
+using System.Data;
+using System.Text;
+using System.Windows.Forms;
+
+namespace CE603.Plugin
+{
+    public partial class FormCalibrate : DockContent
+    {
+        /// <summary>
+        /// Расчет угла калибровки
+        /// </summary>
+        private void button_Calc_Angle_Click(object sender, EventArgs e)
+        {
+            //Можно расчитывать только в однофазном подключении
+            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.Signal_ph4)
+            {
+                try
+                {
+                    // Both readings are parsed with the current culture. Empty or non-numeric text
+                    // throws and reaches the catch below.
+                    double U05l = Convert.ToDouble(textBox_Mistake_05L.Text);
+                    double U1 = Convert.ToDouble(textBox_Mistake_10.Text);
+                    // Omega is 0.5 when both errors are equal, which gives acos = 60° and a zero
+                    // angle. If U05l − U1 = 10, Omega = 0.45, acos ≈ 63.26° and the angle ≈ 3.26°.
+                    double Omega = 0.5 - (U05l - U1) / 200;
+                    // Math.Acos returns NaN outside [−1, 1], so the difference of the two errors
+                    // must lie between −100 and 300.
+                    if (Math.Abs(Omega) <= 1)
+                    {
+                        double angle = (Math.Acos(Omega) * (180 / Math.PI)) - 60;
+                        // A voltage channel and its paired current channel share one angle box.
+                        // Any other channel leaves all three boxes unchanged.
+                        switch (deviceDriver.gstDeviceParams.measureChannel)
+                        {
+                            //Канал 1
+                            case DeviceMeasureChannel.US:
+                            case DeviceMeasureChannel.ISUM:
+                                textBox_Angle1_UI1.Text = angle.ToString();
+                                break;
+                            //Канал 2
+                            case DeviceMeasureChannel.UR:
+                            case DeviceMeasureChannel.I1:
+                                textBox_Angle1_UI2.Text = angle.ToString();
+                                break;
+                            //Канал 3
+                            case DeviceMeasureChannel.UT:
+                            case DeviceMeasureChannel.I2:
+                                textBox_Angle1_UI3.Text = angle.ToString();
+                                break;
+                        }
+                    }
+                    else
+                        MessageBox.Show("Невозможно провести расчет угла");
+                }
+                catch
+                {
+                    MessageBox.Show("Невозможно провести расчет угла");
+                }
+            }
+            else
+                MessageBox.Show("Должен быть включен однофазный режим измерения");
+        }
+
+        /// <summary>
+        /// Расчет погрешности
+        /// </summary>
+        private void button_Mistake_Start_Click(object sender, EventArgs e)
+        {
+            //Можно расчитывать только в однофазном подключении
+            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.Signal_ph4)
+            {
+                if (comboBox_Mistake_Input.SelectedIndex > -1)
+                {
+                    if (textBox_Mistake_Reduct.Text.Length > 0)
+                    {
+                        if (numericUpDown_Mistake_Time.Value > 0)
+                        {
+                            // The button caption holds the start/stop state, so the toggle depends
+                            // on the exact text "Начать".
+                            if (button_Mistake_Start.Text == "Начать")
+                            {
+                                button_Mistake_Start.Text = "Закончить";
+                                setCalibrateAngle(true);
+                            }
+                            else
+                            {
+                                button_Mistake_Start.Text = "Начать";
+                                setCalibrateAngle(false);
+                            }
+                        }
+                        else
+                            MessageBox.Show("Введите время измерения (>0)");
+                    }
+                    else
+                        MessageBox.Show("Введите постоянную");
+                }
+                else
+                    MessageBox.Show("Выберите вход");
+            }
+            else
+                MessageBox.Show("Должен быть включен однофазный режим измерения");
+        }
+
+        public void ViewMistake(int index, string value)
+        {
+            textBox_Mistake_Value.Text = value;
+        }
+
+        /// <summary>
+        /// Сохранить коэффициенты
+        /// </summary>
+        private void button_Save_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog save_file = new SaveFileDialog { Filter = "(*.ini)|*.ini", FileName = "Coeff" };
+            if (save_file.ShowDialog() == DialogResult.Cancel) return;
+
+            IniFile file_save = new IniFile(save_file.FileName);
+            //Записываем коефициенты
+            for (int i = 1; i <= 65; i++)
+            {
+                // The value is narrowed to a float, and its raw bits are stored as 8 hex digits.
+                // For example, 1.0 becomes 3F800000.
+                byte[] bytes = BitConverter.GetBytes((float)Convert.ToDouble(dataGridView_AllCoef.Rows[i - 1].Cells["Column_Value"].Value));
+                int number = BitConverter.ToInt32(bytes, 0);
+                string hex = number.ToString("X8");
+                file_save.IniWriteValue("Coeff", i.ToString(), hex);
+            }
+        }
+
+        private void button_Open_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog open_file = new OpenFileDialog { Filter = "(*.ini)|*.ini" };
+            if (open_file.ShowDialog() == DialogResult.Cancel) return;
+
+            IniFile file_open = new IniFile(open_file.FileName);
+            //Записываем коэффициенты
+            for (int i = 1; i <= 65; i++)
+            {
+                float float_value;
+                try
+                {
+                    // This reverses the save step by parsing the hex back into the same float
+                    // bits. Byte order cancels out because BitConverter is used both ways.
+                    uint dw = uint.Parse(file_open.IniReadValue("Coeff", i.ToString()), System.Globalization.NumberStyles.AllowHexSpecifier);
+                    byte[] date = BitConverter.GetBytes(dw);
+                    float_value = BitConverter.ToSingle(date, 0);
+                }
+                catch
+                {
+                    // A missing or malformed key loads as 0.0 instead of stopping the whole load.
+                    float_value = 0.0f;
+                }
+                dataGridView_AllCoef.Rows[i - 1].Cells["Column_Value"].Value = Convert.ToDouble(float_value);
+            }
+        }
+
+        #region Запись в прибор
+        private void button_All_Write_Click(object sender, EventArgs e)
+        {
+            //Записываем коэффициенты
+            int index = 0;
+            double value = 0;
+            // The maximum grows by one per coefficient sent, so after the loop it equals the
+            // number of writes.
+            toolStripProgressBar.Value = 0;
+            toolStripProgressBar.Maximum = 0;
+
+            // One grid row is read per data field, so the grid needs at least that many rows.
+            for (int i = 0; i < SE603FramField.ucSizeOfFramData(); i++)
+            {
+                index = i;
+                value = Convert.ToDouble(dataGridView_AllCoef.Rows[i].Cells["Column_Index"].Value);
+                deviceDriver.WriteCalibrate(index, value);
+                toolStripProgressBar.Maximum += 1;
+            }
+        }
+
+        private void button_WriteIsp_Click(object sender, EventArgs e)
+        {
+            //Записываем коэффициенты
+            int index = SE603FramField.FM_ISP();
+            deviceDriver.WriteCalibrateIsp(index, comboBox_Isp.SelectedIndex);
+            deviceDriver.ReadCalibrate(index);
+            deviceDriver.ReadCalibrate(index);
+            toolStripProgressBar.Maximum += 1;
+        }
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,1162 @@
+using System;
+using System.Text;
+using System.Collections;
+using CE603_Plugin.Defines;
+
+namespace CE603_Plugin.Decoder
+{
+    /// <summary>
+    /// Класс для обработки пакетов, полученных от счетчика СЕ603
+    /// </summary>
+    public class DecoderTools
+    {
+        private double[] scaleCoefZ = new double[6] { 1, 1, 1, 1, 1, 1 };
+        public double[] CorrectCoef = new double[40];
+        /// <summary>
+        /// The channel is chosen by the first tag found in str, checked in the order ZMU1..ZMI3.
+        /// The same tag number in another position of the string still matches. An unknown tag
+        /// leaves the scales unchanged.
+        /// </summary>
+        public void InitZCoef(string str, string param)
+        {
+            if (str.IndexOf("ZMU1") > -1)
+            {
+                scaleCoefZ[0] = HexToFloat(param);
+            }
+            else
+                if (str.IndexOf("ZMU2") > -1)
+                {
+                    scaleCoefZ[1] = HexToFloat(param);
+                }
+                else
+                    if (str.IndexOf("ZMU3") > -1)
+                    {
+                        scaleCoefZ[2] = HexToFloat(param);
+                    }
+                    else
+                        if (str.IndexOf("ZMI1") > -1)
+                        {
+                            scaleCoefZ[3] = HexToFloat(param);
+                        }
+                        else
+                            if (str.IndexOf("ZMI2") > -1)
+                            {
+                                scaleCoefZ[4] = HexToFloat(param);
+                            }
+                            else
+                                if (str.IndexOf("ZMI3") > -1)
+                                {
+                                    scaleCoefZ[5] = HexToFloat(param);
+                                }
+
+        }
+        /// <summary>
+        /// Средние значения мгновенных параметров
+        /// </summary>
+        private double[] deviceMeasureMainParam_RectWindow = new double[52];
+        /// <summary>
+        /// Амплитуды гармоник без коррекции
+        /// </summary>
+        public double[,] deviceMeasureHarmonicAmplitudeValue_NotCorrected = new double[6, 40];
+
+        /// <summary>
+        /// Активная мощность гармоник без коррекции
+        /// </summary>
+        private double[,] deviceMeasureHarmonicPowerP_NotCorrected = new double[3, 40];
+
+        /// <summary>
+        /// Комплексная составляющая 
+        /// </summary>
+        private double[,] harmonicComplexComponentValue = new double[24, 40];
+
+        /// <summary>
+        /// Угловая коррекция для U1-I1
+        /// </summary>
+        private double[] CorrectAngle_UI1 = new double[40];
+
+        /// <summary>
+        /// Угловая коррекция для U2-I2
+        /// </summary>
+        private double[] CorrectAngle_UI2 = new double[40];
+
+        /// <summary>
+        /// Угловая коррекция для U3-I3
+        /// </summary>
+        private double[] CorrectAngle_UI3 = new double[40];
+        /// <summary>
+        /// Тип измеряемой энергии (тарифная, накопленная, значение)
+        /// </summary>
+        private int[,] EnergyTypes = new int[35, 5];
+        /// <summary>
+        /// Тарифная энергия
+        /// </summary>
+        public double[,] EnergyArray = new double[8, 4];
+        /// <summary>
+        /// Эталонная энергия
+        /// </summary>
+        public double[] EtalonEnergy = new double[4] { 0, 0, 0, 0 };
+
+        /// <summary>
+        /// Builds EnergyTypes: main-parameter indices 16..51 are laid out as rows of four, and
+        /// column 4 copies column 3. Row 0 is {16,17,18,19,19}, and rows 0..8 are filled. Only rows
+        /// 0..7 are read in InitPartOfTime.
+        /// </summary>
+        public DecoderTools()
+        {
+            // Resets every Z scale to 1, so a channel without a received ZMU/ZMI value is divided
+            // by 1 rather than 0.
+            for (int i = 0; i < 6; i++)
+            {
+                scaleCoefZ[i] = 1;
+            }
+
+            int paramspos = 0;
+            int tetspos = 0;
+            for (int i = 16; i <= 51; i++)
+            {
+                EnergyTypes[tetspos, paramspos] = i;
+                paramspos++;
+                if (paramspos > 3)
+                {
+                    EnergyTypes[tetspos, 4] = EnergyTypes[tetspos, 3];
+                    paramspos = 0;
+                    tetspos++;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The hex text is the IEEE-754 bit pattern of a single-precision float. For example
+        /// "3F800000" gives 1.0. Any parse failure, including null, empty or more than 8 digits,
+        /// silently returns 0.
+        /// </summary>
+        public double HexToFloat(string Value)
+        {
+            float res;
+            try
+            {
+                UInt32 prom = UInt32.Parse(Value, System.Globalization.NumberStyles.AllowHexSpecifier);
+                byte[] _data = (BitConverter.GetBytes(prom));
+                res = BitConverter.ToSingle(_data, 0);
+            }
+            catch
+            {
+                res = 0;
+            }
+            return res;
+        }
+
+     
+        /// <summary>
+        /// Функция для работы с пакетом "INIT"
+        /// </summary>
+        /// <param name="param"></param>
+        /// <param name="ep"></param>
+        /// <returns></returns>
+        public int InitEvent(string param, ref ExchangeParams ep)
+        {
+            // An unparsable parameter leaves _num at −1, which is returned and matches no case.
+            // Code 0 stops waiting for an answer and stops the repeat.
+            int _num = -1;
+            try
+            {
+                _num = Convert.ToInt32(param, 16);
+            }
+            catch
+            {
+            }
+
+            switch (_num)
+            {
+                case 0:
+                    ep.IsWaitAnswer = false;
+                    ep.IsRepeatCommand = false;
+                    break;
+                case 1:
+                    break;
+            }
+            return _num;
+        }
+        /// <summary>
+        /// Функция для обработки информации о коэффициенте безопасности 
+        /// </summary>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        public void InitLimit(string param, ref DeviceParams dp)
+        {
+            // The first three characters are single-hex-digit limits for phases 1..3. Characters
+            // 3..4 are a hex flag byte, where bits 5, 4 and 3 mark overflow of phases 1, 2 and 3.
+            string flags = param.Substring(3, 2);
+            int connections = Convert.ToInt32(flags, 16);
+
+            for (int j = 0; j < 3; j++)
+            {
+                int temp = Convert.ToInt32(param[j] + "", 16);
+                dp.Limit[j] = temp;
+                dp.IsOverflow[j] = ((connections & (1 << (5 - j))) == (1 << (5 - j)));
+            }
+        }
+
+        public void InitLimit_I(string param, ref DeviceParams dp)
+        {
+            string flags = param.Substring(6, 2);
+            // Unlike InitLimit, the flag pair is parsed as decimal, not hex. The same bits 5..3
+            // are then tested.
+            int connections = Convert.ToInt32(flags);
+
+            for (int j = 0; j < 3; j++)
+            {
+                // Here each limit is two hex digits, taken at offsets 0, 2 and 4.
+                int temp = Convert.ToInt32(param.Substring(2 * j, 2), 16);
+                dp.Limit[j] = temp;
+                dp.IsOverflow[j] = ((connections & (1 << (5 - j))) == (1 << (5 - j)));
+            }
+        }
+
+        public void InitLimit_U(string param, ref DeviceParams dp)
+        {
+            for (int j = 0; j < 3; j++)
+            {
+                int temp = Convert.ToInt32(param.Substring(2 * j, 2), 16);
+                dp.Limit_U[j] = temp;
+            }
+        }
+        /// <summary>
+        /// Функция для считывания дескриптора пакета "INI_COMP" , а именно значений количества ограничений по току "countLimitI", "countLimitU", "countLimitIt", "countLimitUt"
+        /// </summary>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        public void InitDescriptorHead(string param, ref DeviceParams dp)
+        {
+            // Each count is two hex digits. The limit lists are recreated here, so this must come
+            // before the INI_ALL packets that add to them.
+            dp.countLimitI = Convert.ToInt32(param.Substring(0, 2), 16);     // колличество ограничений по току
+            dp.countLimitIt = Convert.ToInt32(param.Substring(2, 2), 16);    // колличество граничных значений по току
+            dp.countLimitU = Convert.ToInt32(param.Substring(4, 2), 16);     // колличество ограничений по напряжению
+            dp.countLimitUt = Convert.ToInt32(param.Substring(6, 2), 16);    // колличество граничных значений по напряжению
+
+            dp.limitIndexI = new ArrayList();
+            dp.limitValueI = new ArrayList();
+            dp.limitIndexU = new ArrayList();
+            dp.limitValueU = new ArrayList();
+        }
+
+        /// <summary>
+        /// Функция для обработки пакета "INI_ALL"
+        /// </summary>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        public void InitDescriptor(string param, ref DeviceParams dp)
+        {
+            // Layout: 2 hex digits of index, 8 hex digits of float threshold, 1 digit of type (0 =
+            // current, anything else = voltage) and 1 digit of the temporary flag. The temporary
+            // flag is read but not used.
+            int index = Convert.ToInt32(param.Substring(0, 2), 16); // тип защиты (индекс в описателе)
+            double limit = HexToFloat(param.Substring(2, 8)); // Пороговое значение
+            int TI_UI = Convert.ToInt32(param.Substring(10, 1), 16); // 1 (True) - напряжение , 0 (False) - ток
+            int TI_UI_time = Convert.ToInt32(param.Substring(11, 1), 16); // 1 (True) - Временное , 0 (False) - постоянное ограничение
+            if (TI_UI == 0)
+            {
+                dp.limitIndexI.Add(index);
+                dp.limitValueI.Add(limit);
+                // Only when the current list reaches the declared count does the index of that
+                // last current limit become the device modification. Extra packets beyond the
+                // count leave it unchanged.
+                if (dp.limitIndexI.Count == dp.countLimitI)
+                {
+                    dp.deviceModification = (byte)index;
+                }
+            }
+            else
+            {
+                dp.limitIndexU.Add(index);
+                dp.limitValueU.Add(limit);
+            }
+        }
+
+        /// <summary>
+        /// Функция для обработки пакета "VERSION"
+        /// </summary>
+        /// <param name="index"></param>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        public void InitVersion(string index, string param, ref DeviceParams dp)
+        {
+            dp.firmwareVersion = HexToFloat(param);
+        }
+
+        public double InitCalib(int index, string param)
+        {
+            double temp = HexToFloat(param);
+            return temp;
+        }
+        /// <summary>
+        /// Функция для обработки пакета "TEST_PART_OF_TIME"
+        /// </summary>
+        /// <param name="index"></param>
+        /// <param name="param"></param>
+        /// <param name="dwm"></param>
+        /// <param name="dp"></param>
+        public void InitPartOfTime(byte index, string param, DeviceWorkMode dwm, ref DeviceParams dp, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            // The index is 1-based. Index 0 underflows to −1 and throws.
+            double partTime = HexToFloat(param);
+
+            // Расчёт эталонной энергии
+            dp.mistakeParam[index - 1].PartOfTime = partTime;
+
+            if (dwm == DeviceWorkMode.Tariff_Energy_Metrology) // Режим электрической энергии
+            {
+                int coef = 3;
+                double active = dmr.daDeviceMeasureMainParam[(int)dp.mistakeParam[index - 1].MeasurePower];
+                // Reference energy increment is |P| / (3600 · f · window / 3) × part of time. In
+                // this mode the divisor is a third of the metrology one.
+                double enrgVar = Math.Abs((active) / (3600 * dp.calibrateFreq * dp.windowInSecond / coef));
+                EtalonEnergy[index - 1] += (enrgVar * dp.mistakeParam[index - 1].PartOfTime);
+            }
+            else if (dwm == DeviceWorkMode.Metrology) // Режим метрологии
+            {
+                int coef = 1;
+                for (int i = 0; i < 8; i++)
+                {
+                    // In a four-wire connection, energy types 20..23 and 32..35 are skipped. For
+                    // activePhaseIndex 4, types 32..35 are also skipped. Skipped rows keep their
+                    // previous accumulated value.
+                    if (((dp.connectionType == CE60x.Defines.ConnectionType.FourWyre) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35) || (EnergyTypes[i, dp.activePhaseIndex] == 20) || (EnergyTypes[i, dp.activePhaseIndex] == 21) || (EnergyTypes[i, dp.activePhaseIndex] == 22) || (EnergyTypes[i, dp.activePhaseIndex] == 23)))) continue;
+                    if (((dp.activePhaseIndex == 4) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35)))) continue;
+                    double valueVar = Math.Abs((dmr.daDeviceMeasureMainParam[EnergyTypes[i, dp.activePhaseIndex]]) / (3600 * dp.windowInSecond * dp.calibrateFreq / coef));
+                    EnergyArray[i, index - 1] += valueVar * dp.mistakeParam[index - 1].PartOfTime;
+                }
+                // Shares this instance's array with DeviceParams, so later accumulation is visible
+                // there too.
+                dp.energyArray = EnergyArray;
+            }
+            else if (dwm == DeviceWorkMode.Dosing_Energy_Metrology) // Режим дозированной энергии
+            {
+                dp.dosingEnergyValue = partTime;
+                dp.dosingE = Math.Abs(dmr.daDeviceMeasureMainParam[(int)dp.dosingEnergyMeasureComponent]);
+            }
+        }
+
+        /// <summary>
+        /// Функция для обработки пакета "TEST_TIME_COUNT"
+        /// </summary>
+        /// <param name="index"></param>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        /// <returns></returns>
+        public bool InitErrorTimeCount(byte index, string param, ref DeviceParams dp)
+        {
+            bool res = false;
+            // A non-hex parameter throws here, unlike InitImpulsCount, which catches the same
+            // error.
+            int count = Convert.ToInt32(param, 16);
+            dp.mistakeParam[index - 1].EndTimeCount = count;
+            dp.mistakeParam[index - 1].IsErrorTimeExist = true;
+            res = true;
+
+            return res;
+        }
+        /// <summary>
+        /// Функция для обработки пакета "TEST_ERROR"
+        /// </summary>
+        /// <param name="index"></param>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        /// <returns></returns>
+        public bool InitImpulsCount(byte index, string param, ref DeviceParams dp)
+        {
+            bool res = false;
+            int count;
+            try
+            {
+                count = Convert.ToInt32(param, 16);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            dp.mistakeParam[index - 1].ImpulsCount = count;
+
+            // The error is produced only when reference energy has accumulated and the meter
+            // constant is non-zero. The reference energy is reset afterwards in every case, so
+            // each result covers exactly one period.
+            if (EtalonEnergy[index - 1] != 0 && dp.mistakeParam[index - 1].MetterReduct != 0)
+            {
+                if (dp.mistakeParam[index - 1].ImpulsCount != 0)
+                {
+                    // Meter energy = pulses / constant × 1000. For example, 500 pulses at 1000 per
+                    // unit gives 500. With a reference of 490, the error is 100·10/490 ≈ 2.041%.
+                    double EnergyInMetter = (double)((double)dp.mistakeParam[index - 1].ImpulsCount / (double)dp.mistakeParam[index - 1].MetterReduct) * 1000;
+                    double mistake = 100 * (EnergyInMetter - EtalonEnergy[index - 1]) / EtalonEnergy[index - 1]; // перевод в проценты и расчитывание погрешноти
+                    dp.mistakeParam[index - 1].MetterMistake = mistake;
+                    // Decimals shrink as the error grows: 3 below 10%, 2 below 100%, otherwise 1.
+                    byte i = 1;
+                    if (Math.Abs(mistake) < 10)
+                        i = 3;
+                    else if (Math.Abs(mistake) < 100)
+                        i = 2;
+                    dp.mistakeParam[index - 1].MistakeString = mistake.ToString("F" + i.ToString());
+                    dp.mistakeParam[index - 1].IsMistakeExist = true;
+                    res = true;
+                }
+                else
+                {
+                    // Zero pulses against a non-zero reference is reported as an error of 0 with a
+                    // text marker rather than −100%.
+                    dp.mistakeParam[index - 1].MetterMistake = 0;
+                    dp.mistakeParam[index - 1].MistakeString = "Нет имп.";
+                    dp.mistakeParam[index - 1].IsMistakeExist = true;
+                    res = true;
+                }
+            }
+
+            EtalonEnergy[index - 1] = 0;
+
+            return res;
+        }
+
+        /// <summary>
+        /// Функция для обработки комплексных составляющих гармоник
+        /// </summary>
+        /// <param name="param"></param>
+        /// <param name="dp"></param>
+        /// <param name="dmr"></param>
+        public void InitHarmonic(string param, ref DeviceParams dp, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            // The packet must hold exactly 40 harmonics × 84 characters = 3360. Any other length
+            // is ignored, and every harmonic array keeps the values from the previous packet.
+            if (param.Length == 3360)
+            {
+                double Angle1 = 0;
+                double freq;
+
+                Angle1 = dmr.daDeviceMeasureMainParam[0];
+                freq = dp.calibrateFreq;
+                double tmp;
+                // tmp is a per-harmonic phase step derived from main parameter 0 and the
+                // calibration frequency. It feeds CorrectCoef below. If either the frequency or
+                // parameter 0 is zero, the result is infinite or zero.
+                tmp = Math.PI * Angle1 / (freq * Math.Pow(10, 6) * 32.768 * 9.0 / 2.0 / 210.0);
+                // Only the first harmonic uses the U1I1 tangents. Harmonics 2..40 all share the
+                // UnIn tangents. CalcVectorAngle multiplies the correction by the harmonic number.
+                CorrectAngle_UI1[0] = Math.Atan(dp.calibrateTgU1I1[0]);
+                CorrectAngle_UI2[0] = Math.Atan(dp.calibrateTgU1I1[1]);
+                CorrectAngle_UI3[0] = Math.Atan(dp.calibrateTgU1I1[2]);
+                double temp1 = Math.Atan(dp.calibrateTgUnIn[0]);
+                double temp2 = Math.Atan(dp.calibrateTgUnIn[1]);
+                double temp3 = Math.Atan(dp.calibrateTgUnIn[2]);
+                for (int i = 1; i < 40; i++)
+                {
+                    CorrectAngle_UI1[i] = temp1;
+                    CorrectAngle_UI2[i] = temp2;
+                    CorrectAngle_UI3[i] = temp3;
+                }
+
+                // Slots 40..43 are reset here because the loop below adds the Q of every harmonic
+                // into them: phases 1..3 and their total.
+                dmr.daDeviceMeasureMainParam[40] = 0;
+                dmr.daDeviceMeasureMainParam[41] = 0;
+                dmr.daDeviceMeasureMainParam[42] = 0;
+                dmr.daDeviceMeasureMainParam[43] = 0;
+
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    for (int sumsumm = 0; sumsumm < 12; sumsumm++)
+                    {
+                        // Each harmonic occupies 84 hex characters: 12 fields of 7 hex digits.
+                        // Appending "0" turns each field into an 8-digit word, so it is read as a
+                        // signed Int32 scaled by 16. For example "1234567" becomes 0x12345670.
+                        string hexValue = param.Substring(7 * sumsumm + 84 * psumm, 7) + "0";
+                        int temp = (Convert.ToInt32(hexValue, 16));
+                        // Fields come in Re/Im pairs, so sumsumm >> 1 selects the channel 0..5
+                        // whose Z scale divides both parts of that pair.
+                        int b = (sumsumm >> 1);
+                        harmonicComplexComponentValue[sumsumm, psumm] = (double)temp / scaleCoefZ[b];
+                    }
+                    // Rows 12..17 and 18..23 hold the differences between pairs of the first three
+                    // channels' complex parts, in both orders. Rows 18..23 are read later by
+                    // InitMeasureParam for the line-voltage magnitudes, so that method depends on
+                    // this packet having been processed.
+                    harmonicComplexComponentValue[12, psumm] = harmonicComplexComponentValue[2, psumm] - harmonicComplexComponentValue[0, psumm];
+                    harmonicComplexComponentValue[13, psumm] = (harmonicComplexComponentValue[3, psumm] - harmonicComplexComponentValue[1, psumm]);
+                    harmonicComplexComponentValue[14, psumm] = (harmonicComplexComponentValue[4, psumm] - harmonicComplexComponentValue[2, psumm]);
+                    harmonicComplexComponentValue[15, psumm] = (harmonicComplexComponentValue[5, psumm] - harmonicComplexComponentValue[3, psumm]);
+                    harmonicComplexComponentValue[16, psumm] = harmonicComplexComponentValue[0, psumm] - harmonicComplexComponentValue[4, psumm];
+                    harmonicComplexComponentValue[17, psumm] = (harmonicComplexComponentValue[1, psumm] - harmonicComplexComponentValue[5, psumm]);
+                    harmonicComplexComponentValue[18, psumm] = (harmonicComplexComponentValue[0, psumm] - harmonicComplexComponentValue[2, psumm]);
+                    harmonicComplexComponentValue[19, psumm] = (harmonicComplexComponentValue[1, psumm] - harmonicComplexComponentValue[3, psumm]);
+                    harmonicComplexComponentValue[20, psumm] = (harmonicComplexComponentValue[2, psumm] - harmonicComplexComponentValue[4, psumm]);
+                    harmonicComplexComponentValue[21, psumm] = (harmonicComplexComponentValue[3, psumm] - harmonicComplexComponentValue[5, psumm]);
+                    harmonicComplexComponentValue[22, psumm] = (harmonicComplexComponentValue[4, psumm] - harmonicComplexComponentValue[0, psumm]);
+                    harmonicComplexComponentValue[23, psumm] = (harmonicComplexComponentValue[5, psumm] - harmonicComplexComponentValue[1, psumm]);
+
+                    if (tmp == 0)
+                        CorrectCoef[psumm] = 1;
+                    else
+                    {
+                        // Correction is |64·sin(k·tmp) / sin(64·k·tmp)|^5, with k = harmonic
+                        // number (psumm+1). When tmp is 0 the coefficient is set to 1 directly,
+                        // because the formula would give 0/0.
+                        CorrectCoef[psumm] = Math.Pow(Math.Abs(64 * Math.Sin(tmp * (psumm + 1)) / (Math.Sin(64 * tmp * (psumm + 1)))), 5);
+                    }
+
+                    for (int Sx = 0; Sx < 6; Sx++)
+                    {
+                        double DAC_Re = harmonicComplexComponentValue[2 * Sx, psumm];
+                        double DAC_Im = harmonicComplexComponentValue[2 * Sx + 1, psumm];
+                        double AmplitudeValue = Math.Sqrt(Math.Pow(DAC_Re, 2) + Math.Pow(DAC_Im, 2));
+                        deviceMeasureHarmonicAmplitudeValue_NotCorrected[Sx, psumm] = AmplitudeValue;
+                        dmr.daaDeviceMeasureHarmonicAmplitudeValue[Sx, psumm] = CorrectCoef[psumm] * AmplitudeValue;
+                    }
+
+                    for (int sumsumm = 0; sumsumm < 12; sumsumm++)
+                    {
+                        double DAC_Re = harmonicComplexComponentValue[2 * sumsumm, psumm];
+                        double DAC_Im = harmonicComplexComponentValue[2 * sumsumm + 1, psumm];
+                        // The loop runs over 12 vector-angle components but reads rows 2·sumsumm
+                        // and 2·sumsumm+1, so it needs rows up to 23. These are the difference
+                        // rows filled just above, so the fill must come before this loop.
+                        double VectorAngle = CalcVectorAngle((CE60x.Defines.DeviceVectorAngleComponent)sumsumm, DAC_Re, DAC_Im, psumm);
+                        dmr.daaDeviceMeasureHarmonicVectorAngleValue[sumsumm, psumm] = VectorAngle;
+                    }
+
+                    // Angles between vectors are always normalised into [0, 2π) by CalcAngle, so
+                    // their order in each pair (first minus second) sets the sign of sin used for
+                    // Q below.
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_U2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_U3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_U1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_UL23, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_UL31, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_UL12, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_UL32, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_UL21, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_UL13, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm]);
+
+                    // Amplitude row indices are taken from these enum values. Voltage rows are
+                    // 0..2 and current rows are 3..5, whatever the member names suggest.
+                    CE60x.Defines.DeviceMeasureChannel[] U_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U2 };
+                    CE60x.Defines.DeviceMeasureChannel[] I_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise };
+                    CE60x.Defines.DeviceAngleComponent[] ANG_CHAN = new CE60x.Defines.DeviceAngleComponent[3] { CE60x.Defines.DeviceAngleComponent.U1_I1, CE60x.Defines.DeviceAngleComponent.U2_I2, CE60x.Defines.DeviceAngleComponent.U3_I3 };
+                    double[] sumPow = new double[3];
+                    for (int ip = 0; ip < 3; ip++)
+                    {
+                        double tempPr = dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)U_CHAN[ip], psumm] * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)I_CHAN[ip], psumm];
+                        // The uncorrected product is kept separately so that Correct_P can later
+                        // swap the uncorrected harmonic sum for the corrected one.
+                        double tempPr_ = deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)U_CHAN[ip], psumm] * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)I_CHAN[ip], psumm];
+                        double sin = Math.Sin(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[ip], psumm]);
+                        double cos = Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[ip], psumm]);
+                        dmr.daaDeviceMeasureHarmonicPowerP[ip, psumm] = tempPr * cos / 2;
+                        deviceMeasureHarmonicPowerP_NotCorrected[ip, psumm] = tempPr_ * cos / 2;
+                        dmr.daaDeviceMeasureHarmonicPowerQ[ip, psumm] = tempPr * sin / 2;
+                        sumPow[ip] = dmr.daaDeviceMeasureHarmonicPowerQ[ip, psumm];
+                    }
+                    dmr.daDeviceMeasureMainParam[40] += sumPow[0];
+                    dmr.daDeviceMeasureMainParam[41] += sumPow[1];
+                    dmr.daDeviceMeasureMainParam[42] += sumPow[2];
+                    dmr.daDeviceMeasureMainParam[43] += (sumPow[0] + sumPow[1] + sumPow[2]);
+                }
+            }
+        }
+        /// <summary>
+        /// Функция расчёта векторного угла
+        /// </summary>
+        /// <param name="dvac"></param>
+        /// <param name="hRe"></param>
+        /// <param name="hIm"></param>
+        /// <param name="hNum"></param>
+        /// <returns></returns>
+        private double CalcVectorAngle(CE60x.Defines.DeviceVectorAngleComponent dvac, double hRe, double hIm, int hNum)
+        {
+            // When Re is 0 the angle is set to π/2 whatever the sign of Im, so a purely
+            // negative-imaginary vector also gets π/2.
+            double tmpAngle = 0;
+            if (hRe == 0)
+            {
+                tmpAngle = Math.PI / 2;
+            }
+            else
+            {
+                tmpAngle = Math.Atan(hIm / hRe);
+            }
+
+            // Atan only covers (−π/2, π/2). Adding π for a negative Re moves the angle into the
+            // correct half-plane, for example Re=−1, Im=0 gives π.
+            if (hRe < 0)
+            {
+                tmpAngle += Math.PI;
+            }
+
+            // Only the current vectors are rotated. The angle correction grows with the harmonic
+            // number, for example the 3rd harmonic gets 3·atan(tg).
+            if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I1)
+                tmpAngle += (hNum + 1) * CorrectAngle_UI1[hNum];
+            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I2)
+                tmpAngle += (hNum + 1) * CorrectAngle_UI2[hNum];
+            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I3)
+                tmpAngle += (hNum + 1) * CorrectAngle_UI3[hNum];
+            // Only one 2π is added, so an angle below −2π or above 2π after correction stays
+            // outside [0, 2π).
+            if (tmpAngle < 0)
+            {
+                tmpAngle += 2 * Math.PI;
+            }
+            return tmpAngle;
+        }
+        /// <summary>
+        /// Угол между векторами
+        /// </summary>
+        /// <param name="vector1"></param>
+        /// <param name="vector2"></param>
+        /// <returns></returns>
+        private double CalcAngle(double vector1, double vector2)
+        {
+            double tmpAngle = 0;
+
+            tmpAngle = vector1 - vector2;
+
+            // The difference of two angles in [0, 2π) lies in (−2π, 2π). Adding 2π once maps it to
+            // [0, 2π).
+            if (tmpAngle < 0)
+            {
+                tmpAngle += 2 * Math.PI;
+            }
+            return tmpAngle;
+        }
+        /// <summary>
+        /// Функция для обработки средних значений интегральных параметров
+        /// </summary>
+        /// <param name="dmp"></param>
+        /// <param name="param"></param>
+        /// <param name="conType"></param>
+        /// <param name="dmr"></param>
+        public void InitMeasureParam(ref CorrectionParam corParam, CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, string param, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double value = HexToFloat(param); //исходное значение
+            // The value is always stored, even when correction is off. Each group is corrected
+            // only when both the global flag and its own flag are set.
+            if (corParam.correct_AllParam)
+            {
+                switch (dmp)
+                {
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U1:
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U2:
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U3:
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I1:
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I2:
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I3:
+                        if (corParam.correct_UrmsIrms)
+                            value = Correct_U_I(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle1_U1_U2:
+                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle2_U2_U3:
+                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle3_U3_U1:
+                        if (corParam.correct_Ul)
+                            value = Correct_UL(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle1_UI:
+                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle2_UI:
+                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle3_UI:
+                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle1_I1_I2:
+                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle2_I2_I3:
+                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle3_I3_I1:
+                        if (corParam.correct_UmIm)
+                            value = Correct_UIM(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase1:
+                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase2:
+                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase3:
+                        if (corParam.correct_P)
+                            value = Correct_P(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1:
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2:
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3:
+                        if (corParam.correct_Qpv)
+                            value = Correct_QPV(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1:
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2:
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3:
+                        if (corParam.correct_Qd)
+                            value = Correct_QD(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1:
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2:
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3:
+                        if (corParam.correct_Qdint)
+                            value = Correct_QDINT(conType, dmp, value, ref dmr);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.Common_Q_DRM_Phase:
+                    case CE60x.Defines.DeviceMeasureParam.Common_Q_MIX_Phase:
+                        if (corParam.correct_Qnt)
+                            value = Correct_QNT(conType, dmp, value, ref dmr);
+                        break;
+                }
+            }
+
+            dmr.daDeviceMeasureMainParam[(int)dmp] = value;
+            // In_U_Full is taken as the last parameter in the packet, so totals and derived values
+            // are computed only after all phase values have arrived.
+            if (dmp == CE60x.Defines.DeviceMeasureParam.In_U_Full) /// Значит следующим пакетом пришли остальные средние значения
+            {
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dEdt_MIX_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3];
+                // Slot 35 is the sum of slots 32..34, following the same pattern as the named
+                // totals above.
+                dmr.daDeviceMeasureMainParam[35] = dmr.daDeviceMeasureMainParam[32] + dmr.daDeviceMeasureMainParam[33] + dmr.daDeviceMeasureMainParam[34];
+
+                dmr.daDeviceMeasureMainParam[48] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U1] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I1];
+                dmr.daDeviceMeasureMainParam[49] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U2] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I2];
+                dmr.daDeviceMeasureMainParam[50] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U3] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I3];
+                dmr.daDeviceMeasureMainParam[51] = dmr.daDeviceMeasureMainParam[48] + dmr.daDeviceMeasureMainParam[49] + dmr.daDeviceMeasureMainParam[50];
+                for (int i = 0; i < 3; i++)
+                {
+                    double temp1 = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 16], 2);
+                    double temp2 = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 48], 2);
+                    double above = temp2 - temp1;
+                    if (above > 0)
+                    {
+                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(temp2 - temp1);
+                    }
+                    else
+                    {
+                        dmr.daDeviceMeasureMainParam[i + 24] = 0;
+                    }
+
+                    // The sign of slot 24+i follows slot 28+i, so the magnitude computed above
+                    // keeps the direction given by that slot.
+                    if (dmr.daDeviceMeasureMainParam[i + 28] >= 0)
+                    {
+                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Abs(dmr.daDeviceMeasureMainParam[i + 24]);
+                    }
+                    else
+                    {
+                        dmr.daDeviceMeasureMainParam[i + 24] = -Math.Abs(dmr.daDeviceMeasureMainParam[i + 24]);
+                    }
+                }
+                dmr.daDeviceMeasureMainParam[27] = dmr.daDeviceMeasureMainParam[24] + dmr.daDeviceMeasureMainParam[25] + dmr.daDeviceMeasureMainParam[26];
+                // First-harmonic amplitudes of channels 0 and 1 and the line magnitudes from rows
+                // 18..23 are divided by √2 to give RMS. These values come from the last harmonic
+                // packet.
+                double u1 = (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[0, 0] / (Math.Sqrt(2));
+                double u2 = (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[1, 0] / (double)(Math.Sqrt(2));
+                double reA = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[18, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[19, 0], 2)) / (double)(Math.Sqrt(2));
+                double reB = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[20, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[21, 0], 2)) / (double)(Math.Sqrt(2));
+                double reC = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[22, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[23, 0], 2)) / (double)(Math.Sqrt(2));
+                double u0 = 0;
+                double delta = 99999999999;
+                double uv = 0;
+                // With reA zero the intermediate terms are set to zero instead of being divided by
+                // zero.
+                if (reA != 0)
+                {
+                    u0 = (Math.Pow((double)u2, 2) - Math.Pow((double)u1, 2)) / (double)(reA);
+                    uv = (Math.Pow((double)reB, 2) - Math.Pow((double)reC, 2)) / (double)(reA);
+                }
+                else
+                {
+                    u0 = 0;
+                    uv = 0;
+                }
+                delta = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.DeltaU] = Math.Sqrt(Math.Pow((double)(uv - 3 * u0), 2) + Math.Pow(Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(reA + uv, 2)) - 3 * Math.Sqrt(4 * Math.Pow((double)u2, 2) - Math.Pow(reA + u0, 2)), 2)) / (double)6;
+                double UcpP = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.Ucp] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA + Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow((uv + reA), 2))), 2) + Math.Pow((double)uv, (double)2)) / 12);
+                double UcpN = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.UcpN] = Math.Sqrt((Math.Pow((double)(Math.Sqrt(3) * reA - Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(uv + reA, 2))), 2) + Math.Pow((double)uv, 2.0)) / 12);
+                // Both ratios divide by UcpP. A zero UcpP gives infinity or NaN. A negative
+                // argument to the inner square roots also gives NaN, which then propagates.
+                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.U1_U2_UCPN] = 100 * UcpN / UcpP;
+                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.K2_U1_U2] = 100 * Math.Sqrt(3) * delta / UcpP;
+            }
+
+        }
+
+        /// <summary>
+        /// Ф-ии корректировки интегральных параметров
+        /// </summary>
+        /// <param name="conType"></param>
+        /// <param name="dmp"></param>
+        /// <param name="value"></param>
+        /// <param name="dmr"></param>
+        /// <returns></returns>
+        private double Correct_U_I(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double correctedValue = 0;
+            // In a three-wire connection, I2 is rebuilt from channels 3 and 5 and their mutual
+            // angle, because it is not measured directly.
+            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_RMS_I2))
+            {
+                double dAngle = 0, deltaAngle = 0;
+                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.U3;
+                CE60x.Defines.DeviceMeasureChannel channelI3 = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
+                CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.I3_I1;
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    // RMS correction: each harmonic adds A²·(K² − 1)/2 to the squared RMS. With
+                    // K=1 the term is zero, so the value is unchanged.
+                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                    deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                }
+
+                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle + deltaAngle - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
+            }
+            else
+            {
+                double dAngle = 0;
+                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                switch (dmp)
+                {
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U1:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U2:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.U1;
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U3:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.U2;
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I1:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.U3;
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I2:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic;
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I3:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
+                        break;
+                }
+
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                }
+
+                // A negative sum under the root gives NaN.
+                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle);
+            }
+
+            return correctedValue;
+        }
+
+        private double Correct_UL(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double correctedValue = 0;
+
+            CE60x.Defines.DeviceMeasureChannel channelI1 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+            CE60x.Defines.DeviceMeasureChannel channelI2 = CE60x.Defines.DeviceMeasureChannel.U1;
+            CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.U1_U2;
+            switch (dmp)
+            {
+                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle1_U1_U2:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.U1;
+                    angle = CE60x.Defines.DeviceAngleComponent.U1_U2;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle2_U2_U3:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.U1;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.U2;
+                    angle = CE60x.Defines.DeviceAngleComponent.U2_U3;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle3_U3_U1:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.U2;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                    angle = CE60x.Defines.DeviceAngleComponent.U3_U1;
+                    break;
+            }
+            double dAngle = 0, deltaAngle = 0;
+            for (int psumm = 0; psumm < 40; psumm++)
+            {
+                dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI1, psumm], 2.0) * (Math.Pow(CorrectCoef[psumm], 2) - 1.0) / 2;
+                deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI2, psumm], 2.0) * (Math.Pow(CorrectCoef[psumm], 2.0) - 1.0) / 2;
+            }
+
+            // The line-voltage correction adds the cross term between the two phase channels, with
+            // the sign opposite to the three-wire I2 case above.
+            correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle + deltaAngle + 2 * Calculate_P(ref dmr, channelI1, channelI2, angle) - 2 * Calculate_Pk(ref dmr, channelI1, channelI2, angle));
+            return correctedValue;
+        }
+
+        private double Correct_UIM(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double correctedValue = 0;
+            CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+            switch (dmp)
+            {
+                case CE60x.Defines.DeviceMeasureParam.DeviceAngle1_UI:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.DeviceAngle2_UI:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.U1;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.DeviceAngle3_UI:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.U2;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle1_I1_I2:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.U3;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle2_I2_I3:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic;
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle3_I3_I1:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
+                    break;
+            }
+
+            double A = 0, B = 0;
+            for (int psumm = 0; psumm < 40; psumm++)
+            {
+                // Replaces the sum of uncorrected harmonic amplitudes with the corrected sum. Both
+                // are scaled by 1/(√2·1.11111).
+                A += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm] / (Math.Sqrt(2) * 1.11111);
+                B += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm] / (Math.Sqrt(2) * 1.11111);
+            }
+            correctedValue = value - B + A;
+            return correctedValue;
+        }
+
+        private double Correct_P(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double correctedValue = 0;
+            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_P_Phase2))
+            {
+                // Three-wire phase 2 power is built from the U2–I1 and U2–I3 cross terms, with the
+                // uncorrected sum replaced by the corrected one.
+                correctedValue = value + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+            }
+            else
+            {
+                double dAngle = 0, deltaAngle = 0;
+                // hNum is the position of the phase after In_P_Phase1, so the three phase members
+                // must stay consecutive in the enum.
+                int hNum = dmp - CE60x.Defines.DeviceMeasureParam.In_P_Phase1;
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    dAngle += (double)dmr.daaDeviceMeasureHarmonicPowerP[hNum, psumm];
+                    deltaAngle += deviceMeasureHarmonicPowerP_NotCorrected[hNum, psumm];
+                }
+                correctedValue = value - deltaAngle + dAngle;
+            }
+
+            return correctedValue;
+        }
+
+        private double Correct_QPV(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double retVal = 0;
+            // Reactive corrections combine cross-phase active terms scaled by 1/√3. Each adds the
+            // corrected-minus-uncorrected difference.
+            double devide = 1 / Math.Sqrt(3);
+
+            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2))
+            {
+                retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) + Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3));
+            }
+            else
+            {
+                switch (dmp)
+                {
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1));
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U3_I2) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U3_I2) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U1_I2) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U1_I2));
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3));
+                        break;
+                }
+            }
+            return value + retVal;
+        }
+
+        private double Correct_QD(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double retVal = 0;
+
+            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2))
+            {
+                retVal = Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+            }
+            else
+            {
+                switch (dmp)
+                {
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3);
+                        break;
+                }
+            }
+            return value + retVal;
+        }
+
+        private double Correct_QDINT(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double retVal = 0;
+
+            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2))
+            {
+
+                retVal = Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+            }
+            else
+            {
+                switch (dmp)
+                {
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2);
+                        break;
+                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3);
+                        break;
+                }
+            }
+            return value + retVal;
+        }
+
+        private double Correct_QNT(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
+        {
+            double retVal = 0;
+
+            switch (dmp)
+            {
+                case CE60x.Defines.DeviceMeasureParam.Common_Q_DRM_Phase:
+                    // The common reactive corrections scale a single cross term by √3, in the
+                    // opposite sign order for each member.
+                    retVal = Math.Sqrt(3) * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3));
+
+                    break;
+                case CE60x.Defines.DeviceMeasureParam.Common_Q_MIX_Phase:
+                    retVal = Math.Sqrt(3) * (Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1));
+                    break;
+            }
+            return value + retVal;
+        }
+
+        /// <summary>
+        /// Uncorrected Σ Uk·Ik·cos(φk)/2 over all 40 harmonics. Calculate_Pk is the same sum with
+        /// the corrected amplitudes, so Pk − P is the correction delta.
+        /// </summary>
+        private double Calculate_P(ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
+        {
+            double retVal = 0;
+            for (int psumm = 0; psumm < 40; psumm++)
+            {
+                retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
+                               * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
+                               * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm]);
+            }
+            retVal = retVal / 2;
+            return retVal;
+        }
+        private double Calculate_Pk(ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
+        {
+            double retVal = 0;
+            for (int psumm = 0; psumm < 40; psumm++)
+            {
+                retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
+                               * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
+                               * (double)Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm]);
+            }
+            retVal = retVal / 2;
+            return retVal;
+        }
+
+        /// <summary>
+        /// The integral form divides harmonic k by k and shifts by π/2. The other form shifts
+        /// harmonic k by k·π/2. The angle itself still comes from the corrected angle table.
+        /// </summary>
+        private double Calculate_QD(bool integral, ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
+        {
+            double retVal = 0;
+            if (integral)
+            {
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
+                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - Math.PI / 2) / (2 * (psumm + 1));
+                }
+            }
+            else
+            {
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
+                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - (psumm + 1) * Math.PI / 2) / 2;
+                }
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Mirror of Calculate_QD using corrected amplitudes. The difference QDk − QD is the
+        /// correction applied.
+        /// </summary>
+        private double Calculate_QDk(bool integral, ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
+        {
+            double retVal = 0;
+            if (integral)
+            {
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
+                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - Math.PI / 2) / (2 * (psumm + 1));
+                }
+            }
+            else
+            {
+                for (int psumm = 0; psumm < 40; psumm++)
+                {
+                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
+                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - (psumm + 1) * Math.PI / 2) / 2;
+                }
+            }
+            return retVal;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace CE60x.Defines
+{
+	/// <summary>
+	/// Averaging method applied to measured parameters.
+	/// </summary>
+	public enum ParamAveragingMode
+	{
+		averaging_Mean,
+		averaging_RMS,
+	}
+}
