@@ -160,8 +160,8 @@ namespace CE603.HAL
                     // id_FMeasParam is checked in every mode. The loop index doubles as the
                     // DeviceMeasureParam value, so the order of entries in each prefix array must
                     // match that enum.
-                    if ((geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Normal) ||
-                        (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Energy))
+                    if ((geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureEnergy) ||
+                        (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_DosingEnergy))
                     {
                         for (int i = 0; i < Prefix.id_RMeasParam.Length; i++)
                         {
@@ -198,43 +198,43 @@ namespace CE603.HAL
             }
             if (allOk == false)
             {
-                if (RxString.IndexOf(Prefix.id_EVNT) > -1)
+                if (RxString.IndexOf(Prefix.id_EVENT) > -1)
                 {
                     // The event is raised whether or not an exchange is running.
                     gstDeviceParams.lastEvent = gclDecoderTools.InitEvent(ExstractParam(RxString), ref gstExchangeParams);
-                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistEvent);
+                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewEvent);
                 }
                 else
-                    if (RxString.IndexOf(Prefix.id_FRQ0) > -1)
+                    if (RxString.IndexOf(Prefix.id_F0_FREQ) > -1)
                     {
                         gstDeviceParams.Frequency_F0 = gclDecoderTools.HexToFloat(ExstractParam(RxString));
                     }
                 else
-                            if (RxString.IndexOf(Prefix.id_PIDX) > -1)
+                            if (RxString.IndexOf(Prefix.id_F0_INDEX) > -1)
                             {
                                 gstDeviceParams.ParamIndex_F0 = Convert.ToInt64(ExstractParam(RxString), 16);
                             }
                 else
-                                if (RxString.IndexOf(Prefix.id_TRF0) > -1)
+                                if (RxString.IndexOf(Prefix.id_F0_REDUCT) > -1)
                                 {
                                     gstDeviceParams.Reduct_F0 = gclDecoderTools.HexToFloat(ExstractParam(RxString));
                                 }
                 else
-                                    if (RxString.IndexOf(Prefix.id_LIMT) > -1)
+                                    if (RxString.IndexOf(Prefix.id_LIMIT) > -1)
                                     {
                                         gclDecoderTools.InitLimit(ExstractParam(RxString), ref gstDeviceParams);
-                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ChangeParam);
+                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewLimit);
                                     }
-                                    else if (RxString.IndexOf(Prefix.id_STLI) > -1)
+                                    else if (RxString.IndexOf(Prefix.id_LIMIT_I) > -1)
                                     {
                                         gclDecoderTools.InitLimit_I(ExstractParam(RxString), ref gstDeviceParams);
-                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ChangeParam);
+                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewLimit);
                                     }
-                                    else if (RxString.IndexOf(Prefix.id_STLU) > -1)
+                                    else if (RxString.IndexOf(Prefix.id_LIMIT_U) > -1)
                                     {
                                         gclDecoderTools.InitLimit_U(ExstractParam(RxString), ref gstDeviceParams);
                                     }
-                                    else if (RxString.IndexOf(Prefix.id_COEF) > -1)
+                                    else if (RxString.IndexOf(Prefix.id_CALIB) > -1)
                                     {
                                         // A COEF reply does not carry its index, so the index is
                                         // taken from the last sent command, which is the CR
@@ -250,7 +250,7 @@ namespace CE603.HAL
                                         // duplicates. Nothing here ever clears it.
                                         gvaCalibCoefArray.Add(cs);
 
-                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistCalibrate);
+                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewCalib);
 
                                         if (index == SE603FramField.FM_WINDOWS_IN_SECOND())
                                         {
@@ -289,43 +289,43 @@ namespace CE603.HAL
                                          }
                                     }
                                     else
-                                        if (RxString.IndexOf(Prefix.id_DSLH) > -1)
+                                        if (RxString.IndexOf(Prefix.id_DESCRIPTOR_HEAD) > -1)
                                         {
                                             gclDecoderTools.InitDescriptorHead(ExstractParam(RxString), ref gstDeviceParams);
                                         }
                                         else
-                                            if (RxString.IndexOf(Prefix.id_DSLL) > -1)
+                                            if (RxString.IndexOf(Prefix.id_DESCRIPTOR) > -1)
                                             {
                                                 gclDecoderTools.InitDescriptor(ExstractParam(RxString), ref gstDeviceParams);
                                             }
                                             else
-                                                if (RxString.IndexOf(Prefix.id_VERS) > -1)
+                                                if (RxString.IndexOf(Prefix.id_VERSION) > -1)
                                                 {
                                                     gclDecoderTools.InitVersion(ExstractParam(gstExchangeParams.sTxString), ExstractParam(RxString), ref gstDeviceParams);
-                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistVersion);
+                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsConnected);
                                                 }
                                                 else
-                                                    if (RxString.IndexOf(Prefix.id_DTM) > -1)
+                                                    if (RxString.IndexOf(Prefix.id_PART_OF_TIME) > -1)
                                                     {
                                                         // Part-of-time replies are used only during a
                                                         // running exchange in NormalEng or Normal mode, and
                                                         // only Normal mode raises the event. The single
                                                         // character right after the prefix is the channel
                                                         // number and is parsed as decimal.
-                                                        if (gstExchangeParams.IsExchangeRunning && ((geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_NormalEng) || (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Normal)))
+                                                        if (gstExchangeParams.IsExchangeRunning && ((geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureMistake) || (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureEnergy)))
                                                         {
-                                                            string channel = RxString.Substring(RxString.IndexOf(Prefix.id_DTM) + Prefix.id_DTM.Length, 1);
+                                                            string channel = RxString.Substring(RxString.IndexOf(Prefix.id_PART_OF_TIME) + Prefix.id_PART_OF_TIME.Length, 1);
                                                             gclDecoderTools.InitPartOfTime(Convert.ToByte(channel), ExstractParam(RxString), geDeviceWorkMode, ref gstDeviceParams, ref tempDeviceMeasureResult);
-                                                            if (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Normal)
+                                                            if (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureEnergy)
                                                             {
-                                                                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistNormalPartOfTime);
+                                                                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsEnergyPartOfTime);
                                                             }
 
 
                                                         }
                                                     }
                                                     else
-                                                        if (RxString.IndexOf(Prefix.id_SEVS) > -1)
+                                                        if (RxString.IndexOf(Prefix.id_ENERGY_START) > -1)
                                                         {
                                                             // GetInputIdx returns -1 for a zero mask, and the
                                                             // array index then throws. This catch also leaves
@@ -345,14 +345,14 @@ namespace CE603.HAL
                                                                     gclDecoderTools.EnergyArray[i, input] = 0;
 
                                                                 }
-                                                                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistStartEnergyResult);
+                                                                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsEnergyMeasStarted);
                                                             }
                                                             catch (Exception)
                                                             {
                                                                 return;
                                                             }
                                                         }
-                                                        else if (RxString.IndexOf(Prefix.id_SEVP) > -1)
+                                                        else if (RxString.IndexOf(Prefix.id_ENERGY_STOP) > -1)
                                                         {
                                                             int input;
                                                             try
@@ -367,57 +367,57 @@ namespace CE603.HAL
                                                                 // timer is updated.
                                                                 return;
                                                             }
-                                                            OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistStopEnergyResult);
+                                                            OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsEnergyMeasStopped);
                                                         }
                                                         else
-                                                            if (RxString.IndexOf(Prefix.id_NRGY) > -1)
+                                                            if (RxString.IndexOf(Prefix.id_ENERGY) > -1)
                                                             {
-                                                                if (gstExchangeParams.IsExchangeRunning && (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Energy))
+                                                                if (gstExchangeParams.IsExchangeRunning && (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_DosingEnergy))
                                                                 {
 
                                                                     // Energy readings are always decoded as channel 1,
                                                                     // regardless of which inputs are active.
                                                                     gclDecoderTools.InitPartOfTime(1, ExstractParam(RxString), geDeviceWorkMode, ref gstDeviceParams, ref tempDeviceMeasureResult);
 
-                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistEnergyResult);
+                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewEnergyDose);
 
                                                                 }
                                                             }
                                                             else
-                                                                if (RxString.IndexOf(Prefix.id_DOZE) > -1)
+                                                                if (RxString.IndexOf(Prefix.id_DOSING_DONE) > -1)
                                                                 {
-                                                                    if (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_Energy)
+                                                                    if (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_DosingEnergy)
                                                                     {
-                                                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistEnergyDosingEnded);
+                                                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsEnergyDosingDone);
                                                                     }
                                                                 }
                                                                 else
-                                                                    if (RxString.IndexOf(Prefix.id_CNST) > -1)
+                                                                    if (RxString.IndexOf(Prefix.id_REDUCT) > -1)
                                                                     {
                                                                         gstDeviceParams.reduct = gclDecoderTools.HexToFloat(ExstractParam(RxString));
-                                                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistNewReduct);
+                                                                        OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewReduct);
                                                                     }
                                                                     else
-                                                                        if (RxString.IndexOf(Prefix.id_IMP) > -1)
+                                                                        if (RxString.IndexOf(Prefix.id_IMPULSE_COUNT) > -1)
                                                                         {
-                                                                            if (gstExchangeParams.IsExchangeRunning && geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_NormalEng)
+                                                                            if (gstExchangeParams.IsExchangeRunning && geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureMistake)
                                                                             {
                                                                                 // The single character after the prefix selects the
                                                                                 // input and is parsed as a decimal byte. The event
                                                                                 // is raised only when the decoder reports a new
                                                                                 // count.
-                                                                                string input = RxString.Substring(RxString.IndexOf(Prefix.id_IMP) + Prefix.id_IMP.Length, 1);
+                                                                                string input = RxString.Substring(RxString.IndexOf(Prefix.id_IMPULSE_COUNT) + Prefix.id_IMPULSE_COUNT.Length, 1);
                                                                                 if (gclDecoderTools.InitImpulsCount(Convert.ToByte(input), ExstractParam(RxString), ref gstDeviceParams))
-                                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistImpulsCount);
+                                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewMistake);
                                                                             }
                                                                         }
-                                                                        else if (RxString.IndexOf(Prefix.id_ETM) > -1)
+                                                                        else if (RxString.IndexOf(Prefix.id_ERROR_TIME) > -1)
                                                                         {
-                                                                            if (gstExchangeParams.IsExchangeRunning && geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.dwm_NormalEng)
+                                                                            if (gstExchangeParams.IsExchangeRunning && geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureMistake)
                                                                             {
-                                                                                string input = RxString.Substring(RxString.IndexOf(Prefix.id_ETM) + Prefix.id_ETM.Length, 1);
+                                                                                string input = RxString.Substring(RxString.IndexOf(Prefix.id_ERROR_TIME) + Prefix.id_ERROR_TIME.Length, 1);
                                                                                 if (gclDecoderTools.InitErrorTimeCount(Convert.ToByte(input), ExstractParam(RxString), ref gstDeviceParams))
-                                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistErrorTimeCount);
+                                                                                    OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewErrorTime);
                                                                             }
                                                                         }
                                                                         else if (RxString.IndexOf(Prefix.id_ZM) > -1)
@@ -505,7 +505,7 @@ namespace CE603.HAL
         public void ReadVersion()
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_VERS;
+            cmd.cmdID = Prefix.cmd_READ_VERSION;
             cmd.cmdParam = "02";
 
             gvaCommandList.Add(cmd);
@@ -531,7 +531,7 @@ namespace CE603.HAL
                 ReadCalibrate(SE603FramField.FM_Tg_UI3n());
             }
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_ST;
+            cmd.cmdID = Prefix.cmd_START;
             cmd.cmdParam = "";
             gvaCommandList.Add(cmd);
 
@@ -543,7 +543,7 @@ namespace CE603.HAL
         public void StopExchange()
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_SP;
+            cmd.cmdID = Prefix.cmd_STOP;
             cmd.cmdParam = "";
             gvaCommandList.Add(cmd);
 
@@ -562,7 +562,7 @@ namespace CE603.HAL
             gstDeviceParams.measureChannel = channel;
 
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_SC;
+            cmd.cmdID = Prefix.cmd_SET_MEASURE_PARAM;
 
             string param = "";
 
@@ -579,7 +579,7 @@ namespace CE603.HAL
         public void SetMistakeParam(byte activeGroup, byte[] polar, int timeMeasure, byte modeMeasure, byte[] activeInput, byte[] delimeters)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_SE;
+            cmd.cmdID = Prefix.cmd_SET_MISTAKE_PARAM;
 
             string param = "";
             param += activeGroup.ToString("X1");
@@ -614,7 +614,7 @@ namespace CE603.HAL
         public void StartEnegryMeasure(byte[] activeInput)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_SEVS;
+            cmd.cmdID = Prefix.cmd_SET_ENERGY_PARAM;
             string param = "";
 
 
@@ -631,7 +631,7 @@ namespace CE603.HAL
         public void StopEnegryMeasure(byte[] activeInput)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_SEVP;
+            cmd.cmdID = Prefix.cmd_SET_ENERGY_STOP;
             string param = "";
 
 
@@ -645,7 +645,7 @@ namespace CE603.HAL
         public void SetEnegryDosingParams(int dosingMode, int paramIdx)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_DOZE;
+            cmd.cmdID = Prefix.cmd_SET_DOSING_PARAM;
             string param = "";
             param += "0";
             // The mode is written with no fixed width, so a mode of 16 or more adds a digit and
@@ -661,7 +661,7 @@ namespace CE603.HAL
         public void StartEnergyDosing(double dose)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_DOZS;
+            cmd.cmdID = Prefix.cmd_START_DOSING;
 
             string param = "";
             param += FloatToHex(dose);
@@ -673,7 +673,7 @@ namespace CE603.HAL
         public void ChangeLimit(int limit1, int limit2, int limit3, byte serv)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_LS;
+            cmd.cmdID = Prefix.cmd_SET_LIMIT;
 
             // The limits are sent as three two-hex-digit fields and a fixed "00" trailer. serv is
             // not used. Values above 255 widen their field.
@@ -685,7 +685,7 @@ namespace CE603.HAL
         public void ChangeLimit_I(int limit1, int limit2, int limit3, byte serv)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_STLI;
+            cmd.cmdID = Prefix.cmd_SET_LIMIT_I;
 
             cmd.cmdParam = String.Format("{0:X2}{1:X2}{2:X2}00", limit1, limit2, limit3);
 
@@ -695,7 +695,7 @@ namespace CE603.HAL
         public void ChangeLimit_U(int limit1, int limit2, int limit3, byte serv)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_STLU;
+            cmd.cmdID = Prefix.cmd_SET_LIMIT_U;
 
             cmd.cmdParam = String.Format("{0:X2}{1:X2}{2:X2}00", limit1, limit2, limit3);
 
@@ -705,7 +705,7 @@ namespace CE603.HAL
         public void ReadCalibrate(int coefIndex)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_CR;
+            cmd.cmdID = Prefix.cmd_READ_CALIB;
             cmd.cmdParam = coefIndex.ToString("X2");
 
             gvaCommandList.Add(cmd);
@@ -714,7 +714,7 @@ namespace CE603.HAL
         public void WriteCalibrate(int index, double value)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_CW;
+            cmd.cmdID = Prefix.cmd_WRITE_CALIB;
             // The index is two hex digits and the value is the raw bits of a 32-bit float as 8 hex
             // digits, so precision beyond float is lost.
             cmd.cmdParam = index.ToString("X2") + FloatToHex(value);
@@ -735,7 +735,7 @@ namespace CE603.HAL
             param = s.ToString("X8");
 
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_CW;
+            cmd.cmdID = Prefix.cmd_WRITE_CALIB;
             cmd.cmdParam = index.ToString("X2") + param;
 
             gvaCommandList.Add(cmd);
@@ -744,7 +744,7 @@ namespace CE603.HAL
         public void SetReduct(int index)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_KS;
+            cmd.cmdID = Prefix.cmd_SET_REDUCT;
             cmd.cmdParam = index.ToString("X2");
 
             gvaCommandList.Add(cmd);
@@ -753,7 +753,7 @@ namespace CE603.HAL
         public void ReadReduct(int index, int limit)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_KR;
+            cmd.cmdID = Prefix.cmd_READ_REDUCT;
             cmd.cmdParam = index.ToString("X2") + limit.ToString("X2");
 
             gvaCommandList.Add(cmd);
@@ -762,7 +762,7 @@ namespace CE603.HAL
         public void WriteReduct(int index, int limit, double value)
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_KW;
+            cmd.cmdID = Prefix.cmd_WRITE_REDUCT;
             cmd.cmdParam = index.ToString("X2") + limit.ToString("X2") + FloatToHex(value);
 
             gvaCommandList.Add(cmd);
@@ -771,7 +771,7 @@ namespace CE603.HAL
         public void SetCalibFreq()
         {
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
-            cmd.cmdID = Prefix.id_KC;
+            cmd.cmdID = Prefix.cmd_SET_CALIB_FREQ;
             cmd.cmdParam = "";
 
             gvaCommandList.Add(cmd);
@@ -820,7 +820,7 @@ namespace CE603.HAL
             switch (gstDeviceParams.averagingMode)
             {
                 
-                case CE60x.Defines.ParamAveragingMode.Linear:
+                case CE60x.Defines.ParamAveragingMode.averaging_Mean:
                     {
                         // The loop bounds 52, 19, 6 and 39 rows by 40 must match the array sizes
                         // inside DeviceMeasureResult.
@@ -837,7 +837,7 @@ namespace CE603.HAL
                     break;
                     }
 
-                case CE60x.Defines.ParamAveragingMode.Power2:
+                case CE60x.Defines.ParamAveragingMode.averaging_RMS:
                     {
                         for (int i = 0; i < 52; i++)
                         {
@@ -878,7 +878,7 @@ namespace CE603.HAL
 
                 switch (gstDeviceParams.averagingMode)
                 {
-                    case CE60x.Defines.ParamAveragingMode.Linear:
+                    case CE60x.Defines.ParamAveragingMode.averaging_Mean:
                         for (int i = 0; i < 52; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureMainParam[i] = summDeviceMeasureResult.daDeviceMeasureMainParam[i] / gnMeasureNumber; 
@@ -892,7 +892,7 @@ namespace CE603.HAL
                         }
                         break;
 
-                    case CE60x.Defines.ParamAveragingMode.Power2:
+                    case CE60x.Defines.ParamAveragingMode.averaging_RMS:
                         for (int i = 0; i < 52; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureMainParam[i] = Math.Sqrt(summDeviceMeasureResult.daDeviceMeasureMainParam[i] / gnMeasureNumber); 
@@ -992,7 +992,7 @@ namespace CE603.HAL
                 }
 
                 gvaDeviceMeasureResultArray.Add(newDeviceMeasureResult);
-                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExistNormal);
+                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewMeasure);
             }
         }
 
@@ -1036,7 +1036,7 @@ namespace CE603.HAL
                 gstExchangeParams.IsWaitAnswer = false;
                 gstExchangeParams.IsRepeatCommand = false;
                 timerWaitAnswer.Enabled = false;
-                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.ExchangeError);
+                OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsDisconnected);
             }
         }
 

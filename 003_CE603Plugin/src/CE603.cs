@@ -143,7 +143,7 @@ namespace CE603.Plugin
             {
             switch (evnt)
                 {
-                case DeviceEvents.EVENT_SET_SELECT_METTER:
+                case DeviceEvents.EVNT_IsConnected:
                     // получить описание считанного счетчика, вывожу в панели управления
                     this.formControlPanel.ViewDeviceInfo();
                     //активизировать элементы управления
@@ -151,7 +151,7 @@ namespace CE603.Plugin
                     this.gbIsDeviceExist = true;
                     return;
 
-                case DeviceEvents.EVENT_CLOSE_PORT:
+                case DeviceEvents.EVNT_IsDisconnected:
                     // The flag is cleared first, so later main-parameter events are ignored until
                     // a meter is selected again.
                     this.gbIsDeviceExist = false;
@@ -168,7 +168,7 @@ namespace CE603.Plugin
                     this.OnExchangeError();
                     return;
 
-                case DeviceEvents.EVENT_METTER_EVENT:
+                case DeviceEvents.EVNT_IsNewEvent:
                     // Only lastEvent is examined. Events not listed in this switch are ignored.
                     switch (this.formControlPanel.deviceDriver.gstDeviceParams.lastEvent)
                         {
@@ -188,7 +188,7 @@ namespace CE603.Plugin
                         }
                     return;
 
-                case DeviceEvents.EVENT_NEW_MAIN_PARAM:
+                case DeviceEvents.EVNT_IsNewLimit:
                     // Limits are shown only after a meter has been selected. EVENT_CLOSE_PORT
                     // clears this flag again.
                     if (this.gbIsDeviceExist)
@@ -201,7 +201,7 @@ namespace CE603.Plugin
                         }
                     break;
 
-                case DeviceEvents.EVENT_NEW_MEASURE:
+                case DeviceEvents.EVNT_IsNewMeasure:
                     // смена состояния на полный готовности, даже если не сразу сработает таймер
                     this.formControlPanel.progressBar_Measure.Value = this.formControlPanel.progressBar_Measure.Maximum;
                     // вне класса драйвера устройства через интерфейс плагина сообщается об информационном событии
@@ -228,14 +228,14 @@ namespace CE603.Plugin
                     // so the combo box item order must match DeviceMeasureChannel.
                     int harmonic_No = (int)this.formControlPanel.formServiceMode.numericUpDown_SelectHarmonNum.Value;
                     DeviceMeasureChannel channal = (DeviceMeasureChannel)this.formControlPanel.formServiceMode.comboBox_SelectChannel.SelectedIndex;
-                    this.formControlPanel.deviceDriver.GetHarmonicCorrection(harmonic_No, channal, ref coef, ref harmonen);
+                    this.formControlPanel.deviceDriver.GetHarmonicCorrection(harmonic_No, channal, out coef, out harmonen);
 
                     this.formControlPanel.formServiceMode.textBox_Coef.Text = coef.ToString();
                     this.formControlPanel.formServiceMode.textBox_Harmon.Text = harmonen.ToString();
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_METTER_PARAM:
+                case DeviceEvents.EVNT_IsNewCalib:
                     
                     //выводим показания режимной карты
                     while (this.formControlPanel.deviceDriver.gvaCalibCoefArray.Count > 0)
@@ -264,7 +264,7 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_ERR_TIME:
+                case DeviceEvents.EVNT_IsNewErrorTime:
                     //Доп. режимы - Конец замера - время достигнутой ошибки
                     for (int i = 0; i < 4; i++)
                         {
@@ -291,7 +291,7 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_MISTAKE:
+                case DeviceEvents.EVNT_IsNewMistake:
                     //Доп. режимы - Рассчитанная погрешность
                     for (int i = 0; i < 4; i++)
                         {
@@ -321,20 +321,20 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_ENERGY_MEASURE_START:
+                case DeviceEvents.EVNT_IsEnergyMeasStarted:
                     // Доп. Режимы - Отсчет энергии  
                     this.formControlPanel.formAdditionalModes.StartTimers(this.formControlPanel.deviceDriver.gstDeviceParams.fl_EnergyRun);
                     this.formControlPanel.formAdditionalModes.allowUpdateEnergyGrid = true;
                     break;
 
 
-                case DeviceEvents.EVENT_ENERGY_MEASURE_END:
+                case DeviceEvents.EVNT_IsEnergyMeasStopped:
                     // Доп. Режимы - Отсчет энергии 
                     this.formControlPanel.formAdditionalModes.StopTimers(this.formControlPanel.deviceDriver.gstDeviceParams.fl_EnergyRun);
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_ENERGY:
+                case DeviceEvents.EVNT_IsEnergyPartOfTime:
                     // Доп. Режимы - Отсчет энергии 
                     if (this.formControlPanel.formAdditionalModes != null)
                         {
@@ -345,7 +345,7 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_ENERGY_DOSE_VALUE:
+                case DeviceEvents.EVNT_IsNewEnergyDose:
                     // Доп. Режимы - Отсчет энергии 
                     if (this.formControlPanel.formAdditionalModes != null)
                         {
@@ -359,7 +359,7 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_NEW_ENERGY_DOSE_END:
+                case DeviceEvents.EVNT_IsEnergyDosingDone:
                     // Доп. Режимы - Отсчет энергии 
                     if (this.formControlPanel.formAdditionalModes != null)
                         {
@@ -369,7 +369,7 @@ namespace CE603.Plugin
                     break;
 
 
-                case DeviceEvents.EVENT_METTER_INIT:   // вывод в панель количества регистров F0
+                case DeviceEvents.EVNT_IsNewReduct:   // вывод в панель количества регистров F0
                     if (this.formControlPanel.formManagementF0 != null)
                         {
                         this.formControlPanel.formManagementF0.AddReductToCell();
@@ -406,7 +406,7 @@ namespace CE603.Plugin
                 //признак смены, а из в тике уже дергаем событие смены порта со смежного класса
                 this.formControlPanel.IsInterfaceChanged = false;
 
-                this.OnChangeInterface(InterfaceUpdateParameter.eAll);
+                this.OnChangeInterface(InterfaceUpdateParameter.iup_AllParameters);
                 }
             else if (!this.formControlPanel.deviceDriver.gstExchangeParams.IsWaitAnswer)
                 {
@@ -477,35 +477,35 @@ namespace CE603.Plugin
                 {
                 case 0:
                     //1 фаза
-                    this.gstInterfaceSettings.eConType = ConnectionType.eStandartOneLink;
+                    this.gstInterfaceSettings.eConType = ConnectionType.conType_1p2w;
                     this.gstInterfaceSettings.nActivePhase = 1;
                     break;
 
 
                 case 1:
                     //2 фаза
-                    this.gstInterfaceSettings.eConType = ConnectionType.eStandartOneLink;
+                    this.gstInterfaceSettings.eConType = ConnectionType.conType_1p2w;
                     this.gstInterfaceSettings.nActivePhase = 2;
                     break;
 
 
                 case 2:
                     //3 фаза
-                    this.gstInterfaceSettings.eConType = ConnectionType.eStandartOneLink;
+                    this.gstInterfaceSettings.eConType = ConnectionType.conType_1p2w;
                     this.gstInterfaceSettings.nActivePhase = 3;
                     break;
                     
                     
                 case 3:
                     //полная мощность
-                    this.gstInterfaceSettings.eConType = ConnectionType.eFullPower;
+                    this.gstInterfaceSettings.eConType = ConnectionType.conType_3p4w;
                     this.gstInterfaceSettings.nActivePhase = 1;
                     break;
 
 
                 case 4:
                     //оптоинтерфейс
-                    this.gstInterfaceSettings.eConType = ConnectionType.eOptical;
+                    this.gstInterfaceSettings.eConType = ConnectionType.conType_3p3w;
                     this.gstInterfaceSettings.nActivePhase = 1;
                     break;
                 }
@@ -542,8 +542,8 @@ namespace CE603.Plugin
             this.gstInterfaceSettings.baIsParamExist[16] = false;  //отношение нулевых Q - нет??
 
             // если мы на метрологии - вывод не всего подряд, а строго мгвенных 
-            if (this.formControlPanel.deviceDriver.geDeviceWorkMode == DeviceWorkMode.eCheckMin ||
-                this.formControlPanel.deviceDriver.geDeviceWorkMode == DeviceWorkMode.eErrMin)
+            if (this.formControlPanel.deviceDriver.geDeviceWorkMode == DeviceWorkMode.mode_CalibrateAngle ||
+                this.formControlPanel.deviceDriver.geDeviceWorkMode == DeviceWorkMode.mode_MeasureMistake)
                 {
                 // мощности нет
                 this.gstInterfaceSettings.baIsParamExist[7] = false;

@@ -463,38 +463,38 @@ namespace CE603.Plugin
         /// </summary>
         public DeviceMeasureParam EnergyNameToIndex(string energyName)
         {
-            DeviceMeasureParam result = DeviceMeasureParam.TokKan1SumP;
+            DeviceMeasureParam result = DeviceMeasureParam.meas_PE;
             if (energyName == this.energyNameArray[0])
             {
-                result = DeviceMeasureParam.TokKan1SumP;
+                result = DeviceMeasureParam.meas_PE;
             }
             else if (energyName == this.energyNameArray[1])
             {
-                result = DeviceMeasureParam.TokKan1Qpv;
+                result = DeviceMeasureParam.meas_QPVE;
             }
             else if (energyName == this.energyNameArray[2])
             {
-                result = DeviceMeasureParam.TokKan1Qgeom;
+                result = DeviceMeasureParam.meas_QPIFE;
             }
             else if (energyName == this.energyNameArray[3])
             {
-                result = DeviceMeasureParam.TokKan1Qsdv;
+                result = DeviceMeasureParam.meas_QDE;
             }
             else if (energyName == this.energyNameArray[4])
             {
-                result = DeviceMeasureParam.TokKan1Qnt;
+                result = DeviceMeasureParam.meas_QNTE;
             }
             else if (energyName == this.energyNameArray[5])
             {
-                result = DeviceMeasureParam.TokKan1Qharm;
+                result = DeviceMeasureParam.meas_QHARME;
             }
             else if (energyName == this.energyNameArray[6])
             {
-                result = DeviceMeasureParam.TokKan1Qint;
+                result = DeviceMeasureParam.meas_QDINTE;
             }
             else if (energyName == this.energyNameArray[7])
             {
-                result = DeviceMeasureParam.TokKan1S;
+                result = DeviceMeasureParam.meas_SE;
             }
             return result;
         }
@@ -556,16 +556,16 @@ namespace CE603.Plugin
             string energyUnits;
             switch (param)
             {
-                case DeviceMeasureParam.TokKan1SumP:
-                case DeviceMeasureParam.TokNAP:
-                case DeviceMeasureParam.TokSNAP:
-                case DeviceMeasureParam.TokTNAP:
+                case DeviceMeasureParam.meas_PE:
+                case DeviceMeasureParam.meas_P1:
+                case DeviceMeasureParam.meas_P2:
+                case DeviceMeasureParam.meas_P3:
                     energyUnits = "Вт∙ч";
                     break;
-                case DeviceMeasureParam.TokKan1S:
-                case DeviceMeasureParam.TokKan2S:
-                case DeviceMeasureParam.TokKan3S:
-                case DeviceMeasureParam.TokKan4S:
+                case DeviceMeasureParam.meas_SE:
+                case DeviceMeasureParam.meas_S1:
+                case DeviceMeasureParam.meas_S2:
+                case DeviceMeasureParam.meas_S3:
                     energyUnits = "В∙А∙ч";
                     break;
                 default:
@@ -1057,12 +1057,12 @@ namespace CE603.Plugin
                     newRow["PNumber"] = dataGridView_Mistake.Rows[row].Cells["Column_MeterNum"].Value.ToString();
                     newRow["PDate"] = DateTime.Now.Date.ToShortDateString();
                     newRow["PTime"] = DateTime.Now.TimeOfDay.ToString().Remove(DateTime.Now.TimeOfDay.ToString().LastIndexOf('.'));
-                    newRow["PU1"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaU1];
-                    newRow["PU2"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaU2];
-                    newRow["PU3"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaU3];
-                    newRow["PI1"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaI1];
-                    newRow["PI2"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaI2];
-                    newRow["PI3"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.TokFazaI3];
+                    newRow["PU1"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_U1];
+                    newRow["PU2"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_U2];
+                    newRow["PU3"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_U3];
+                    newRow["PI1"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_I1];
+                    newRow["PI2"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_I2];
+                    newRow["PI3"] = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_I3];
                     newRow["PKoef"] = GetPowerFactor(dataGridView_Mistake.Rows[row].Cells["Column_Energy"].Value.ToString());
                     newRow["PTimeMeasure"] = (int)numericUpDown_TimeMeasure.Value;
                     // When there is a protocol, the mean and SKO for this input come from the
@@ -1148,28 +1148,28 @@ namespace CE603.Plugin
             switch (energyIdx)
             {
                 case 0:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.SumPku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_P];
                     break;
                 case 1:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qpku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QPV];
                     break;
                 case 2:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qgeomku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QPIF];
                     break;
                 case 3:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qsdvku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QD];
                     break;
                 case 4:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qntku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QNT];
                     break;
                 case 5:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qharmku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QHARM];
                     break;
                 case 6:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qintku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QDINT];
                     break;
                 case 7:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)DeviceMeasureNetworkQualityParam.Qsdvku];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QD];
                     break;
             }
             return energyVal.ToString("F3");

@@ -17,7 +17,7 @@ namespace CE603.Plugin
         private void button_Calc_Angle_Click(object sender, EventArgs e)
         {
             //Можно расчитывать только в однофазном подключении
-            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.Signal_ph4)
+            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.conType_1p2w)
             {
                 try
                 {
@@ -38,18 +38,18 @@ namespace CE603.Plugin
                         switch (deviceDriver.gstDeviceParams.measureChannel)
                         {
                             //Канал 1
-                            case DeviceMeasureChannel.US:
-                            case DeviceMeasureChannel.ISUM:
+                            case DeviceMeasureChannel.channel_U1:
+                            case DeviceMeasureChannel.channel_I1:
                                 textBox_Angle1_UI1.Text = angle.ToString();
                                 break;
                             //Канал 2
-                            case DeviceMeasureChannel.UR:
-                            case DeviceMeasureChannel.I1:
+                            case DeviceMeasureChannel.channel_U2:
+                            case DeviceMeasureChannel.channel_I2:
                                 textBox_Angle1_UI2.Text = angle.ToString();
                                 break;
                             //Канал 3
-                            case DeviceMeasureChannel.UT:
-                            case DeviceMeasureChannel.I2:
+                            case DeviceMeasureChannel.channel_U3:
+                            case DeviceMeasureChannel.channel_I3:
                                 textBox_Angle1_UI3.Text = angle.ToString();
                                 break;
                         }
@@ -72,7 +72,7 @@ namespace CE603.Plugin
         private void button_Mistake_Start_Click(object sender, EventArgs e)
         {
             //Можно расчитывать только в однофазном подключении
-            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.Signal_ph4)
+            if (deviceDriver.gstDeviceParams.connectionType == ConnectionType.conType_1p2w)
             {
                 if (comboBox_Mistake_Input.SelectedIndex > -1)
                 {

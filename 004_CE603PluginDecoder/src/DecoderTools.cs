@@ -305,7 +305,7 @@ namespace CE603_Plugin.Decoder
             // Расчёт эталонной энергии
             dp.mistakeParam[index - 1].PartOfTime = partTime;
 
-            if (dwm == DeviceWorkMode.Tariff_Energy_Metrology) // Режим электрической энергии
+            if (dwm == DeviceWorkMode.mode_MeasureMistake) // Режим электрической энергии
             {
                 int coef = 3;
                 double active = dmr.daDeviceMeasureMainParam[(int)dp.mistakeParam[index - 1].MeasurePower];
@@ -314,7 +314,7 @@ namespace CE603_Plugin.Decoder
                 double enrgVar = Math.Abs((active) / (3600 * dp.calibrateFreq * dp.windowInSecond / coef));
                 EtalonEnergy[index - 1] += (enrgVar * dp.mistakeParam[index - 1].PartOfTime);
             }
-            else if (dwm == DeviceWorkMode.Metrology) // Режим метрологии
+            else if (dwm == DeviceWorkMode.mode_MeasureEnergy) // Режим метрологии
             {
                 int coef = 1;
                 for (int i = 0; i < 8; i++)
@@ -322,7 +322,7 @@ namespace CE603_Plugin.Decoder
                     // In a four-wire connection, energy types 20..23 and 32..35 are skipped. For
                     // activePhaseIndex 4, types 32..35 are also skipped. Skipped rows keep their
                     // previous accumulated value.
-                    if (((dp.connectionType == CE60x.Defines.ConnectionType.FourWyre) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35) || (EnergyTypes[i, dp.activePhaseIndex] == 20) || (EnergyTypes[i, dp.activePhaseIndex] == 21) || (EnergyTypes[i, dp.activePhaseIndex] == 22) || (EnergyTypes[i, dp.activePhaseIndex] == 23)))) continue;
+                    if (((dp.connectionType == CE60x.Defines.ConnectionType.conType_3p4w) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35) || (EnergyTypes[i, dp.activePhaseIndex] == 20) || (EnergyTypes[i, dp.activePhaseIndex] == 21) || (EnergyTypes[i, dp.activePhaseIndex] == 22) || (EnergyTypes[i, dp.activePhaseIndex] == 23)))) continue;
                     if (((dp.activePhaseIndex == 4) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35)))) continue;
                     double valueVar = Math.Abs((dmr.daDeviceMeasureMainParam[EnergyTypes[i, dp.activePhaseIndex]]) / (3600 * dp.windowInSecond * dp.calibrateFreq / coef));
                     EnergyArray[i, index - 1] += valueVar * dp.mistakeParam[index - 1].PartOfTime;
@@ -331,7 +331,7 @@ namespace CE603_Plugin.Decoder
                 // there too.
                 dp.energyArray = EnergyArray;
             }
-            else if (dwm == DeviceWorkMode.Dosing_Energy_Metrology) // Режим дозированной энергии
+            else if (dwm == DeviceWorkMode.mode_DosingEnergy) // Режим дозированной энергии
             {
                 dp.dosingEnergyValue = partTime;
                 dp.dosingE = Math.Abs(dmr.daDeviceMeasureMainParam[(int)dp.dosingEnergyMeasureComponent]);
@@ -524,51 +524,51 @@ namespace CE603_Plugin.Decoder
                     // Angles between vectors are always normalised into [0, 2π) by CalcAngle, so
                     // their order in each pair (first minus second) sets the sign of sin used for
                     // Q below.
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_U2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_U3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_U1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.I3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U1_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.U3_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL12_UL23, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL23_UL31, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL31_UL12, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U12, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL13_UL32, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL32_UL21, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.UL21_UL13, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.U13, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_U2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_U3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_U1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_U23, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_U31, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_U12, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_U32, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_U21, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_U13, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm]);
 
                     // Amplitude row indices are taken from these enum values. Voltage rows are
                     // 0..2 and current rows are 3..5, whatever the member names suggest.
-                    CE60x.Defines.DeviceMeasureChannel[] U_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U2 };
-                    CE60x.Defines.DeviceMeasureChannel[] I_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise };
-                    CE60x.Defines.DeviceAngleComponent[] ANG_CHAN = new CE60x.Defines.DeviceAngleComponent[3] { CE60x.Defines.DeviceAngleComponent.U1_I1, CE60x.Defines.DeviceAngleComponent.U2_I2, CE60x.Defines.DeviceAngleComponent.U3_I3 };
+                    CE60x.Defines.DeviceMeasureChannel[] U_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_U3 };
+                    CE60x.Defines.DeviceMeasureChannel[] I_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceMeasureChannel.channel_I3 };
+                    CE60x.Defines.DeviceAngleComponent[] ANG_CHAN = new CE60x.Defines.DeviceAngleComponent[3] { CE60x.Defines.DeviceAngleComponent.angle_U1_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I3 };
                     double[] sumPow = new double[3];
                     for (int ip = 0; ip < 3; ip++)
                     {
@@ -621,11 +621,11 @@ namespace CE603_Plugin.Decoder
 
             // Only the current vectors are rotated. The angle correction grows with the harmonic
             // number, for example the 3rd harmonic gets 3·atan(tg).
-            if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I1)
+            if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I1)
                 tmpAngle += (hNum + 1) * CorrectAngle_UI1[hNum];
-            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I2)
+            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I2)
                 tmpAngle += (hNum + 1) * CorrectAngle_UI2[hNum];
-            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.I3)
+            else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I3)
                 tmpAngle += (hNum + 1) * CorrectAngle_UI3[hNum];
             // Only one 2π is added, so an angle below −2π or above 2π after correction stays
             // outside [0, 2π).
@@ -671,56 +671,56 @@ namespace CE603_Plugin.Decoder
             {
                 switch (dmp)
                 {
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U1:
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U2:
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U3:
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I1:
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I2:
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_U1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_U2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_U3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_I1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_I2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_I3:
                         if (corParam.correct_UrmsIrms)
                             value = Correct_U_I(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle1_U1_U2:
-                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle2_U2_U3:
-                    case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle3_U3_U1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UL1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UL2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UL3:
                         if (corParam.correct_Ul)
                             value = Correct_UL(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle1_UI:
-                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle2_UI:
-                    case CE60x.Defines.DeviceMeasureParam.DeviceAngle3_UI:
-                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle1_I1_I2:
-                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle2_I2_I3:
-                    case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle3_I3_I1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UM1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UM2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_UM3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_IM1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_IM2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_IM3:
                         if (corParam.correct_UmIm)
                             value = Correct_UIM(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase1:
-                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase2:
-                    case CE60x.Defines.DeviceMeasureParam.In_P_Phase3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_P1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_P2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_P3:
                         if (corParam.correct_P)
                             value = Correct_P(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1:
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2:
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV3:
                         if (corParam.correct_Qpv)
                             value = Correct_QPV(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1:
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2:
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD3:
                         if (corParam.correct_Qd)
                             value = Correct_QD(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1:
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2:
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT2:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT3:
                         if (corParam.correct_Qdint)
                             value = Correct_QDINT(conType, dmp, value, ref dmr);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.Common_Q_DRM_Phase:
-                    case CE60x.Defines.DeviceMeasureParam.Common_Q_MIX_Phase:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QNT1:
+                    case CE60x.Defines.DeviceMeasureParam.meas_QNT3:
                         if (corParam.correct_Qnt)
                             value = Correct_QNT(conType, dmp, value, ref dmr);
                         break;
@@ -730,19 +730,19 @@ namespace CE603_Plugin.Decoder
             dmr.daDeviceMeasureMainParam[(int)dmp] = value;
             // In_U_Full is taken as the last parameter in the packet, so totals and derived values
             // are computed only after all phase values have arrived.
-            if (dmp == CE60x.Defines.DeviceMeasureParam.In_U_Full) /// Значит следующим пакетом пришли остальные средние значения
+            if (dmp == CE60x.Defines.DeviceMeasureParam.meas_SE) /// Значит следующим пакетом пришли остальные средние значения
             {
-                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_P_Phase3];
-                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3];
-                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3];
-                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dEdt_MIX_Total] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_PE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_P1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_P2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_P3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPVE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPV1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPV2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPV3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QD1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QD2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QD3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINTE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT3];
                 // Slot 35 is the sum of slots 32..34, following the same pattern as the named
                 // totals above.
                 dmr.daDeviceMeasureMainParam[35] = dmr.daDeviceMeasureMainParam[32] + dmr.daDeviceMeasureMainParam[33] + dmr.daDeviceMeasureMainParam[34];
 
-                dmr.daDeviceMeasureMainParam[48] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U1] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I1];
-                dmr.daDeviceMeasureMainParam[49] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U2] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I2];
-                dmr.daDeviceMeasureMainParam[50] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_U3] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.In_RMS_I3];
+                dmr.daDeviceMeasureMainParam[48] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U1] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I1];
+                dmr.daDeviceMeasureMainParam[49] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U2] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I2];
+                dmr.daDeviceMeasureMainParam[50] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U3] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I3];
                 dmr.daDeviceMeasureMainParam[51] = dmr.daDeviceMeasureMainParam[48] + dmr.daDeviceMeasureMainParam[49] + dmr.daDeviceMeasureMainParam[50];
                 for (int i = 0; i < 3; i++)
                 {
@@ -793,13 +793,13 @@ namespace CE603_Plugin.Decoder
                     u0 = 0;
                     uv = 0;
                 }
-                delta = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.DeltaU] = Math.Sqrt(Math.Pow((double)(uv - 3 * u0), 2) + Math.Pow(Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(reA + uv, 2)) - 3 * Math.Sqrt(4 * Math.Pow((double)u2, 2) - Math.Pow(reA + u0, 2)), 2)) / (double)6;
-                double UcpP = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.Ucp] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA + Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow((uv + reA), 2))), 2) + Math.Pow((double)uv, (double)2)) / 12);
-                double UcpN = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.UcpN] = Math.Sqrt((Math.Pow((double)(Math.Sqrt(3) * reA - Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(uv + reA, 2))), 2) + Math.Pow((double)uv, 2.0)) / 12);
+                delta = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U0] = Math.Sqrt(Math.Pow((double)(uv - 3 * u0), 2) + Math.Pow(Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(reA + uv, 2)) - 3 * Math.Sqrt(4 * Math.Pow((double)u2, 2) - Math.Pow(reA + u0, 2)), 2)) / (double)6;
+                double UcpP = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U1] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA + Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow((uv + reA), 2))), 2) + Math.Pow((double)uv, (double)2)) / 12);
+                double UcpN = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U2] = Math.Sqrt((Math.Pow((double)(Math.Sqrt(3) * reA - Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(uv + reA, 2))), 2) + Math.Pow((double)uv, 2.0)) / 12);
                 // Both ratios divide by UcpP. A zero UcpP gives infinity or NaN. A negative
                 // argument to the inner square roots also gives NaN, which then propagates.
-                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.U1_U2_UCPN] = 100 * UcpN / UcpP;
-                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.DeviceNQParam.K2_U1_U2] = 100 * Math.Sqrt(3) * delta / UcpP;
+                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_K2U] = 100 * UcpN / UcpP;
+                dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_K0U] = 100 * Math.Sqrt(3) * delta / UcpP;
             }
 
         }
@@ -817,12 +817,12 @@ namespace CE603_Plugin.Decoder
             double correctedValue = 0;
             // In a three-wire connection, I2 is rebuilt from channels 3 and 5 and their mutual
             // angle, because it is not measured directly.
-            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_RMS_I2))
+            if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_I2))
             {
                 double dAngle = 0, deltaAngle = 0;
-                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.U3;
-                CE60x.Defines.DeviceMeasureChannel channelI3 = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
-                CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.I3_I1;
+                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
+                CE60x.Defines.DeviceMeasureChannel channelI3 = CE60x.Defines.DeviceMeasureChannel.channel_I3;
+                CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.angle_I3_I1;
                 for (int psumm = 0; psumm < 40; psumm++)
                 {
                     // RMS correction: each harmonic adds A²·(K² − 1)/2 to the squared RMS. With
@@ -836,26 +836,26 @@ namespace CE603_Plugin.Decoder
             else
             {
                 double dAngle = 0;
-                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                 switch (dmp)
                 {
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U1:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                    case CE60x.Defines.DeviceMeasureParam.meas_U1:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U2:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.U1;
+                    case CE60x.Defines.DeviceMeasureParam.meas_U2:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_U2;
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_U3:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.U2;
+                    case CE60x.Defines.DeviceMeasureParam.meas_U3:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_U3;
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I1:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.U3;
+                    case CE60x.Defines.DeviceMeasureParam.meas_I1:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I2:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic;
+                    case CE60x.Defines.DeviceMeasureParam.meas_I2:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_I2;
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_RMS_I3:
-                        channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
+                    case CE60x.Defines.DeviceMeasureParam.meas_I3:
+                        channelI = CE60x.Defines.DeviceMeasureChannel.channel_I3;
                         break;
                 }
 
@@ -875,25 +875,25 @@ namespace CE603_Plugin.Decoder
         {
             double correctedValue = 0;
 
-            CE60x.Defines.DeviceMeasureChannel channelI1 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
-            CE60x.Defines.DeviceMeasureChannel channelI2 = CE60x.Defines.DeviceMeasureChannel.U1;
-            CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.U1_U2;
+            CE60x.Defines.DeviceMeasureChannel channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+            CE60x.Defines.DeviceMeasureChannel channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+            CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.angle_U1_U2;
             switch (dmp)
             {
-                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle1_U1_U2:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.U1;
-                    angle = CE60x.Defines.DeviceAngleComponent.U1_U2;
+                case CE60x.Defines.DeviceMeasureParam.meas_UL1:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+                    angle = CE60x.Defines.DeviceAngleComponent.angle_U1_U2;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle2_U2_U3:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.U1;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.U2;
-                    angle = CE60x.Defines.DeviceAngleComponent.U2_U3;
+                case CE60x.Defines.DeviceMeasureParam.meas_UL2:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U3;
+                    angle = CE60x.Defines.DeviceAngleComponent.angle_U2_U3;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.PhaseV_Angle3_U3_U1:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.U2;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
-                    angle = CE60x.Defines.DeviceAngleComponent.U3_U1;
+                case CE60x.Defines.DeviceMeasureParam.meas_UL3:
+                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U3;
+                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+                    angle = CE60x.Defines.DeviceAngleComponent.angle_U3_U1;
                     break;
             }
             double dAngle = 0, deltaAngle = 0;
@@ -912,26 +912,26 @@ namespace CE603_Plugin.Decoder
         private double Correct_UIM(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
         {
             double correctedValue = 0;
-            CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+            CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
             switch (dmp)
             {
-                case CE60x.Defines.DeviceMeasureParam.DeviceAngle1_UI:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.In_No_Filter;
+                case CE60x.Defines.DeviceMeasureParam.meas_UM1:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.DeviceAngle2_UI:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.U1;
+                case CE60x.Defines.DeviceMeasureParam.meas_UM2:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U2;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.DeviceAngle3_UI:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.U2;
+                case CE60x.Defines.DeviceMeasureParam.meas_UM3:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U3;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle1_I1_I2:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.U3;
+                case CE60x.Defines.DeviceMeasureParam.meas_IM1:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle2_I2_I3:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic;
+                case CE60x.Defines.DeviceMeasureParam.meas_IM2:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I2;
                     break;
-                case CE60x.Defines.DeviceMeasureParam.PhaseI_Angle3_I3_I1:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise;
+                case CE60x.Defines.DeviceMeasureParam.meas_IM3:
+                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I3;
                     break;
             }
 
@@ -950,18 +950,18 @@ namespace CE603_Plugin.Decoder
         private double Correct_P(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
         {
             double correctedValue = 0;
-            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_P_Phase2))
+            if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_P2))
             {
                 // Three-wire phase 2 power is built from the U2–I1 and U2–I3 cross terms, with the
                 // uncorrected sum replaced by the corrected one.
-                correctedValue = value + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+                correctedValue = value + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3);
             }
             else
             {
                 double dAngle = 0, deltaAngle = 0;
                 // hNum is the position of the phase after In_P_Phase1, so the three phase members
                 // must stay consecutive in the enum.
-                int hNum = dmp - CE60x.Defines.DeviceMeasureParam.In_P_Phase1;
+                int hNum = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
                 for (int psumm = 0; psumm < 40; psumm++)
                 {
                     dAngle += (double)dmr.daaDeviceMeasureHarmonicPowerP[hNum, psumm];
@@ -980,22 +980,22 @@ namespace CE603_Plugin.Decoder
             // corrected-minus-uncorrected difference.
             double devide = 1 / Math.Sqrt(3);
 
-            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2))
+            if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_QPV2))
             {
-                retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) + Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3));
+                retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) + Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3));
             }
             else
             {
                 switch (dmp)
                 {
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase1:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1));
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV1:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1));
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase2:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U3_I2) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U3_I2) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U1_I2) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U1_I2));
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV2:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2));
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_DRM_Phase3:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3));
+                    case CE60x.Defines.DeviceMeasureParam.meas_QPV3:
+                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3));
                         break;
                 }
             }
@@ -1006,22 +1006,22 @@ namespace CE603_Plugin.Decoder
         {
             double retVal = 0;
 
-            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2))
+            if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_QD2))
             {
-                retVal = Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+                retVal = Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) + Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) - Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3);
             }
             else
             {
                 switch (dmp)
                 {
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase1:
-                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD1:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase2:
-                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD2:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U2_I2) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U2_I2);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_Q_MIX_Phase3:
-                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QD3:
+                        retVal = Calculate_QDk(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3) - Calculate_QD(false, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3);
                         break;
                 }
             }
@@ -1032,23 +1032,23 @@ namespace CE603_Plugin.Decoder
         {
             double retVal = 0;
 
-            if ((conType == CE60x.Defines.ConnectionType.ThreeWyre) && (dmp == CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2))
+            if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_QDINT2))
             {
 
-                retVal = Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U2_I1) + Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U2_I3);
+                retVal = Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) + Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) - Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3);
             }
             else
             {
                 switch (dmp)
                 {
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase1:
-                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U1_I1);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT1:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase2:
-                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U1, CE60x.Defines.DeviceMeasureChannel.In_Harmonic, CE60x.Defines.DeviceAngleComponent.U2_I2);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT2:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U2_I2) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U2_I2);
                         break;
-                    case CE60x.Defines.DeviceMeasureParam.In_dE_Q_MIX_Phase3:
-                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U3_I3);
+                    case CE60x.Defines.DeviceMeasureParam.meas_QDINT3:
+                        retVal = Calculate_QDk(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3) - Calculate_QD(true, ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3);
                         break;
                 }
             }
@@ -1061,14 +1061,14 @@ namespace CE603_Plugin.Decoder
 
             switch (dmp)
             {
-                case CE60x.Defines.DeviceMeasureParam.Common_Q_DRM_Phase:
+                case CE60x.Defines.DeviceMeasureParam.meas_QNT1:
                     // The common reactive corrections scale a single cross term by √3, in the
                     // opposite sign order for each member.
-                    retVal = Math.Sqrt(3) * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.In_No_Filter, CE60x.Defines.DeviceMeasureChannel.In_Harmonic_and_Inoise, CE60x.Defines.DeviceAngleComponent.U1_I3));
+                    retVal = Math.Sqrt(3) * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3));
 
                     break;
-                case CE60x.Defines.DeviceMeasureParam.Common_Q_MIX_Phase:
-                    retVal = Math.Sqrt(3) * (Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.U2, CE60x.Defines.DeviceMeasureChannel.U3, CE60x.Defines.DeviceAngleComponent.U3_I1));
+                case CE60x.Defines.DeviceMeasureParam.meas_QNT3:
+                    retVal = Math.Sqrt(3) * (Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1));
                     break;
             }
             return value + retVal;

@@ -502,7 +502,7 @@ namespace ClassLibraryCE603ET
             {
                 // проверяем режим работы на необходимость принудительного изменения
                 // режима работы преобразователя на счетчиковый
-                if ((DeviceWorkMode.dwmMistake == deviceDriver.geDeviceWorkMode) || (DeviceWorkMode.dwmAlgorithmMistake == deviceDriver.geDeviceWorkMode))
+                if ((DeviceWorkMode.mode_MeasureMistake == deviceDriver.geDeviceWorkMode) || (DeviceWorkMode.mode_CalibrateAngle == deviceDriver.geDeviceWorkMode))
                     dn = 1;
 
                 // выполняем установку различных частот потенциала
@@ -532,21 +532,21 @@ namespace ClassLibraryCE603ET
                 switch (gSxemVkl)
                 {
                     case 0:
-                        ct = ConnectionType.connect3I4T;
+                        ct = ConnectionType.conType_3p4w;
                         break;
                     case 1:
-                        ct = ConnectionType.connect3I3T;
+                        ct = ConnectionType.conType_3p3w;
                         break;
                     case 2:
-                        ct = ConnectionType.connect3I3T2U;
+                        ct = ConnectionType.conType_1p2w;
                         break;
                     default:
-                        ct = ConnectionType.connect3I3T2U;
+                        ct = ConnectionType.conType_1p2w;
                         break;
                 }
 
                 // устанавливаем параметры основного канала
-                DeviceMeasureChannel dmch = DeviceMeasureChannel.main_1;
+                DeviceMeasureChannel dmch = DeviceMeasureChannel.channel_U1;
 
                 // устанавливаем параметры уставок всегда в 1
                 byte us = 1;
@@ -556,7 +556,7 @@ namespace ClassLibraryCE603ET
 
                 // проверяем режим работы на необходимость принудительного изменения
                 // режима работы преобразователя на счетчиковый
-                if ((DeviceWorkMode.dwmMistake == deviceDriver.geDeviceWorkMode) || (DeviceWorkMode.dwmAlgorithmMistake == deviceDriver.geDeviceWorkMode))
+                if ((DeviceWorkMode.mode_MeasureMistake == deviceDriver.geDeviceWorkMode) || (DeviceWorkMode.mode_CalibrateAngle == deviceDriver.geDeviceWorkMode))
                     us = 3;
 
                 // вызываем функцию установки измеряемых параметров
@@ -655,12 +655,12 @@ namespace ClassLibraryCE603ET
                         StartExchange();
                     // The mode is set before ChangeTimeMeasure and ChangeMeasureParam because both
                     // read it to choose the mistake-mode values.
-                    deviceDriver.geDeviceWorkMode = DeviceWorkMode.dwmMistake;
+                    deviceDriver.geDeviceWorkMode = DeviceWorkMode.mode_MeasureMistake;
                     ChangeTimeMeasure();
                     ChangeMeasureParam();
 
                     // начинаем тестироание прибора
-                    if (DeviceWorkMode.dwmMistake == deviceDriver.geDeviceWorkMode)
+                    if (DeviceWorkMode.mode_MeasureMistake == deviceDriver.geDeviceWorkMode)
                     {
                         // признак того, что будем выдавать сигнал
                         byte flg = 1;
@@ -721,7 +721,7 @@ namespace ClassLibraryCE603ET
                 else
                 {
                     // останов тестирования
-                    deviceDriver.geDeviceWorkMode = DeviceWorkMode.dwmMistake;
+                    deviceDriver.geDeviceWorkMode = DeviceWorkMode.mode_MeasureMistake;
 
                     // массив признаков проверки выходов
                     byte[] kvs = new byte[4] { 0, 0, 0, 0 };
@@ -766,12 +766,12 @@ namespace ClassLibraryCE603ET
             {
                 switch (evnt)
                 {
-                    case DeviceEvents.evtNewMeasure:                                // новое измерение
+                    case DeviceEvents.EVNT_IsNewMeasure:                                // новое измерение
                         gIsNewMeasure = 1;
                         break;
                     // Only outputs with a pending time update are processed. The flag is then
                     // cleared so the same update is not applied twice.
-                    case DeviceEvents.evtEndTimeMeasureMistake:                     // оставшееся время тестирования
+                    case DeviceEvents.EVNT_IsNewErrorTime:                     // оставшееся время тестирования
                         for (int i = 0; i < 4; i++)
                         {
                             if (deviceDriver.gstDeviceParams.mistakeParam[i].IsErrorTimeExist)
@@ -788,7 +788,7 @@ namespace ClassLibraryCE603ET
                         }
                         break;
                     // Each pending result is published once and its flag cleared.
-                    case DeviceEvents.evtResaultMistake:
+                    case DeviceEvents.EVNT_IsNewMistake:
                         for (int i = 0; i < 4; i++)
                         {
                             if (deviceDriver.gstDeviceParams.mistakeParam[i].IsMistakeExist)
@@ -838,7 +838,7 @@ namespace ClassLibraryCE603ET
                 StartExchange();
 
             // устанавливаем измерительный режим
-            deviceDriver.geDeviceWorkMode = DeviceWorkMode.dwmWork;
+            deviceDriver.geDeviceWorkMode = DeviceWorkMode.mode_MeasureParam;
 
             // производим принудительную смену режима работы
             ChangeTimeMeasure();

@@ -133,6 +133,7 @@ namespace CE603_Plugin.Defines
         public const string id_REDUCT = "CNST";
 
         // массивы гармоник тока и напряжения
+        public const string id_ZM = "ZM";
         public const string id_ZMU1 = "ZMU1";
         public const string id_ZMU2 = "ZMU2";
         public const string id_ZMU3 = "ZMU3";
@@ -230,7 +231,7 @@ namespace CE603_Plugin.Defines
             energyArray = new double[8, 4];
 
             dosingEnergyValue = 0;
-            dosingEnergyMeasureComponent = DeviceMeasureParam.MEASURE_RMS_PowerP;
+            dosingEnergyMeasureComponent = DeviceMeasureParam.meas_PE;
             dosingE = 0;
             fl_EnergyRun = new bool[4];
 
@@ -253,9 +254,9 @@ namespace CE603_Plugin.Defines
             // arrays.
             calibrateTgU1I1 = new double[phaseCount];
             calibrateTgUnIn = new double[phaseCount];
-            connectionType = ConnectionType.CONNECTION_DELTA;
+            connectionType = ConnectionType.conType_3p3w;
 
-            measureChannel = DeviceMeasureChannel.CHANNEL_SELF;
+            measureChannel = DeviceMeasureChannel.channel_U1;
 
             Frequency_F0 = 0;
             Reduct_F0 = 1;
@@ -275,7 +276,7 @@ namespace CE603_Plugin.Defines
             // MistakeString is null.
             mistakeParam = new MistakeParam[4];
 
-            averagingMode = ParamAveragingMode.MeasureAveragingMode;
+            averagingMode = ParamAveragingMode.averaging_Mean;
 
             // New arrays are already zero and false. The loop sets the same values explicitly, and
             // Limit_U is left to its defaults.
@@ -381,6 +382,16 @@ namespace CE603_Plugin.Defines
         EVNT_IsEnergyPartOfTime = 11,   // новое значение электроэнергии в потоке измерений
         EVNT_IsNewEnergyDose = 12,      // посчитанное значение электроэнергии между командами старта и стопа
         EVNT_IsEnergyDosingDone = 13    // остановлен счет электроэнергии
+    }
+
+    // коды событий прибора (0 и 1 - ответ на команду)
+    public enum MettrologyEvents
+    {
+        EV_KEY_CLICK = 2,
+        EV_KEY_CLICK2 = 3,
+        EV_KEY_CLICK3 = 4,
+        EV_FAULT = 22,
+        EV_FAULT_RETURN = 23
     }
 
     public enum DeviceWorkMode
