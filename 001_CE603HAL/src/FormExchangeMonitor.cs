@@ -23,6 +23,17 @@ namespace CE603.HAL
         public FormExchangeMonitor()
         {
             InitializeComponent();
+            listView_Exchange.BeginUpdate();
+        }
+
+        // пока монитор скрыт, строки добавляются без перекомпоновки списка
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible)
+                listView_Exchange.EndUpdate();
+            else
+                listView_Exchange.BeginUpdate();
+            base.OnVisibleChanged(e);
         }
 
         /// <summary>

@@ -304,18 +304,16 @@ namespace CE603.Plugin
 
                 // Divider choices are 1 and the even numbers 2 to 62, 32 items in all. Each row
                 // gets its own cell, so the items are per cell.
-                var dc1 = new DataGridViewComboBoxCell();
+                var dc1 = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Delim"];
                 dc1.Items.Add("1");
                 for (int j = 2; j < 63; j += 2)
                     dc1.Items.Add(j.ToString());
                 dc1.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
-                this.dataGridView_Mistake.Rows[i].Cells["Column_Delim"] = dc1;
 
-                var dc2 = new DataGridViewComboBoxCell();
+                var dc2 = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Energy"];
                 for (int j = 0; j < this.energyNameArray.Length; j++)
                     dc2.Items.Add(this.energyNameArray[j]);
                 dc2.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
-                this.dataGridView_Mistake.Rows[i].Cells["Column_Energy"] = dc2;
             }
         }
 
@@ -328,12 +326,11 @@ namespace CE603.Plugin
                 this.dataGridView_Energy.Rows[i].Cells["Column_Select2"].Value = true;
                 this.dataGridView_Energy.Rows[i].Cells["Column_Front2"].Value = "Передний";
                 
-                var dc1 = new DataGridViewComboBoxCell();
+                var dc1 = (DataGridViewComboBoxCell)this.dataGridView_Energy.Rows[i].Cells["Column_Delim2"];
                 dc1.Items.Add("1");
                 for (int j = 2; j < 63; j += 2)
                     dc1.Items.Add(j.ToString());
                 dc1.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
-                this.dataGridView_Energy.Rows[i].Cells["Column_Delim2"] = dc1;
             }
         }
 

@@ -174,7 +174,7 @@ namespace CE603.Plugin
             for (int i = 0; i < SE603FramField.ucSizeOfFramData(); i++)
             {
                 index = i;
-                value = Convert.ToDouble(dataGridView_AllCoef.Rows[i].Cells["Column_Index"].Value);
+                value = Convert.ToDouble(dataGridView_AllCoef.Rows[i].Cells["Column_Value"].Value);
                 deviceDriver.WriteCalibrate(index, value);
                 toolStripProgressBar.Maximum += 1;
             }
