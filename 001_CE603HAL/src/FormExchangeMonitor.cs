@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
@@ -20,20 +21,12 @@ namespace CE603.HAL
         private ColumnHeader columnHeader_String;
         private ColumnHeader columnHeader_Hex;
 
+        // строки монитора: список в виртуальном режиме берёт их отсюда
+        private List<ListViewItem> lines = new List<ListViewItem>();
+
         public FormExchangeMonitor()
         {
             InitializeComponent();
-            listView_Exchange.BeginUpdate();
-        }
-
-        // пока монитор скрыт, строки добавляются без перекомпоновки списка
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            if (Visible)
-                listView_Exchange.EndUpdate();
-            else
-                listView_Exchange.BeginUpdate();
-            base.OnVisibleChanged(e);
         }
 
         /// <summary>
@@ -44,7 +37,8 @@ namespace CE603.HAL
             ListViewItem item = new ListViewItem(input ? "Приём" : "Передача");
             item.SubItems.Add(str);
             item.SubItems.Add(TextToHex(str));
-            listView_Exchange.Items.Add(item);
+            lines.Add(item);
+            listView_Exchange.VirtualListSize = lines.Count;
         }
 
         private string TextToHex(string text)
@@ -60,7 +54,13 @@ namespace CE603.HAL
 
         private void toolStripButton_Clear_Click(object sender, EventArgs e)
         {
-            listView_Exchange.Items.Clear();
+            lines.Clear();
+            listView_Exchange.VirtualListSize = 0;
+        }
+
+        private void listView_Exchange_RetrieveVirtualItem(object sender, RetrieveVirtualItemEventArgs e)
+        {
+            e.Item = lines[e.ItemIndex];
         }
 
         private void toolStripButton_Save_Click(object sender, EventArgs e)
@@ -70,7 +70,7 @@ namespace CE603.HAL
 
             using (StreamWriter sw = new StreamWriter(save_file.FileName))
             {
-                foreach (ListViewItem item in listView_Exchange.Items)
+                foreach (ListViewItem item in lines)
                 {
                     sw.WriteLine(item.Text + "\t" + item.SubItems[1].Text + "\t" + item.SubItems[2].Text);
                 }
@@ -143,6 +143,8 @@ namespace CE603.HAL
             this.listView_Exchange.Name = "listView_Exchange";
             this.listView_Exchange.TabIndex = 1;
             this.listView_Exchange.View = System.Windows.Forms.View.Details;
+            this.listView_Exchange.VirtualMode = true;
+            this.listView_Exchange.RetrieveVirtualItem += new System.Windows.Forms.RetrieveVirtualItemEventHandler(this.listView_Exchange_RetrieveVirtualItem);
             // 
             // columnHeader_Direction
             // 

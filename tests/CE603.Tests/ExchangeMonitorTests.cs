@@ -26,7 +26,7 @@ namespace CE603.Tests
                 Assert.Equal("EVNT[0]", list.Items[2].SubItems[1].Text);
 
                 ((ToolStrip)monitor.Controls.Find("toolStrip", true)[0]).Items["toolStripButton_Clear"].PerformClick();
-                Assert.Empty(list.Items);
+                Assert.Equal(0, list.Items.Count);
 
                 // closing only hides it, so the driver can show it again
                 monitor.Close();

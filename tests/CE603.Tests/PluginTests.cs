@@ -102,6 +102,23 @@ namespace CE603.Tests
         }
 
         [Fact]
+        public void LimitsSentFromPanelComeBackWithOverload()
+        {
+            using (PluginHarness h = new PluginHarness())
+            {
+                ((NumericUpDown)Private(h.Panel, "numericUpDown_LimitI1")).Value = 1;
+                ((Button)Private(h.Panel, "button_SetLimitI")).PerformClick();
+
+                Label overflow1 = (Label)Private(h.Panel, "label_Overflow1");
+                Assert.True(h.PumpUntil(() => overflow1.Text != ""));
+                Assert.Contains("STLI[01000000]", h.Sent);
+                Assert.Equal("Перегрузка", overflow1.Text);
+                Assert.Equal("", ((Label)Private(h.Panel, "label_Overflow2")).Text);
+                Assert.Equal(1, h.Driver.gstDeviceParams.Limit[0]);
+            }
+        }
+
+        [Fact]
         public void ErrorMeasurementShowsTimeAndErrorInGridAndNewMistake()
         {
             using (PluginHarness h = new PluginHarness())
