@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,7 +36,18 @@ namespace CE603.Tests
                 Field<Button>(form, "button_Calc_Angle").PerformClick();
 
                 // Omega = 0.5 - (10 - 0) / 200
-                Assert.Equal((Math.Acos(0.45) * 180 / Math.PI - 60).ToString(), Field<TextBox>(form, "textBox_Angle1_UI2").Text);
+                string angle = (Math.Acos(0.45) * 180 / Math.PI - 60).ToString();
+                Assert.Equal(angle, Field<TextBox>(form, "textBox_Angle1_UI2").Text);
+                Assert.Equal("", Field<TextBox>(form, "textBox_Angle1_UI1").Text);
+
+                // в трехфазном подключении расчет отказан, поля угла не меняются
+                h.Driver.SetMeasureParam(ConnectionType.conType_3p4w, DeviceMeasureChannel.channel_U2, 1, 0);
+                Field<TextBox>(form, "textBox_Mistake_05L").Text = "20";
+                string message;
+                ModalForms.CloseNextModal(() => Field<Button>(form, "button_Calc_Angle").PerformClick(), out message);
+
+                Assert.Equal("Должен быть включен однофазный режим измерения", message);
+                Assert.Equal(angle, Field<TextBox>(form, "textBox_Angle1_UI2").Text);
                 Assert.Equal("", Field<TextBox>(form, "textBox_Angle1_UI1").Text);
             }
         }
@@ -78,30 +88,25 @@ namespace CE603.Tests
             }
         }
 
-        /// <summary>
-        /// Save and Open go through file dialogs, which block a test; IniFile is used here exactly as
-        /// button_Save_Click and button_Open_Click use it (section "Coeff", keys 1..65, float bits in hex).
-        /// </summary>
         [Fact]
         public void CoefficientsSavedToIniOpenAsSameValues()
         {
-            string path = Path.GetTempFileName();
+            string path = Path.Combine(Path.GetTempPath(), "ce603coeff-" + Guid.NewGuid().ToString("N") + ".ini");
             try
             {
-                // второе сохранение в тот же файл заменяет значения первого
-                for (int pass = 0; pass < 2; pass++)
+                using (PluginHarness h = new PluginHarness())
                 {
-                    IniFile save = new IniFile(path);
-                    for (int i = 1; i <= 65; i++) save.IniWriteValue("Coeff", i.ToString(), Hex(pass * (i * 1.5 - 40)));
-                }
+                    h.Panel.OpenCalibrate();
+                    FormCalibrate form = h.Panel.formCalibrate;
+                    DataGridView grid = Field<DataGridView>(form, "dataGridView_AllCoef");
+                    for (int i = 0; i < 65; i++) grid.Rows[i].Cells["Column_Value"].Value = i * 1.5 - 40;
 
-                IniFile open = new IniFile(path);
-                for (int i = 1; i <= 65; i++)
-                {
-                    uint dw = uint.Parse(open.IniReadValue("Coeff", i.ToString()), NumberStyles.AllowHexSpecifier);
-                    Assert.Equal((float)(i * 1.5 - 40), BitConverter.ToSingle(BitConverter.GetBytes(dw), 0));
+                    ModalForms.ChooseFile(() => Field<Button>(form, "button_Save").PerformClick(), path);
+                    for (int i = 0; i < 65; i++) grid.Rows[i].Cells["Column_Value"].Value = 7.0;
+                    ModalForms.ChooseFile(() => Field<Button>(form, "button_Open").PerformClick(), path);
+
+                    for (int i = 0; i < 65; i++) Assert.Equal(i * 1.5 - 40, grid.Rows[i].Cells["Column_Value"].Value);
                 }
-                Assert.Equal(66, File.ReadAllLines(path).Length);
             }
             finally
             {

@@ -66,32 +66,6 @@ namespace CE603.Tests
             ((ToolStripMenuItem)typeof(FormAdditionalModes).GetField(menuItem, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
         }
 
-        /// <summary>
-        /// Clicks and returns the caption of the modal box that the click showed, closing it from a timer
-        /// (a message box has its own message loop and would wait for a user), or null when none came.
-        /// </summary>
-        private static string ClickClosingMessageBox(FormAdditionalModes form, string menuItem)
-        {
-            string caption = null;
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form open in Application.OpenForms)
-                        if (open.Modal)
-                        {
-                            caption = open.Text;
-                            timer.Stop();
-                            open.Close();
-                            break;
-                        }
-                };
-                timer.Start();
-                Click(form, menuItem);
-            }
-            return caption;
-        }
-
         /// <summary>An input of the first group as a run leaves it: type, number, progress, time and errors.</summary>
         private static void FillInput(FormAdditionalModes form, int input, string meterType, string number, params double[] mistakes)
         {
@@ -137,7 +111,7 @@ namespace CE603.Tests
                 FillInput(form, 0, "СЕ101", "1001", 0.1, 0.3);
                 FillInput(form, 1, "СЕ301", "1002", 0.3, 0.7);
 
-                Assert.Null(ClickClosingMessageBox(form, "ToArchiveToolStripMenuItem"));
+                Assert.Null(ModalForms.CloseNextModal(() => Click(form, "ToArchiveToolStripMenuItem")));
 
                 // Input 3 and 4 have no error and are not archived.
                 Assert.Equal("1|1001|0.2|0.14|2\n2|1002|0.5|0.28|2",
@@ -154,7 +128,7 @@ namespace CE603.Tests
                 Click(form, "RefreshToolStripMenuItem");
                 FillInput(form, 0, "СЕ101", "", 0.1);
 
-                Assert.Equal("Внимание!", ClickClosingMessageBox(form, "ToArchiveToolStripMenuItem"));
+                Assert.Equal("Внимание!", ModalForms.CloseNextModal(() => Click(form, "ToArchiveToolStripMenuItem")));
 
                 Assert.Equal("0", Sqlite("SELECT COUNT(*) FROM TResultParam;"));
             }
