@@ -156,7 +156,7 @@ namespace CE603.HAL
                 }
                 else
                 {
-                    // Prefixes in id_RMeasParam are checked only in the Normal and Energy modes.
+                    // Prefixes in id_RMeasParam are checked only in mode_MeasureEnergy and mode_DosingEnergy.
                     // id_FMeasParam is checked in every mode. The loop index doubles as the
                     // DeviceMeasureParam value, so the order of entries in each prefix array must
                     // match that enum.
@@ -308,8 +308,9 @@ namespace CE603.HAL
                                                     if (RxString.IndexOf(Prefix.id_PART_OF_TIME) > -1)
                                                     {
                                                         // Part-of-time replies are used only during a
-                                                        // running exchange in NormalEng or Normal mode, and
-                                                        // only Normal mode raises the event. The single
+                                                        // running exchange in mode_MeasureMistake or
+                                                        // mode_MeasureEnergy, and only mode_MeasureEnergy
+                                                        // raises the event. The single
                                                         // character right after the prefix is the channel
                                                         // number and is parsed as decimal.
                                                         if (gstExchangeParams.IsExchangeRunning && ((geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureMistake) || (geDeviceWorkMode == CE603_Plugin.Defines.DeviceWorkMode.mode_MeasureEnergy)))
@@ -810,7 +811,7 @@ namespace CE603.HAL
         }
 
         /// <summary>
-        /// Adds one sample to the running sums. Linear mode sums values and Power2 mode sums
+        /// Adds one sample to the running sums. averaging_Mean sums values and averaging_RMS sums
         /// squares, which gives a mean or an RMS. Any other mode adds nothing to the main and
         /// quality sums, but harmonics and angles are still accumulated.
         /// </summary>
@@ -871,7 +872,7 @@ namespace CE603.HAL
 
 
             // When the cycle closes, the averages are written into newDeviceMeasureResult and the
-            // sums are reset. For example, in Power2 mode the samples 3 and 4 give sqrt((9+16)/2),
+            // sums are reset. For example, in averaging_RMS the samples 3 and 4 give sqrt((9+16)/2),
             // about 3.54.
             if (gnMeasureNumber >= gnMeasureCount)
             {
@@ -1017,7 +1018,7 @@ namespace CE603.HAL
 
         /// <summary>
         /// The first timeout puts the pending command back at the head of the queue. The next one
-        /// clears the queue, stops the exchange and raises ExchangeError.
+        /// clears the queue, stops the exchange and raises EVNT_IsDisconnected.
         /// </summary>
         private void timerWaitAnswer_Tick(object sender, EventArgs e)
         {

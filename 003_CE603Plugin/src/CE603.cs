@@ -189,7 +189,7 @@ namespace CE603.Plugin
                     return;
 
                 case DeviceEvents.EVNT_IsNewLimit:
-                    // Limits are shown only after a meter has been selected. EVENT_CLOSE_PORT
+                    // Limits are shown only after a meter has been selected. EVNT_IsDisconnected
                     // clears this flag again.
                     if (this.gbIsDeviceExist)
                         {

@@ -565,7 +565,7 @@ namespace CE603_Plugin.Decoder
                     dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_U13, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm]);
 
                     // Amplitude row indices are taken from these enum values. Voltage rows are
-                    // 0..2 and current rows are 3..5, whatever the member names suggest.
+                    // 0..2 and current rows are 3..5.
                     CE60x.Defines.DeviceMeasureChannel[] U_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_U3 };
                     CE60x.Defines.DeviceMeasureChannel[] I_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceMeasureChannel.channel_I3 };
                     CE60x.Defines.DeviceAngleComponent[] ANG_CHAN = new CE60x.Defines.DeviceAngleComponent[3] { CE60x.Defines.DeviceAngleComponent.angle_U1_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I3 };
@@ -728,7 +728,7 @@ namespace CE603_Plugin.Decoder
             }
 
             dmr.daDeviceMeasureMainParam[(int)dmp] = value;
-            // In_U_Full is taken as the last parameter in the packet, so totals and derived values
+            // meas_SE is taken as the last parameter in the packet, so totals and derived values
             // are computed only after all phase values have arrived.
             if (dmp == CE60x.Defines.DeviceMeasureParam.meas_SE) /// Значит следующим пакетом пришли остальные средние значения
             {
@@ -959,7 +959,7 @@ namespace CE603_Plugin.Decoder
             else
             {
                 double dAngle = 0, deltaAngle = 0;
-                // hNum is the position of the phase after In_P_Phase1, so the three phase members
+                // hNum is the position of the phase after meas_P1, so the three phase members
                 // must stay consecutive in the enum.
                 int hNum = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
                 for (int psumm = 0; psumm < 40; psumm++)

@@ -740,7 +740,7 @@ namespace ClassLibraryCE603ET
                     // останавливаем тестироание
                     deviceDriver.SetMistakeParam(0, kvs, maxkol, mod, ins, dels);
 
-                    // The mode is still dwmMistake here, so the parameters are re-sent with the
+                    // The mode is still mode_MeasureMistake here, so the parameters are re-sent with the
                     // mistake-mode values.
                     ChangeTimeMeasure();
                     ChangeMeasureParam();

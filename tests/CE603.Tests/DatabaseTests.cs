@@ -24,9 +24,17 @@ namespace CE603.Tests
         {
             Directory.CreateDirectory(folder);
             Environment.CurrentDirectory = folder;
-            Sqlite(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ce603.sql")) +
-                "INSERT INTO MeterType (PType, PReduct, PKlass, PNomNapr, PNomTok, PShema, PPower) VALUES ('СЕ101', 1600, 1, 230, 5, 0, 0);" +
-                "INSERT INTO MeterType (PType, PReduct, PKlass, PNomNapr, PNomTok, PShema, PPower) VALUES ('СЕ301', 5000, 0.5, 57.7, 1, 4, 7);");
+            Sqlite(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ce603.sql")) + "\n.parameter init\n" +
+                MeterType("СЕ101", "1600", "1", "230", "5", "0", "0") + MeterType("СЕ301", "5000", "0.5", "57.7", "1", "4", "7"));
+        }
+
+        /// <summary>One MeterType row; its values go to the sqlite3 shell as bound parameters.</summary>
+        private static string MeterType(params string[] values)
+        {
+            string[] names = { "@type", "@reduct", "@klass", "@napr", "@tok", "@shema", "@power" };
+            string script = "";
+            for (int i = 0; i < names.Length; i++) script += ".parameter set " + names[i] + " " + values[i] + "\n";
+            return script + "INSERT INTO MeterType (PType, PReduct, PKlass, PNomNapr, PNomTok, PShema, PPower) VALUES (@type, @reduct, @klass, @napr, @tok, @shema, @power);\n";
         }
 
         public void Dispose()
