@@ -41,6 +41,8 @@ namespace CE603.Plugin
             formServiceMode = new FormServiceMode(deviceDriver);
             formServiceMode.HideOnClose = true;
             formServiceMode.countAddDigitAfterPoint = pluginConfig.mainSettings.nCountAddDigitAfterPoint;
+            // значение сервисного режима и настроек - одно: введённое пользователем сохраняется в конфигурации
+            formServiceMode.numericUpDown_CountAddDigit.ValueChanged += delegate { pluginConfig.mainSettings.nCountAddDigitAfterPoint = formServiceMode.countAddDigitAfterPoint; };
 
             ViewConfig();
             SetControls(false);
@@ -96,6 +98,9 @@ namespace CE603.Plugin
         public void ApplyDeviceParams()
         {
             deviceDriver.gstDeviceParams.averagingMode = pluginConfig.mainSettings.eAveragingMode;
+            formServiceMode.countAddDigitAfterPoint = pluginConfig.mainSettings.nCountAddDigitAfterPoint;
+            // столбец таблицы энергий - в порядке списка подключений (фазы 1-3, полная мощность, оптический интерфейс)
+            deviceDriver.gstDeviceParams.activePhaseIndex = pluginConfig.conTypeIndex;
 
             ConnectionType conType = ConnectionType.conType_1p2w;
             if (pluginConfig.conTypeIndex == 3) conType = ConnectionType.conType_3p4w;
@@ -217,7 +222,7 @@ namespace CE603.Plugin
             foreach (object value in deviceDriver.gstDeviceParams.limitValueI)
                 text += value.ToString() + "; ";
             foreach (NumericUpDown nud in LimitsI())
-                nud.Maximum = count - 1;
+                nud.Maximum = count;
             label_LimitsI.Text = text;
         }
 
@@ -362,6 +367,14 @@ namespace CE603.Plugin
             {
                 if (deviceDriver.geDeviceWorkMode == DeviceWorkMode.mode_MeasureMistake)
                     deviceDriver.SetMistakeParam(0, new byte[4], 0, 0, new byte[4], new byte[4]);
+                // останов входов, считающих энергию: по одному, ответ прибора снимает признак младшего входа маски
+                for (int i = 0; i < 4; i++)
+                {
+                    if (!deviceDriver.gstDeviceParams.fl_EnergyRun[i]) continue;
+                    byte[] input = new byte[4];
+                    input[i] = 1;
+                    deviceDriver.StopEnegryMeasure(input);
+                }
                 deviceDriver.geDeviceWorkMode = DeviceWorkMode.mode_MeasureParam;
             }
             fam.toolStripButton_AddModeStart.Enabled = !start;

@@ -216,7 +216,7 @@ namespace CE603.Plugin
 
         private System.Windows.Forms.Panel panel_Top;
         private System.Windows.Forms.Label label_CountAddDigit;
-        private System.Windows.Forms.NumericUpDown numericUpDown_CountAddDigit;
+        public System.Windows.Forms.NumericUpDown numericUpDown_CountAddDigit;
         public System.Windows.Forms.CheckBox checkBox_WritePortChar;
         private System.Windows.Forms.Label label_SelectChannel;
         public System.Windows.Forms.ComboBox comboBox_SelectChannel;

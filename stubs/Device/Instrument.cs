@@ -185,7 +185,7 @@ namespace DeviceStandIn
                     break;
                 case "LS":
                     ReadLimits(param, limitI);
-                    Append(answer, "LIMT", string.Format("{0:X1}{1:X1}{2:X1}{3:X2}", limitI[0] & 0xF, limitI[1] & 0xF, limitI[2] & 0xF, OverloadFlags()));
+                    AppendLimit(answer);
                     break;
                 case "STLI":
                     ReadLimits(param, limitI);
@@ -251,6 +251,12 @@ namespace DeviceStandIn
                         break;
                     }
                 case "VERS":
+                    if (param == "02")
+                    {
+                        // описатель: число пределов по току и их границ, по напряжению - нет; предел n - диапазон CurrentRange[n - 1]
+                        Append(answer, "DSLH", string.Format("{0:X2}{0:X2}0000", CurrentRange.Length));
+                        for (int n = 1; n <= CurrentRange.Length; n++) Append(answer, "DSLL", n.ToString("X2") + Hex(CurrentRange[n - 1]) + "00");
+                    }
                     Append(answer, "VERS", Hex(FirmwareVersion));
                     break;
                 case "KR":
@@ -264,10 +270,13 @@ namespace DeviceStandIn
                     Append(answer, "FRQ0", Hex(F0Frequency()));
                     Append(answer, "PIDX", f0Index.ToString("X"));
                     Append(answer, "TRF0", Hex(F0Constant(f0Index, limitI[0])));
+                    // драйвер выводит F0 только по событию пределов
+                    AppendLimit(answer);
                     break;
                 case "KC":
                     // выход F0 пересчитан по активной постоянной
                     Append(answer, "FRQ0", Hex(F0Frequency()));
+                    AppendLimit(answer);
                     break;
             }
         }
@@ -395,6 +404,11 @@ namespace DeviceStandIn
                 if (limitI[j] > 0 && PhaseI(j) > CurrentRange[Math.Min(limitI[j], CurrentRange.Length) - 1]) flags |= 1 << (5 - j);
             }
             return flags;
+        }
+
+        private void AppendLimit(StringBuilder answer)
+        {
+            Append(answer, "LIMT", string.Format("{0:X1}{1:X1}{2:X1}{3:X2}", limitI[0] & 0xF, limitI[1] & 0xF, limitI[2] & 0xF, OverloadFlags()));
         }
 
         private static void ReadLimits(string param, int[] limits)

@@ -54,7 +54,7 @@ namespace CE603.Tests
         }
 
         [Fact]
-        public void SelectedConstantIsShownAfterLimitAnswer()
+        public void SelectedConstantIsShownAfterSelect()
         {
             using (PluginHarness h = new PluginHarness())
             {
@@ -63,7 +63,6 @@ namespace CE603.Tests
                 TextBox index = (TextBox)Field(h.Panel.formManagementF0, "textBox_ParamIndexF0");
 
                 ((Button)Field(h.Panel.formManagementF0, "button_Select")).PerformClick();
-                h.Driver.ChangeLimit(0, 0, 0, 0);
 
                 Assert.True(h.PumpUntil(() => index.Text == "2"));
                 Assert.Equal("10000", ((TextBox)Field(h.Panel.formManagementF0, "textBox_ReductF0")).Text);

@@ -73,13 +73,16 @@ namespace CE603.Tests
             {
                 h.Plugin.SetMainSettings(ms);
                 Assert.Equal(ParamAveragingMode.averaging_RMS, h.Driver.gstDeviceParams.averagingMode);
+                Assert.Equal(2, h.Plugin.GetMainSettings().nCountAddDigitAfterPoint);
+                // the user's value in the service mode is the one saved
+                h.Panel.formServiceMode.numericUpDown_CountAddDigit.Value = 3;
             }
             using (PluginHarness h = new PluginHarness(keepConfig: true))
             {
                 MainSettings read = h.Plugin.GetMainSettings();
                 Assert.Equal("COM5", read.sPortNumber);
                 Assert.Equal(ParamAveragingMode.averaging_RMS, read.eAveragingMode);
-                Assert.Equal(2, read.nCountAddDigitAfterPoint);
+                Assert.Equal(3, read.nCountAddDigitAfterPoint);
                 Assert.Equal(ms.baMeasureParamVisible, read.baMeasureParamVisible);
             }
         }
@@ -102,10 +105,17 @@ namespace CE603.Tests
         }
 
         [Fact]
-        public void LimitsSentFromPanelComeBackWithOverload()
+        public void DescriptorListsCurrentLimitsAndSentLimitsComeBackWithOverload()
         {
             using (PluginHarness h = new PluginHarness())
             {
+                // the descriptor came before the version; the panel lists it on the coefficients read at start
+                h.Panel.toolStripMenuItem_Start.PerformClick();
+                Label limitsI = (Label)Private(h.Panel, "label_LimitsI");
+                Assert.True(h.PumpUntil(() => limitsI.Text != ""));
+                Assert.EndsWith("; 10; 50; 100; ", limitsI.Text);
+                Assert.Equal(6, ((NumericUpDown)Private(h.Panel, "numericUpDown_LimitI1")).Maximum);
+
                 ((NumericUpDown)Private(h.Panel, "numericUpDown_LimitI1")).Value = 1;
                 ((Button)Private(h.Panel, "button_SetLimitI")).PerformClick();
 
@@ -150,7 +160,7 @@ namespace CE603.Tests
         }
 
         [Fact]
-        public void EnergyStartOnOneInputFillsItsRow()
+        public void EnergyStartOnOneInputFillsItsRowWithFullPowerAndStopEndsIt()
         {
             using (PluginHarness h = new PluginHarness())
             {
@@ -166,6 +176,16 @@ namespace CE603.Tests
                 Assert.True(h.Driver.gstDeviceParams.fl_EnergyRun[1]);
                 Assert.True(double.Parse((string)fam.dataGridView_Energy.Rows[1].Cells["Column_Pt"].Value) > 0);
                 Assert.Equal("", fam.dataGridView_Energy.Rows[0].Cells["Column_Pt"].Value);
+
+                // "Полная мощность": one device second adds PE·1 s
+                double pt = double.Parse((string)fam.dataGridView_Energy.Rows[1].Cells["Column_Pt"].Value);
+                h.Tick();
+                double pe = h.Driver.GetLastMeasure().daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_PE];
+                Assert.Equal(pe / 3600, double.Parse((string)fam.dataGridView_Energy.Rows[1].Cells["Column_Pt"].Value) - pt, 2);
+
+                fam.toolStripButton_AddModeStop.PerformClick();
+                Assert.True(h.PumpUntil(() => !h.Driver.gstDeviceParams.fl_EnergyRun[1]));
+                Assert.Contains("SEVP[02]", h.Sent);
             }
         }
 
