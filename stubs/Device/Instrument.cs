@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+using CE603_Plugin.Defines;
+
 namespace DeviceStandIn
 {
     public class Instrument
@@ -27,24 +29,6 @@ namespace DeviceStandIn
         private static readonly double[] CurrentRange = { 0.1, 1, 5, 10, 50, 100 };
 
         private static readonly string[] ScaleTags = { "ZMU1", "ZMU2", "ZMU3", "ZMI1", "ZMI2", "ZMI3" };
-
-        // порядок совпадает с DeviceMeasureParam; теги R - те же с первой буквой R
-        private static readonly string[] MeasTags = {
-                    "FRQ1",
-                    "FUL1", "FUL2", "FUL3",
-                    "FUP1", "FUP2", "FUP3",
-                    "FUM1", "FUM2", "FUM3",
-                    "FIR1", "FIR2", "FIR3",
-                    "FIM1", "FIM2", "FIM3",
-                    "FPW1", "FPW2", "FPW3", "FPWE",
-                    "FQV1", "FQV2", "FQV3", "FQVE",
-                    "FQG1", "FQG2", "FQG3", "FQGE",
-                    "FQD1", "FQD2", "FQD3", "FQDE",
-                    "FQN1", "FQN2", "FQN3", "FQNE",
-                    "FQH1", "FQH2", "FQH3", "FQHE",
-                    "FQE1", "FQE2", "FQE3", "FQEE",
-                    "FQI1", "FQI2", "FQI3", "FQIE",
-                    "FS_1", "FS_2", "FS_3", "FS_E" };
 
         // четырёхбуквенные раньше двухбуквенных: лишние байты перед командой (тестовый символ порта) отбрасываются
         private static readonly string[] CommandIds = { "STLI", "STLU", "SEVS", "SEVP", "DOZE", "DOZS", "VERS",
@@ -139,11 +123,11 @@ namespace DeviceStandIn
                 Append(sb, "HARM", Harmonics());
                 if (mode == Mode.Energy || mode == Mode.Dosing)
                 {
-                    for (int i = 1; i < MeasTags.Length; i++) Append(sb, "R" + MeasTags[i].Substring(1), Hex(v[i]));
+                    for (int i = 1; i < Prefix.id_FMeasParam.Length; i++) Append(sb, Prefix.id_RMeasParam[i], Hex(v[i]));
                 }
-                for (int i = 1; i < MeasTags.Length; i++) Append(sb, MeasTags[i], Hex(v[i]));
+                for (int i = 1; i < Prefix.id_FMeasParam.Length; i++) Append(sb, Prefix.id_FMeasParam[i], Hex(v[i]));
                 // FRQ1 последним: по нему драйвер закрывает замер
-                Append(sb, MeasTags[0], Hex(v[0]));
+                Append(sb, Prefix.id_FMeasParam[0], Hex(v[0]));
 
                 TickMistake(sb, Math.Abs(v[19]));
 
@@ -338,7 +322,7 @@ namespace DeviceStandIn
         /// </summary>
         private double[] Measure()
         {
-            double[] v = new double[MeasTags.Length];
+            double[] v = new double[Prefix.id_FMeasParam.Length];
             double phi = AngleDegrees * Math.PI / 180;
             v[0] = Frequency;
             for (int k = 0; k < 3; k++)
