@@ -334,17 +334,20 @@ namespace CE603.HAL
                                                             try
                                                             {
                                                                 int input = GetInputIdx(RxString);
+                                                                int mask = Convert.ToByte(ExstractParam(RxString));
 
-                                                                // Marks the input as running and zeroes its energy
-                                                                // counts in every row before announcing the start.
-                                                                gstDeviceParams.fl_EnergyRun[input] = true;
-                                                                // GetInputIdx gives only the lowest set bit, so a
-                                                                // mask with several inputs starts just the first of
-                                                                // them.
-                                                                for (int i = 0; i < gclDecoderTools.EnergyArray.GetLength(0); i++)
+                                                                // Marks each input of the mask, from the lowest set
+                                                                // bit on, as running and zeroes its energy counts in
+                                                                // every row before announcing the start.
+                                                                for (int n = input; n < gstDeviceParams.fl_EnergyRun.Length; n++)
                                                                 {
-                                                                    gclDecoderTools.EnergyArray[i, input] = 0;
+                                                                    if (n > input && (mask & (1 << n)) == 0) continue;
+                                                                    gstDeviceParams.fl_EnergyRun[n] = true;
+                                                                    for (int i = 0; i < gclDecoderTools.EnergyArray.GetLength(0); i++)
+                                                                    {
+                                                                        gclDecoderTools.EnergyArray[i, n] = 0;
 
+                                                                    }
                                                                 }
                                                                 OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsEnergyMeasStarted);
                                                             }
@@ -359,7 +362,9 @@ namespace CE603.HAL
                                                             try
                                                             {
                                                                 input = GetInputIdx(RxString);
-                                                                gstDeviceParams.fl_EnergyRun[input] = false;
+                                                                int mask = Convert.ToByte(ExstractParam(RxString));
+                                                                for (int n = input; n < gstDeviceParams.fl_EnergyRun.Length; n++)
+                                                                    if (n == input || (mask & (1 << n)) != 0) gstDeviceParams.fl_EnergyRun[n] = false;
                                                             }
                                                             catch
                                                             {
@@ -452,8 +457,8 @@ namespace CE603.HAL
 
             gstExchangeParams.IsWaitAnswer = true;
             // A fresh send resets the repeat counter. While IsRepeatCommand is set, which the tick
-            // handler sets and nothing here clears except the abort path, the counter keeps
-            // growing, so a later timeout aborts instead of retrying.
+            // handler sets and the device's EVNT[0] answer (DecoderTools.InitEvent) or the abort
+            // path clears, the counter keeps growing, so a repeat that times out again aborts.
             if (!gstExchangeParams.IsRepeatCommand) gstExchangeParams.iCountRepeatCommand = 0;
             // If exchange errors are ignored, no timeout is armed and a lost reply simply stays
             // unanswered.
@@ -620,7 +625,7 @@ namespace CE603.HAL
 
 
             // Same 4-bit input mask as in SetMistakeParam, sent here as two hex digits. The reply
-            // handler starts only the lowest input in the mask.
+            // handler starts each input in the mask.
             int bt = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
             param += bt.ToString("X2");
 
@@ -985,14 +990,23 @@ namespace CE603.HAL
                 // entry 5 keeps its averaged value. A total power of zero gives infinity or NaN.
                 CalculatePowerCoefficient(ref newDeviceMeasureResult);
 
-                // The history is emptied once it holds more than 5 results. Every entry is the
-                // same newDeviceMeasureResult instance, so all entries show the latest values.
+                // The history is emptied once it holds more than 5 results. Each entry gets its own
+                // copy of the arrays, and newDeviceMeasureResult stays the instance that follows
+                // the latest cycle.
                 if (gvaDeviceMeasureResultArray.Count > 5)
                 {
                     gvaDeviceMeasureResultArray.Clear();
                 }
 
-                gvaDeviceMeasureResultArray.Add(newDeviceMeasureResult);
+                CE60x.Defines.DeviceMeasureResult cycleResult = newDeviceMeasureResult;
+                cycleResult.daDeviceMeasureMainParam = (double[])newDeviceMeasureResult.daDeviceMeasureMainParam.Clone();
+                cycleResult.daDeviceMeasureNetworkQualityParam = (double[])newDeviceMeasureResult.daDeviceMeasureNetworkQualityParam.Clone();
+                cycleResult.daaDeviceMeasureHarmonicAmplitudeValue = (double[,])newDeviceMeasureResult.daaDeviceMeasureHarmonicAmplitudeValue.Clone();
+                cycleResult.daaDeviceMeasureHarmonicVectorAngleValue = (double[,])newDeviceMeasureResult.daaDeviceMeasureHarmonicVectorAngleValue.Clone();
+                cycleResult.daaDeviceMeasureHarmonicAngleValue = (double[,])newDeviceMeasureResult.daaDeviceMeasureHarmonicAngleValue.Clone();
+                cycleResult.daaDeviceMeasureHarmonicPowerP = (double[,])newDeviceMeasureResult.daaDeviceMeasureHarmonicPowerP.Clone();
+                cycleResult.daaDeviceMeasureHarmonicPowerQ = (double[,])newDeviceMeasureResult.daaDeviceMeasureHarmonicPowerQ.Clone();
+                gvaDeviceMeasureResultArray.Add(cycleResult);
                 OnExistNewDeviceEvent(CE603_Plugin.Defines.DeviceEvents.EVNT_IsNewMeasure);
             }
         }

@@ -108,6 +108,21 @@ namespace CE603.Tests
         }
 
         [Fact]
+        public void EnergyAnswersStartAndStopEachInputOfTheirMask()
+        {
+            DeviceDriver driver = new DeviceDriver();
+            int started = 0;
+            driver.OnExistNewDeviceEvent += e => { if (e == DeviceEvents.EVNT_IsEnergyMeasStarted) started++; };
+
+            driver.InitRxString("SEVS[5]");
+            Assert.Equal(new[] { true, false, true, false }, driver.gstDeviceParams.fl_EnergyRun);
+            Assert.Equal(1, started);
+
+            driver.InitRxString("SEVP[5]");
+            Assert.Equal(new bool[4], driver.gstDeviceParams.fl_EnergyRun);
+        }
+
+        [Fact]
         public void CommandsAreBuiltAsTheDeviceReadsThem()
         {
             DeviceDriver driver = new DeviceDriver();
