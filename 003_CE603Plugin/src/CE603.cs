@@ -99,7 +99,9 @@ namespace CE603.Plugin
         /// </summary>
         public void Dispose()
             {
-            // The config is saved before the panel is closed.
+            // The polling timer is released first, so it does not tick on the closed panel. The
+            // config is saved before the panel is closed.
+            this.timerCheckDeviceStatus.Dispose();
             this.formControlPanel.SaveConfig();
             this.formControlPanel.Close();
             }

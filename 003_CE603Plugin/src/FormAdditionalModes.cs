@@ -504,16 +504,16 @@ namespace CE603.Plugin
             countMistakeProtocol[index]++;
             if (this.checkBox_ProtocolMistake.Checked)
             {
-                // Protocol rows are shared by the four inputs. The first input whose count passes
-                // the current row count appends a row stamped with the local time, and the other
-                // inputs fill their cells in that same row.
-                if (countMistakeProtocol[index] > dataGridView_ProtocolMistake.Rows.Count)
+                // Protocol rows are shared by the four inputs and counted from the series' first
+                // row. The first input whose count passes the rows of the series appends a row
+                // stamped with the local time, and the other inputs fill their cells in that same row.
+                if (dataGridMistakeProtocolFirstRow + countMistakeProtocol[index] > dataGridView_ProtocolMistake.Rows.Count)
                 {
                     dataGridView_ProtocolMistake.Rows.Add();
                     dataGridView_ProtocolMistake.Rows[dataGridView_ProtocolMistake.Rows.Count - 1].HeaderCell.Value = DateTime.Now.ToLongTimeString();
                 }
 
-                dataGridView_ProtocolMistake.Rows[countMistakeProtocol[index] - 1].Cells[index].Value = value;
+                dataGridView_ProtocolMistake.Rows[dataGridMistakeProtocolFirstRow + countMistakeProtocol[index] - 1].Cells[index].Value = value;
                 currValMistakeProtocolStrings[index] = value; //Нужно для нормальной записи в БД
                 currValMistakeProtocol[index] = valForCalc; //Нужно для корректного расчёта ско и среднего
 
@@ -1043,6 +1043,8 @@ namespace CE603.Plugin
                             MessageBox.Show(this, String.Format("В строке {0} заполнены не все поля.", row + 1),
                                    "Внимание!",
                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            if (dbConnection.State == ConnectionState.Open)
+                                dbConnection.Close();
                             return;
                         }
                     }
@@ -1063,13 +1065,13 @@ namespace CE603.Plugin
                     newRow["PKoef"] = GetPowerFactor(dataGridView_Mistake.Rows[row].Cells["Column_Energy"].Value.ToString());
                     newRow["PTimeMeasure"] = (int)numericUpDown_TimeMeasure.Value;
                     // When there is a protocol, the mean and SKO for this input come from the
-                    // totals grid, and the count is the number of protocol rows, which all four
-                    // inputs share. Without a protocol, the single current error is stored with an
-                    // SKO of 0.
+                    // totals grid, and the count is the number of protocol rows of the current
+                    // series, which all four inputs share. Without a protocol, the single current
+                    // error is stored with an SKO of 0.
                     if (dataGridView_ProtocolMistake.RowCount > 0)
                     {
                         newRow["PMistake"] = dataGridView_ProtocolMistakeTotal.Rows[0].Cells[row % 4].Value.ToString();
-                        newRow["PMeasNum"] = dataGridView_ProtocolMistake.RowCount;
+                        newRow["PMeasNum"] = dataGridView_ProtocolMistake.RowCount - dataGridMistakeProtocolFirstRow;
                         // A blank totals cell does not parse and is stored as 0.
                         newRow["PSKO"] = Double.TryParse(dataGridView_ProtocolMistakeTotal.Rows[1].Cells[row % 4].Value.ToString(), out thisRowSko) ? thisRowSko : 0;
                     }
@@ -1166,7 +1168,7 @@ namespace CE603.Plugin
                     energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QDINT];
                     break;
                 case 7:
-                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_QD];
+                    energyVal = dmr.daDeviceMeasureNetworkQualityParam[(int)NetworkQualityParam.nqlt_PowerCoef_P];
                     break;
             }
             return energyVal.ToString("F3");
@@ -1201,6 +1203,8 @@ namespace CE603.Plugin
             {
                 this.components.Dispose();
             }
+            if (disposing)
+                timer.Dispose();
             base.Dispose(disposing);
         }
 

@@ -263,7 +263,7 @@ namespace CE603.Plugin
         {
             if (formAdditionalModes == null)
             {
-                formAdditionalModes = new FormAdditionalModes(SetAdditionalMode, deviceDriver.GetLastMeasure());
+                formAdditionalModes = new FormAdditionalModes(SetAdditionalMode, deviceDriver.newDeviceMeasureResult);
                 formAdditionalModes.dataGridView_Energy.CellContentClick += new DataGridViewCellEventHandler(dataGridView_Energy_CellContentClick);
                 formAdditionalModes.button_DosingStart.Click += new EventHandler(button_DosingStart_Click);
                 formAdditionalModes.FormClosing += delegate

@@ -118,12 +118,15 @@ namespace CE603.Tests
                 form.checkBox_ProtocolMistake.Checked = true;
                 FillInput(form, 0, "СЕ101", "1001", 0.1, 0.3);
                 FillInput(form, 1, "СЕ301", "1002", 0.3, 0.7);
+                // one averaged measurement of the device stand-in: 220 V, 5 A at 30°
+                h.Panel.toolStripMenuItem_Start.PerformClick();
+                h.Tick();
 
                 Assert.Null(ModalForms.CloseNextModal(() => Click(form, "ToArchiveToolStripMenuItem")));
 
-                // Input 3 and 4 have no error and are not archived.
-                Assert.Equal("1|1001|0.2|0.14|2\n2|1002|0.5|0.28|2",
-                    Sqlite("SELECT PSecIndex, PNumber, PMistake, PSKO, PMeasNum FROM TResultParam ORDER BY rowid;"));
+                // Input 3 and 4 have no error and are not archived. Active and full energy both store P/S.
+                Assert.Equal("1|1001|0.2|0.14|2|0.866\n2|1002|0.5|0.28|2|0.866",
+                    Sqlite("SELECT PSecIndex, PNumber, PMistake, PSKO, PMeasNum, PKoef FROM TResultParam ORDER BY rowid;"));
             }
         }
 

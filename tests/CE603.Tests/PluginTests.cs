@@ -160,6 +160,24 @@ namespace CE603.Tests
         }
 
         [Fact]
+        public void ProtocolTurnedOnAgainGoesOnAfterItsSeparator()
+        {
+            using (PluginHarness h = new PluginHarness())
+            {
+                h.Panel.OpenAdditionalModes();
+                FormAdditionalModes fam = h.Panel.formAdditionalModes;
+                fam.checkBox_ProtocolMistake.Checked = true;
+                fam.ViewMistake(0, "0.10", 0.1);
+                fam.checkBox_ProtocolMistake.Checked = false;
+                fam.checkBox_ProtocolMistake.Checked = true;
+                fam.ViewMistake(0, "0.30", 0.3);
+
+                DataGridView protocol = (DataGridView)Private(fam, "dataGridView_ProtocolMistake");
+                Assert.Equal(new object[] { "0.10", null, "0.30" }, protocol.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+            }
+        }
+
+        [Fact]
         public void EnergyStartOnOneInputFillsItsRowWithFullPowerAndStopEndsIt()
         {
             using (PluginHarness h = new PluginHarness())
