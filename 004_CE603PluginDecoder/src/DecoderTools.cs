@@ -200,9 +200,9 @@ namespace CE603_Plugin.Decoder
         public void InitLimit_I(string param, ref DeviceParams dp)
         {
             string flags = param.Substring(6, 2);
-            // Unlike InitLimit, the flag pair is parsed as decimal, not hex. The same bits 5..3
-            // are then tested.
-            int connections = Convert.ToInt32(flags);
+            // As in InitLimit, the flag pair is a hex byte, and bits 5..3 mark overflow of phases
+            // 1..3.
+            int connections = Convert.ToInt32(flags, 16);
 
             for (int j = 0; j < 3; j++)
             {
@@ -600,12 +600,12 @@ namespace CE603_Plugin.Decoder
         /// <returns></returns>
         private double CalcVectorAngle(CE60x.Defines.DeviceVectorAngleComponent dvac, double hRe, double hIm, int hNum)
         {
-            // When Re is 0 the angle is set to π/2 whatever the sign of Im, so a purely
-            // negative-imaginary vector also gets π/2.
+            // When Re is 0 the angle is π/2, or −π/2 for a negative Im, which the end of this
+            // method maps to 3π/2.
             double tmpAngle = 0;
             if (hRe == 0)
             {
-                tmpAngle = Math.PI / 2;
+                tmpAngle = hIm < 0 ? -Math.PI / 2 : Math.PI / 2;
             }
             else
             {

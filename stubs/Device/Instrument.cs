@@ -173,7 +173,7 @@ namespace DeviceStandIn
                     break;
                 case "STLI":
                     ReadLimits(param, limitI);
-                    Append(answer, "STLI", string.Format("{0:X2}{1:X2}{2:X2}{3:D2}", limitI[0], limitI[1], limitI[2], OverloadFlags()));
+                    Append(answer, "STLI", string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", limitI[0], limitI[1], limitI[2], OverloadFlags()));
                     break;
                 case "STLU":
                     ReadLimits(param, limitU);
