@@ -33,15 +33,15 @@ namespace ClassLibraryCE603ET
         List<TDeviceMeasureResult> listDeviceMeasureResult;
 
         // отладочная информация
-        private System.IO.FileStream fs1 = new System.IO.FileStream(@"c:\c603Log\log.txt", System.IO.FileMode.Append);
+        private static System.IO.FileStream fs1 = new System.IO.FileStream(@"c:\c603Log\log.txt", System.IO.FileMode.Append);
         /// <summary>
         /// All instances share the static EnergToET state, and so the one serial port and driver.
         /// </summary>
         private System.IO.StreamWriter sw;
 
         /// <summary>
-        /// The log FileStream is opened in append mode before this body runs. If the log folder is
-        /// missing, construction fails with an exception.
+        /// The log FileStream is opened once in a process, in append mode, and all instances write
+        /// to it. If the log folder is missing, construction fails with an exception.
         /// </summary>
         public CoC603Manager()
         {
@@ -99,6 +99,7 @@ namespace ClassLibraryCE603ET
 
                         // сохраним данные измерения в накопительном буфере
                         listDeviceMeasureResult.Add(dmrStr);
+                        CurrentBufferPos = listDeviceMeasureResult.Count;
                     }
                 }
 
@@ -138,6 +139,7 @@ namespace ClassLibraryCE603ET
                 // The buffer is cleared before the reader thread exists, so no Add can race with
                 // it. This also makes start position 0 valid.
                 listDeviceMeasureResult.Clear();
+                CurrentBufferPos = 0;
                 measuresThread = new Thread(DoWork);
                 measuresThread.Start();
             }
@@ -169,6 +171,7 @@ namespace ClassLibraryCE603ET
             ClientInfo ci = MeasurementClient[IDClient - 1];
             // ClientInfo is a struct: the copy is changed and then written back into the list.
             ci.isActive = false;
+            ci.StopPosInBuffer = listDeviceMeasureResult.Count;
             MeasurementClient[IDClient - 1] = ci;
 
             // Если этот клиент был последним, отключаемся от прибора
@@ -197,7 +200,7 @@ namespace ClassLibraryCE603ET
 
 
                 ci = MeasurementClient[IDClient - 1];
-                // StopPosInBuffer is set only for the client whose stop ends the session.
+                // The client whose stop ends the session gets the final count as its stop position.
                 ci.StopPosInBuffer = listDeviceMeasureResult.Count;
                 MeasurementClient[IDClient - 1] = ci;
             }

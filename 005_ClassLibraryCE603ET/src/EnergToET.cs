@@ -338,6 +338,8 @@ namespace ClassLibraryCE603ET
             }
             catch
             {
+                // A frame the driver could not take is dropped, so the next frame starts clean.
+                gsRxString = "";
             }
         }
 
@@ -421,9 +423,7 @@ namespace ClassLibraryCE603ET
                     }
                     else // по умолчанию - 1 час
                         gTimeToEnd = 3600;
-                    // For outputs 0 and 1, the time is published only while no result flag is
-                    // pending. For outputs 2 and 3, it is published only while the stored error
-                    // value is exactly 0.0.
+                    // The time is published only while the output's result flag is not pending.
                     switch (index)
                     {
                         case 0:
@@ -435,11 +435,11 @@ namespace ClassLibraryCE603ET
                                 gTimeToEndOut1 = gTimeToEnd;
                             break;
                         case 2:
-                            if (0.0D == gMistakeValue2)
+                            if (0 == gIsMistake2)
                                 gTimeToEndOut2 = gTimeToEnd;
                             break;
                         case 3:
-                            if (0.0D == gMistakeValue3)
+                            if (0 == gIsMistake3)
                                 gTimeToEndOut3 = gTimeToEnd;
                             break;
                     }

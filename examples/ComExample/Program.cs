@@ -18,14 +18,19 @@ namespace ComExample
             FieldInfo portField = typeof(EnergToET).GetField("serialPort", BindingFlags.Static | BindingFlags.NonPublic);
             SerialPty.DataReceivedPump.Start(() => (SerialPort)portField.GetValue(null));
 
-            // измерение: 3 секунды, схема включения 3p4w
+            // измерение: 3 секунды, схема включения 3p4w; второй клиент присоединяется к идущему
+            // измерению, первый останавливается, второй получает только свою секунду
             CoC603Manager manager = new CoC603Manager();
             int client = manager.StartMeasurement(10, port, 0);
             Console.WriteLine("StartMeasurement: клиент " + client + ", GetLastErr " + EnergToET.GetLastErr());
             Thread.Sleep(3000);
+            int client2 = manager.StartMeasurement(10, port, 0);
             manager.StopMeasurement(client);
+            Thread.Sleep(1000);
+            manager.StopMeasurement(client2);
             TDeviceMeasureResult[] data = manager.GetMeasurementData(client);
             Console.WriteLine("GetMeasurementData: " + data.Length);
+            Console.WriteLine("GetMeasurementData клиент " + client2 + ": " + manager.GetMeasurementData(client2).Length);
             if (data.Length > 0)
             {
                 double[] m = data[data.Length - 1].daDeviceMeasureMainParam;

@@ -36,6 +36,13 @@ namespace CE603.Tests
         }
 
         [Fact]
+        public void ManagersInOneProcessShareTheLog()
+        {
+            new CoC603Manager();
+            new CoC603Manager();
+        }
+
+        [Fact]
         public void ExampleReadsMeasurementsAndOneMistakeFromTheDeviceStandIn()
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
@@ -54,7 +61,11 @@ namespace CE603.Tests
             }
 
             Assert.Contains("StartMeasurement: клиент 1, GetLastErr 0", output);
-            Assert.True(int.Parse(Regex.Match(output, @"GetMeasurementData: (\d+)").Groups[1].Value) > 0, output);
+            int first = int.Parse(Regex.Match(output, @"GetMeasurementData: (\d+)").Groups[1].Value);
+            Assert.True(first > 0, output);
+            // the second client joined after 3 s and ran 1 s: its results are its own, not the first client's
+            int second = int.Parse(Regex.Match(output, @"GetMeasurementData клиент 2: (\d+)").Groups[1].Value);
+            Assert.InRange(second, 1, first - 1);
             // the buffered results are the device's 220 V, 5 A, 50 Hz
             Assert.Equal(50, Number(output, "F"), 1);
             Assert.Equal(220, Number(output, "U1"), 0);
