@@ -367,7 +367,7 @@ namespace CE603.Plugin
             {
                 if (deviceDriver.geDeviceWorkMode == DeviceWorkMode.mode_MeasureMistake)
                     deviceDriver.SetMistakeParam(0, new byte[4], 0, 0, new byte[4], new byte[4]);
-                // останов входов, считающих энергию: по одному, ответ прибора снимает признак младшего входа маски
+                // останов входов, считающих энергию, по одному
                 for (int i = 0; i < 4; i++)
                 {
                     if (!deviceDriver.gstDeviceParams.fl_EnergyRun[i]) continue;
