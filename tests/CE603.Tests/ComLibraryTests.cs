@@ -45,7 +45,7 @@ namespace CE603.Tests
         [Fact]
         public void ExampleReadsMeasurementsAndOneMistakeFromTheDeviceStandIn()
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string bin = Path.GetDirectoryName(typeof(ComLibraryTests).Assembly.Location);
             string root = bin;
             while (!File.Exists(Path.Combine(root, "examples", "ComExample", "run.sh")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));

@@ -24,7 +24,7 @@ namespace CE603.Tests
         {
             Directory.CreateDirectory(folder);
             Environment.CurrentDirectory = folder;
-            Sqlite(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ce603.sql")) + "\n.parameter init\n" +
+            Sqlite(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(DatabaseTests).Assembly.Location), "ce603.sql")) + "\n.parameter init\n" +
                 MeterType("СЕ101", "1600", "1", "230", "5", "0", "0") + MeterType("СЕ301", "5000", "0.5", "57.7", "1", "4", "7"));
         }
 
