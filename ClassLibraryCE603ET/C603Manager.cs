@@ -33,7 +33,7 @@ namespace ClassLibraryCE603ET
         List<TDeviceMeasureResult> listDeviceMeasureResult;
 
         // отладочная информация
-        private static System.IO.FileStream fs1 = new System.IO.FileStream(@"c:\c603Log\log.txt", System.IO.FileMode.Append);
+        private static System.IO.FileStream logFile = new System.IO.FileStream(@"c:\c603Log\log.txt", System.IO.FileMode.Append);
         /// <summary>
         /// All instances share the static EnergToET state, and so the one serial port and driver.
         /// </summary>
@@ -45,7 +45,7 @@ namespace ClassLibraryCE603ET
         /// </summary>
         public CoC603Manager()
         {
-            sw = new System.IO.StreamWriter(fs1);
+            sw = new System.IO.StreamWriter(logFile);
 
             sw.WriteLine(DateTime.Now.ToString() + " : CoC603Manager");
             sw.WriteLine(" ");

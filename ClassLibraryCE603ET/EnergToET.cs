@@ -301,10 +301,10 @@ namespace ClassLibraryCE603ET
             {
                 // Runs on a SerialPort worker thread and reads exactly the bytes buffered at this
                 // moment; the rest arrive in later events.
-                int ReadBytes = serialPort.BytesToRead;
-                byte[] ReadByte = new byte[ReadBytes];
-                serialPort.Read(ReadByte, 0, ReadBytes);
-                InitRxBytes(ReadByte);
+                int bytesToRead = serialPort.BytesToRead;
+                byte[] rxBytes = new byte[bytesToRead];
+                serialPort.Read(rxBytes, 0, bytesToRead);
+                InitRxBytes(rxBytes);
             }
             catch
             {
@@ -496,17 +496,17 @@ namespace ClassLibraryCE603ET
                 return;
 
             // сохраняем число изменений времени для изменения режима работы
-            int dn = 1;
+            int measureCount = 1;
             // Both branches pass 1 to SetMeasureCount.
             try
             {
                 // проверяем режим работы на необходимость принудительного изменения
                 // режима работы преобразователя на счетчиковый
                 if ((DeviceWorkMode.mode_MeasureMistake == deviceDriver.geDeviceWorkMode) || (DeviceWorkMode.mode_CalibrateAngle == deviceDriver.geDeviceWorkMode))
-                    dn = 1;
+                    measureCount = 1;
 
                 // выполняем установку различных частот потенциала
-                deviceDriver.SetMeasureCount(dn);
+                deviceDriver.SetMeasureCount(measureCount);
             }
             catch
             {
@@ -777,12 +777,12 @@ namespace ClassLibraryCE603ET
                             if (deviceDriver.gstDeviceParams.mistakeParam[i].IsErrorTimeExist)
                             {
                                 // счетчик оставшегося времени
-                                int ki = deviceDriver.gstDeviceParams.mistakeParam[i].EndTimeCount;
+                                int endTimeCount = deviceDriver.gstDeviceParams.mistakeParam[i].EndTimeCount;
 
                                 // измеренное значение параметра
-                                double dm = deviceDriver.GetLastMeasure().
+                                double measuredPower = deviceDriver.GetLastMeasure().
                                     daDeviceMeasureMainParam[(int)deviceDriver.gstDeviceParams.mistakeParam[i].MeasurePower];
-                                ViewEndTimeMistakemode(i, ki, dm, ref deviceDriver.gstDeviceParams);
+                                ViewEndTimeMistakemode(i, endTimeCount, measuredPower, ref deviceDriver.gstDeviceParams);
                                 deviceDriver.gstDeviceParams.mistakeParam[i].IsErrorTimeExist = false;
                             }
                         }
