@@ -178,7 +178,7 @@ namespace ClassLibraryCE603ET
             bool isActiveClients = false;
             for (int i = 0; i < MeasurementClient.Count; i++)
             {
-                ClientInfo cli = (ClientInfo)MeasurementClient[i];
+                ClientInfo cli = MeasurementClient[i];
                 if (cli.isActive)
                 {
                     isActiveClients = true;

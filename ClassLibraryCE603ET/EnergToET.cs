@@ -328,7 +328,7 @@ namespace ClassLibraryCE603ET
                 for (int i = 0; i < b.Length; i++)
                 {
                     gsRxString += ((char)b[i]);
-                    if (b[i] == 93)
+                    if (b[i] == Prefix.END)
                     {
                         deviceDriver.InitRxString(gsRxString);
 
@@ -357,8 +357,7 @@ namespace ClassLibraryCE603ET
                 {
                     serialPort.Write(TxBytes, 0, TxBytes.Length);
                     // The sent bytes are also stored as ASCII text in sTxString.
-                    string s = System.Text.Encoding.ASCII.GetString(TxBytes);
-                    deviceDriver.gstExchangeParams.sTxString = s;
+                    deviceDriver.gstExchangeParams.sTxString = System.Text.Encoding.ASCII.GetString(TxBytes);
                 }
             }
             catch
@@ -793,8 +792,6 @@ namespace ClassLibraryCE603ET
                         {
                             if (deviceDriver.gstDeviceParams.mistakeParam[i].IsMistakeExist)
                             {
-                                // строка с сообщением об ошибке
-                                string s = deviceDriver.gstDeviceParams.mistakeParam[i].MistakeString;
                                 double d = deviceDriver.gstDeviceParams.mistakeParam[i].MetterMistake;
                                 // Zeroing TimeMeasure makes the next time estimate for this output
                                 // start fresh.
