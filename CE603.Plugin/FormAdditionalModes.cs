@@ -576,9 +576,9 @@ namespace CE603.Plugin
             // clamped.
             this.progressBar_DosingProgress.Value = (int)Math.Round(value) < this.progressBar_DosingProgress.Maximum ? (int)Math.Round(value) : this.progressBar_DosingProgress.Maximum;
 
-            int num;
-            int num2;
-            int num3;
+            int remainingSeconds;
+            int hours;
+            int minutesPart;
             // When E is zero, the time label is left as it was.
             if (E != 0.0)
             {
@@ -586,18 +586,18 @@ namespace CE603.Plugin
                 // target of 10, 4 already dosed and E = 120 give 6·3600/120 = 180 s, shown as
                 // 00:03:00. The target is parsed with the current culture's number format. An
                 // overshoot clamps to zero.
-                num = (int)Math.Round((Convert.ToDouble(this.textBox_DosingEnergyVal.Text) - value) * 3600.0 / E);
-                if (num < 0)
+                remainingSeconds = (int)Math.Round((Convert.ToDouble(this.textBox_DosingEnergyVal.Text) - value) * 3600.0 / E);
+                if (remainingSeconds < 0)
                 {
-                    num = 0;
+                    remainingSeconds = 0;
                 }
-                num2 = num / 3600;
+                hours = remainingSeconds / 3600;
                 // A day or more cannot be shown as hh:mm:ss, so placeholders appear instead.
-                if (num2 < 24)
+                if (hours < 24)
                 {
-                    num3 = (num - (num2 * 3600)) / 60;
-                    int num4 = (num - (num2 * 3600)) - (num3 * 60);
-                    this.label_DosingTime.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", num2, num3, num4);
+                    minutesPart = (remainingSeconds - (hours * 3600)) / 60;
+                    int secondsPart = (remainingSeconds - (hours * 3600)) - (minutesPart * 60);
+                    this.label_DosingTime.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", hours, minutesPart, secondsPart);
                     return;
                 }
                 else
@@ -703,18 +703,18 @@ namespace CE603.Plugin
         /// </summary>
         public void ViewEndTime(int index, int value, double power, ref CE603_Plugin.Defines.DeviceParams dp)
         {
-            int num = (int)this.numericUpDown_TimeMeasure.Value;
+            int measureTime = (int)this.numericUpDown_TimeMeasure.Value;
             // Progress falls from 100 to 0 as value approaches the set time. With 10 s set and a
             // value of 4, it is 60.
-            double num2 = 100.0 - 100.0 * (value / (double)num);
-            this.dataGridView_Mistake.Rows[this.comboBox_ActiveGroup.SelectedIndex * 4 + index].Cells["Column_Progress"].Value = num2;
+            double progressPercent = 100.0 - 100.0 * (value / (double)measureTime);
+            this.dataGridView_Mistake.Rows[this.comboBox_ActiveGroup.SelectedIndex * 4 + index].Cells["Column_Progress"].Value = progressPercent;
             // Once value reaches the set time, only the progress is updated and the time cell
             // keeps its last text.
-            if (value >= num)
+            if (value >= measureTime)
             {
                 return;
             }
-            string text = "";
+            string timeText = "";
             if (power != 0.0 && dp.mistakeParam[index].MetterReduct != 0.0)
             {
                 if (dp.mistakeParam[index].TimeMeasure == 0)
@@ -722,11 +722,11 @@ namespace CE603.Plugin
                     // Seconds per meter pulse. Power times the meter constant divided by 3 600 000
                     // gives pulses per second: at 100 W and 1000 imp/kWh that is about 0.0278
                     // pulses/s, or 36 s per pulse.
-                    double num3 = 1.0 / (power * dp.mistakeParam[index].MetterReduct / 3600000.0);
+                    double pulsePeriod = 1.0 / (power * dp.mistakeParam[index].MetterReduct / 3600000.0);
                     // The set measuring time is rounded down to whole pulse periods, plus one
                     // second. A 100 s setting with 36 s per pulse gives 36·2 + 1 = 73 s. After
                     // this first computation the value only counts down by one per call.
-                    dp.mistakeParam[index].TimeMeasure = (int)Math.Round(num3 * Math.Floor((double)num / num3) + 1.0);
+                    dp.mistakeParam[index].TimeMeasure = (int)Math.Round(pulsePeriod * Math.Floor((double)measureTime / pulsePeriod) + 1.0);
                 }
                 else
                 {
@@ -736,25 +736,25 @@ namespace CE603.Plugin
                 // stored time is zeroed, so the next call computes it afresh.
                 if (dp.mistakeParam[index].TimeMeasure <= 1800)
                 {
-                    int num4 = dp.mistakeParam[index].TimeMeasure / 60;
-                    int num5 = dp.mistakeParam[index].TimeMeasure - num4 * 60;
-                    text = num4.ToString("D2") + ":" + num5.ToString("D2");
+                    int minutesPart = dp.mistakeParam[index].TimeMeasure / 60;
+                    int secondsPart = dp.mistakeParam[index].TimeMeasure - minutesPart * 60;
+                    timeText = minutesPart.ToString("D2") + ":" + secondsPart.ToString("D2");
                 }
                 else
                 {
-                    text = ">30 мин.";
+                    timeText = ">30 мин.";
                     dp.mistakeParam[index].TimeMeasure = 0;
                 }
             }
             else
             {
                 // Without power or a meter constant, no time can be estimated.
-                text = "##:##";
+                timeText = "##:##";
             }
             // The time is written only to rows whose input is selected.
             if ((bool)this.dataGridView_Mistake.Rows[this.comboBox_ActiveGroup.SelectedIndex * 4 + index].Cells["Column_Select"].Value)
             {
-                this.dataGridView_Mistake.Rows[this.comboBox_ActiveGroup.SelectedIndex * 4 + index].Cells["Column_Time"].Value = text;
+                this.dataGridView_Mistake.Rows[this.comboBox_ActiveGroup.SelectedIndex * 4 + index].Cells["Column_Time"].Value = timeText;
             }
         }
 
