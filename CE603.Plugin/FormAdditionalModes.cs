@@ -246,7 +246,7 @@ namespace CE603.Plugin
             dataGridView_Mistake.Rows[rowIdx].Cells["Column_MeterClass"].Value = parameters[1]; // Класс
             dataGridView_Mistake.Rows[rowIdx].Cells["Column_Unom"].Value = parameters[2]; // Uном
             dataGridView_Mistake.Rows[rowIdx].Cells["Column_Inom"].Value = parameters[3]; // Iном
-            DataGridViewComboBoxCell temp = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[rowIdx].Cells["Column_Circuit"];  // Схема включения
+            DataGridViewComboBoxCell comboCell = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[rowIdx].Cells["Column_Circuit"];  // Схема включения
             int shemaIdx, energyIdx;
             // Scheme and energy are stored as indices into the cell's items. If either fails to
             // parse, neither combo box is changed, although the four text values are already
@@ -254,9 +254,9 @@ namespace CE603.Plugin
             if (!Int32.TryParse(parameters[4], out shemaIdx) || !Int32.TryParse(parameters[5], out energyIdx))
                 return;
             // Circuit items 0 to 2 have the same text, so these three indices display alike.
-            temp.Value = temp.Items[shemaIdx];
-            temp = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[rowIdx].Cells["Column_Energy"];      // Вид энергии
-            temp.Value = temp.Items[energyIdx];
+            comboCell.Value = comboCell.Items[shemaIdx];
+            comboCell = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[rowIdx].Cells["Column_Energy"];      // Вид энергии
+            comboCell.Value = comboCell.Items[energyIdx];
         }
 
         /// <summary>
@@ -269,9 +269,9 @@ namespace CE603.Plugin
             if (4 == e.ColumnIndex && meterParams != null && meterParams.Count != 0)
             {
 
-                List<string> Col3ValueList = new List<string>();
+                List<string> meterTypeParams = new List<string>();
                 if (dataGridView_Mistake.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null || // Ячейка типа счётчика пуста
-                    !meterParams.TryGetValue(dataGridView_Mistake.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out Col3ValueList)) // Или в словаре meterParams нет введенного типа счётчика
+                    !meterParams.TryGetValue(dataGridView_Mistake.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out meterTypeParams)) // Или в словаре meterParams нет введенного типа счётчика
                 {
                     dataGridView_Mistake.Rows[e.RowIndex].Cells["Column_MeterClass"].Value = null;
                     dataGridView_Mistake.Rows[e.RowIndex].Cells["Column_Unom"].Value = null;
@@ -284,7 +284,7 @@ namespace CE603.Plugin
                 }
                 else
                 {
-                    WriteMeterParamsToGrid(e.RowIndex, Col3ValueList);  //Вписываем параметры в ячейки
+                    WriteMeterParamsToGrid(e.RowIndex, meterTypeParams);  //Вписываем параметры в ячейки
                     // Проверка выбранных счётчиков и величин Uном, Iном, Схема включения. Если все одинаковы - ок, иначе - красная рамка
                     MarkDiscrepancy();
                 }
@@ -304,16 +304,16 @@ namespace CE603.Plugin
 
                 // Divider choices are 1 and the even numbers 2 to 62, 32 items in all. Each row
                 // gets its own cell, so the items are per cell.
-                var dc1 = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Delim"];
-                dc1.Items.Add("1");
+                var delimCell = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Delim"];
+                delimCell.Items.Add("1");
                 for (int j = 2; j < 63; j += 2)
-                    dc1.Items.Add(j.ToString());
-                dc1.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+                    delimCell.Items.Add(j.ToString());
+                delimCell.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
 
-                var dc2 = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Energy"];
+                var energyCell = (DataGridViewComboBoxCell)this.dataGridView_Mistake.Rows[i].Cells["Column_Energy"];
                 for (int j = 0; j < this.energyNameArray.Length; j++)
-                    dc2.Items.Add(this.energyNameArray[j]);
-                dc2.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+                    energyCell.Items.Add(this.energyNameArray[j]);
+                energyCell.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
             }
         }
 
@@ -326,11 +326,11 @@ namespace CE603.Plugin
                 this.dataGridView_Energy.Rows[i].Cells["Column_Select2"].Value = true;
                 this.dataGridView_Energy.Rows[i].Cells["Column_Front2"].Value = "Передний";
                 
-                var dc1 = (DataGridViewComboBoxCell)this.dataGridView_Energy.Rows[i].Cells["Column_Delim2"];
-                dc1.Items.Add("1");
+                var delimCell = (DataGridViewComboBoxCell)this.dataGridView_Energy.Rows[i].Cells["Column_Delim2"];
+                delimCell.Items.Add("1");
                 for (int j = 2; j < 63; j += 2)
-                    dc1.Items.Add(j.ToString());
-                dc1.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+                    delimCell.Items.Add(j.ToString());
+                delimCell.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
             }
         }
 
@@ -936,7 +936,7 @@ namespace CE603.Plugin
             double bestUnom = -1;
             double bestIinom = -1;
             double currentVal;
-            DataGridViewComboBoxCell dgvCellTmp = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[0].Cells["Column_Circuit"];  // Схема включения
+            DataGridViewComboBoxCell circuitCell = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[0].Cells["Column_Circuit"];  // Схема включения
             int bestSchemaIdx = 0;
             for (int idx = 0; idx < dataGridView_Mistake.RowCount; idx++)
             {
@@ -946,16 +946,16 @@ namespace CE603.Plugin
                     bestUnom = Double.Parse(dataGridView_Mistake.Rows[idx].Cells["Column_Unom"].Value.ToString());
                 if (dataGridView_Mistake.Rows[idx].Cells["Column_Inom"].Value != null && Double.Parse(dataGridView_Mistake.Rows[idx].Cells["Column_Inom"].Value.ToString()) > bestIinom)
                     bestIinom = Double.Parse(dataGridView_Mistake.Rows[idx].Cells["Column_Inom"].Value.ToString());
-                dgvCellTmp = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[idx].Cells["Column_Circuit"];
+                circuitCell = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[idx].Cells["Column_Circuit"];
                 // IndexOf returns the first item with that text, so the three identical circuit
                 // entries all count as index 0.
-                if (dgvCellTmp.Value != null && dgvCellTmp.Items.IndexOf(dgvCellTmp.Value.ToString()) > bestSchemaIdx)
-                    bestSchemaIdx = dgvCellTmp.Items.IndexOf(dgvCellTmp.Value.ToString());
+                if (circuitCell.Value != null && circuitCell.Items.IndexOf(circuitCell.Value.ToString()) > bestSchemaIdx)
+                    bestSchemaIdx = circuitCell.Items.IndexOf(circuitCell.Value.ToString());
             }
             // Теперь зарисовываем те ячейки, что подошли по параметрам
             for (int idx = 0; idx < dataGridView_Mistake.RowCount; idx++)
             {
-                dgvCellTmp = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[idx].Cells["Column_Circuit"];
+                circuitCell = (DataGridViewComboBoxCell)dataGridView_Mistake.Rows[idx].Cells["Column_Circuit"];
                 if (dataGridView_Mistake.Rows[idx].Cells["Column_Unom"].Value != null && dataGridView_Mistake.Rows[idx].Cells["Column_Unom"].Value.ToString() != string.Empty)
                 {
                     currentVal = Double.Parse(dataGridView_Mistake.Rows[idx].Cells["Column_Unom"].Value.ToString());
@@ -972,12 +972,12 @@ namespace CE603.Plugin
                     else
                         dataGridView_Mistake.Rows[idx].Cells["Column_Inom"].Style.BackColor = Color.White;
                 }
-                if (dgvCellTmp.Value != null && dgvCellTmp.Value.ToString() != string.Empty)
+                if (circuitCell.Value != null && circuitCell.Value.ToString() != string.Empty)
                 {
-                    if (dgvCellTmp.Value.ToString() != dgvCellTmp.Items[bestSchemaIdx].ToString())
-                        dgvCellTmp.Style.BackColor = Color.Pink;
+                    if (circuitCell.Value.ToString() != circuitCell.Items[bestSchemaIdx].ToString())
+                        circuitCell.Style.BackColor = Color.Pink;
                     else
-                        dgvCellTmp.Style.BackColor = Color.White;
+                        circuitCell.Style.BackColor = Color.White;
                 }
             }
         }
@@ -992,13 +992,13 @@ namespace CE603.Plugin
             if (RefreshMeterParamsFromDB() == false)
                 return;
 
-            List<string> Col3ValueList = new List<string>();
+            List<string> meterTypeParams = new List<string>();
             for (int row = 0; row < dataGridView_Mistake.RowCount; row++)
             {
                 if (dataGridView_Mistake.Rows[row].Cells["Column_MeterType"].Value != null && dataGridView_Mistake.Rows[row].Cells["Column_MeterType"].Value.ToString() != string.Empty &&
-                    meterParams.TryGetValue(dataGridView_Mistake.Rows[row].Cells["Column_MeterType"].Value.ToString(), out Col3ValueList))
+                    meterParams.TryGetValue(dataGridView_Mistake.Rows[row].Cells["Column_MeterType"].Value.ToString(), out meterTypeParams))
                 {
-                    WriteMeterParamsToGrid(row, Col3ValueList);
+                    WriteMeterParamsToGrid(row, meterTypeParams);
 
                 }
             }
