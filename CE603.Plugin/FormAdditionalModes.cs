@@ -533,12 +533,12 @@ namespace CE603.Plugin
                     // value of 5: (2·2 + 5) / 3 = 3.
                     averageValMistakeProtocol[index] = countMistakeProtocol[index] == 0 ? 0.0 : (averageValMistakeProtocol[index] * (countMistakeProtocol[index] - 1) + currValMistakeProtocol[index]) / countMistakeProtocol[index];
                     summValuesProtocol[index] += currValMistakeProtocol[index];
-                    summSqrValuesProtocol[index] += Math.Pow((double)currValMistakeProtocol[index], 2.0);
+                    summSqrValuesProtocol[index] += Math.Pow(currValMistakeProtocol[index], 2.0);
                     // Sample standard deviation from running sums. Σx² − 2·mean·Σx + n·mean²
                     // equals Σ(x − mean)², which is then divided by n − 1. For samples 1 and 3: Σx
                     // = 4, Σx² = 10 and mean = 2, so 10 − 16 + 8 = 2, and 2 / 1 = 2, giving an SKO
                     // of √2 ≈ 1.41.
-                    skoValMistakeProtocol[index] = countMistakeProtocol[index] > 1 ? Math.Sqrt((summSqrValuesProtocol[index] - 2.0 * averageValMistakeProtocol[index] * summValuesProtocol[index] + countMistakeProtocol[index] * Math.Pow((double)averageValMistakeProtocol[index], 2.0)) / (double)(countMistakeProtocol[index] - 1)) : 9999.9999;
+                    skoValMistakeProtocol[index] = countMistakeProtocol[index] > 1 ? Math.Sqrt((summSqrValuesProtocol[index] - 2.0 * averageValMistakeProtocol[index] * summValuesProtocol[index] + countMistakeProtocol[index] * Math.Pow(averageValMistakeProtocol[index], 2.0)) / (double)(countMistakeProtocol[index] - 1)) : 9999.9999;
                 }
                 dataGridView_ProtocolMistakeTotal.Rows[0].Cells[index].Value = averageValMistakeProtocol[index].ToString("F2");
                 dataGridView_ProtocolMistakeTotal.Rows[1].Cells[index].Value = skoValMistakeProtocol[index].ToString("F2");
