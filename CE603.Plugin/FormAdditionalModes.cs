@@ -135,12 +135,12 @@ namespace CE603.Plugin
         private ToolStripMenuItem DatabaseToolStripMenuItem;
 
         /// <summary>
-        /// p is called with the selected tab index, and with true on start or false on stop.
+        /// setMode is called with the selected tab index, and with true on start or false on stop.
         /// </summary>
-        public FormAdditionalModes(SetAdditionalMode p, DeviceMeasureResult measureResult)
+        public FormAdditionalModes(SetAdditionalMode setMode, DeviceMeasureResult measureResult)
         {
             this.InitializeComponent();
-            this.setAdditionalMode = p;
+            this.setAdditionalMode = setMode;
             this.dmr = measureResult;
             this.CreateTableMistakeMode();
             this.CreateTableProtocolMistake();
