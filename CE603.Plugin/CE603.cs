@@ -223,17 +223,17 @@ namespace CE603.Plugin
                         }
 
                     // вывод сырого значения для отладочных целейx
-                    double coef = 0; double harmonen = 0;
+                    double coef = 0; double uncorrectedHarmonic = 0;
                     
                     // The harmonic number and channel are read from the service-mode controls on
                     // every new measurement. The channel is the combo box index cast to the enum,
                     // so the combo box item order must match DeviceMeasureChannel.
                     int harmonic_No = (int)this.formControlPanel.formServiceMode.numericUpDown_SelectHarmonNum.Value;
-                    DeviceMeasureChannel channal = (DeviceMeasureChannel)this.formControlPanel.formServiceMode.comboBox_SelectChannel.SelectedIndex;
-                    this.formControlPanel.deviceDriver.GetHarmonicCorrection(harmonic_No, channal, out coef, out harmonen);
+                    DeviceMeasureChannel selectedChannel = (DeviceMeasureChannel)this.formControlPanel.formServiceMode.comboBox_SelectChannel.SelectedIndex;
+                    this.formControlPanel.deviceDriver.GetHarmonicCorrection(harmonic_No, selectedChannel, out coef, out uncorrectedHarmonic);
 
                     this.formControlPanel.formServiceMode.textBox_Coef.Text = coef.ToString();
-                    this.formControlPanel.formServiceMode.textBox_Harmon.Text = harmonen.ToString();
+                    this.formControlPanel.formServiceMode.textBox_Harmon.Text = uncorrectedHarmonic.ToString();
                     break;
 
 
@@ -274,19 +274,19 @@ namespace CE603.Plugin
                             {
                             int valueEndTime = this.formControlPanel.deviceDriver.gstDeviceParams.mistakeParam[i].EndTimeCount;
                             //при выводе больше не вычитаем время старта 
-                            double value_on_Start_time = this.formControlPanel.deviceDriver.GetLastMeasure().daDeviceMeasureMainParam[(int)this.formControlPanel.deviceDriver.gstDeviceParams.mistakeParam[i].MeasurePower];
+                            double measuredPower = this.formControlPanel.deviceDriver.GetLastMeasure().daDeviceMeasureMainParam[(int)this.formControlPanel.deviceDriver.gstDeviceParams.mistakeParam[i].MeasurePower];
 
                             if (this.formControlPanel.formAdditionalModes != null)
                                 {
                                 this.formControlPanel.formAdditionalModes.ViewEndTime(i,
                                                                                       valueEndTime,
-                                                                                      value_on_Start_time,
+                                                                                      measuredPower,
                                                                                       ref this.formControlPanel.deviceDriver.gstDeviceParams);
                                 }
                             // gstDeviceParams is passed by ref, so the form and the host can
                             // change the driver's parameters in place before the flag below is
                             // cleared.
-                            this.OnNewErrorTime(i, valueEndTime, value_on_Start_time, ref this.formControlPanel.deviceDriver.gstDeviceParams);
+                            this.OnNewErrorTime(i, valueEndTime, measuredPower, ref this.formControlPanel.deviceDriver.gstDeviceParams);
                             this.formControlPanel.deviceDriver.gstDeviceParams.mistakeParam[i].IsErrorTimeExist = false;
                             }
                         }
@@ -343,7 +343,7 @@ namespace CE603.Plugin
                         this.formControlPanel.formAdditionalModes.ViewEnergy(this.formControlPanel.deviceDriver.gstDeviceParams.fl_EnergyRun,
                                                                              this.formControlPanel.deviceDriver.gstDeviceParams.energyArray);
                         }
-                    this.OnNewEnergyMeasuse(this.formControlPanel.deviceDriver.gstDeviceParams.energyArray);
+                    this.OnNewEnergyMeasure(this.formControlPanel.deviceDriver.gstDeviceParams.energyArray);
                     break;
 
 
@@ -609,7 +609,7 @@ namespace CE603.Plugin
 
 
         public event NewEnergyEvent NewEnergyMeasure;
-        private void OnNewEnergyMeasuse(double[,] energies)
+        private void OnNewEnergyMeasure(double[,] energies)
             {
             if (this.NewEnergyMeasure != null)
                 this.NewEnergyMeasure(energies);
