@@ -242,9 +242,7 @@ namespace CE603.Plugin
                     //выводим показания режимной карты
                     while (this.formControlPanel.deviceDriver.gvaCalibCoefArray.Count > 0)
                         {
-                        CalibStruct calibCoef = new CalibStruct();
-
-                        calibCoef = this.formControlPanel.deviceDriver.gvaCalibCoefArray[0];
+                        CalibStruct calibCoef = this.formControlPanel.deviceDriver.gvaCalibCoefArray[0];
                         this.formControlPanel.deviceDriver.gvaCalibCoefArray.RemoveAt(0);
                         //сервисный режим
                         this.formControlPanel.formServiceMode.ViewCalibCoef(calibCoef.index, calibCoef.value);
@@ -421,8 +419,7 @@ namespace CE603.Plugin
                 if (this.formControlPanel.formServiceMode.checkBox_WritePortChar.Checked)
                     {
                     //в интерфейсе отправки задействован порт
-                    byte[] Tx = new byte[1] { (byte)'U' };
-                    this.OnExistCommand(Tx);
+                    this.OnExistCommand(new byte[1] { (byte)'U' });
                     }
                 }
             }
@@ -516,7 +513,7 @@ namespace CE603.Plugin
             //но эти значения ТО ЖЕ САМОЕ, и изначально полученное через событие тянут основные формы, поэтому 
             //это можно отключть - одну из дух групп настроек
             this.gstInterfaceSettings.bIsHarmonicAnalysis = true;
-            this.gstInterfaceSettings.nHarmonicCount = 40;
+            this.gstInterfaceSettings.nHarmonicCount = Constant.HARMONIC_COUNT;
             this.gstInterfaceSettings.bIsVectorDiagramm = true;
             this.gstInterfaceSettings.bIsCosFMeasuring = true;
             this.gstInterfaceSettings.bIsSinFMeasuring = true;
