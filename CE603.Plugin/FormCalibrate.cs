@@ -23,11 +23,11 @@ namespace CE603.Plugin
                 {
                     // Both readings are parsed with the current culture. Empty or non-numeric text
                     // throws and reaches the catch below.
-                    double U05l = Convert.ToDouble(textBox_Mistake_05L.Text);
-                    double U1 = Convert.ToDouble(textBox_Mistake_10.Text);
+                    double mistake05L = Convert.ToDouble(textBox_Mistake_05L.Text);
+                    double mistake10 = Convert.ToDouble(textBox_Mistake_10.Text);
                     // Omega is 0.5 when both errors are equal, which gives acos = 60° and a zero
-                    // angle. If U05l − U1 = 10, Omega = 0.45, acos ≈ 63.26° and the angle ≈ 3.26°.
-                    double Omega = 0.5 - (U05l - U1) / 200;
+                    // angle. If mistake05L − mistake10 = 10, Omega = 0.45, acos ≈ 63.26° and the angle ≈ 3.26°.
+                    double Omega = 0.5 - (mistake05L - mistake10) / 200;
                     // Math.Acos returns NaN outside [−1, 1], so the difference of the two errors
                     // must lie between −100 and 300.
                     if (Math.Abs(Omega) <= 1)
@@ -147,8 +147,8 @@ namespace CE603.Plugin
                     // This reverses the save step by parsing the hex back into the same float
                     // bits. Byte order cancels out because BitConverter is used both ways.
                     uint dw = uint.Parse(file_open.IniReadValue("Coeff", i.ToString()), System.Globalization.NumberStyles.AllowHexSpecifier);
-                    byte[] date = BitConverter.GetBytes(dw);
-                    float_value = BitConverter.ToSingle(date, 0);
+                    byte[] bytes = BitConverter.GetBytes(dw);
+                    float_value = BitConverter.ToSingle(bytes, 0);
                 }
                 catch
                 {
