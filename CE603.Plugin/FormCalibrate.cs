@@ -121,7 +121,7 @@ namespace CE603.Plugin
 
             IniFile file_save = new IniFile(save_file.FileName);
             //Записываем коефициенты
-            for (int i = 1; i <= 65; i++)
+            for (int i = 1; i <= SE603FramField.ucSizeOfFramData(); i++)
             {
                 // The value is narrowed to a float, and its raw bits are stored as 8 hex digits.
                 // For example, 1.0 becomes 3F800000.
@@ -139,7 +139,7 @@ namespace CE603.Plugin
 
             IniFile file_open = new IniFile(open_file.FileName);
             //Записываем коэффициенты
-            for (int i = 1; i <= 65; i++)
+            for (int i = 1; i <= SE603FramField.ucSizeOfFramData(); i++)
             {
                 float float_value;
                 try
@@ -163,8 +163,6 @@ namespace CE603.Plugin
         private void button_All_Write_Click(object sender, EventArgs e)
         {
             //Записываем коэффициенты
-            int index = 0;
-            double value = 0;
             // The maximum grows by one per coefficient sent, so after the loop it equals the
             // number of writes.
             toolStripProgressBar.Value = 0;
@@ -173,9 +171,7 @@ namespace CE603.Plugin
             // One grid row is read per data field, so the grid needs at least that many rows.
             for (int i = 0; i < SE603FramField.ucSizeOfFramData(); i++)
             {
-                index = i;
-                value = Convert.ToDouble(dataGridView_AllCoef.Rows[i].Cells["Column_Value"].Value);
-                deviceDriver.WriteCalibrate(index, value);
+                deviceDriver.WriteCalibrate(i, Convert.ToDouble(dataGridView_AllCoef.Rows[i].Cells["Column_Value"].Value));
                 toolStripProgressBar.Maximum += 1;
             }
         }
