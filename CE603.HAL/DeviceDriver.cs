@@ -1013,21 +1013,21 @@ namespace CE603.HAL
 
         private void CalculatePowerCoefficient(ref CE60x.Defines.DeviceMeasureResult dmr)
         {
-            double powerSUM = dmr.daDeviceMeasureMainParam[51];
-            double powerQ = dmr.daDeviceMeasureMainParam[19];
-            dmr.daDeviceMeasureNetworkQualityParam[0] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[23];
-            dmr.daDeviceMeasureNetworkQualityParam[1] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[27];
-            dmr.daDeviceMeasureNetworkQualityParam[2] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[31];
-            dmr.daDeviceMeasureNetworkQualityParam[3] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[35];
-            dmr.daDeviceMeasureNetworkQualityParam[4] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[43];
-            dmr.daDeviceMeasureNetworkQualityParam[6] = powerQ / powerSUM;
-            powerQ = dmr.daDeviceMeasureMainParam[47];
-            dmr.daDeviceMeasureNetworkQualityParam[7] = powerQ / powerSUM;
+            double powerSUM = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_SE];
+            double power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_PE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_P] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPVE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QPV] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPIFE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QPIF] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QD] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QNTE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QNT] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARME];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QHARM] = power / powerSUM;
+            power = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINTE];
+            dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_PowerCoef_QDINT] = power / powerSUM;
         }
 
         /// <summary>
