@@ -592,26 +592,26 @@ namespace CE603.HAL
             // Four 0/1 flags are packed into one hex digit, with flag 0 as the lowest bit. For
             // example, {1,0,1,1} gives 0xD. Values other than 0 or 1 spill into the neighbouring
             // bits. All flag arrays need at least 4 elements.
-            int bt = polar[0] | (polar[1] << 1) | (polar[2] << 2) | (polar[3] << 3);
-            param += bt.ToString("X1");
+            int packedBits = polar[0] | (polar[1] << 1) | (polar[2] << 2) | (polar[3] << 3);
+            param += packedBits.ToString("X1");
             // The time is four hex digits, so values above 0xFFFF widen the field.
             param += timeMeasure.ToString("X4");
             param += "0"; //energyType
-            bt = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
-            param += bt.ToString("X1");
+            packedBits = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
+            param += packedBits.ToString("X1");
 
             param += modeMeasure.ToString("X1");
 
-            bt = 0;
+            packedBits = 0;
             // Each divider is halved and placed in its own 5-bit slot, with input 0 lowest. For
             // example, dividers {2,4,0,0} give 1 | 2<<5 = 0x41, sent as "00041". A halved value
             // above 31 overlaps the next slot.
             for (int i = 0; i < 4; i++)
             {
                 byte d = (byte)(delimeters[i] / 2);
-                bt |= d << (i * 5);
+                packedBits |= d << (i * 5);
             }
-            param += bt.ToString("X5");
+            param += packedBits.ToString("X5");
 
             cmd.cmdParam = param;
             gvaCommandList.Add(cmd);
@@ -626,8 +626,8 @@ namespace CE603.HAL
 
             // Same 4-bit input mask as in SetMistakeParam, sent here as two hex digits. The reply
             // handler starts each input in the mask.
-            int bt = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
-            param += bt.ToString("X2");
+            int inputMask = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
+            param += inputMask.ToString("X2");
 
 
             cmd.cmdParam = param;
@@ -641,8 +641,8 @@ namespace CE603.HAL
             string param = "";
 
 
-            int bt = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
-            param += bt.ToString("X2");
+            int inputMask = activeInput[0] | (activeInput[1] << 1) | (activeInput[2] << 2) | (activeInput[3] << 3);
+            param += inputMask.ToString("X2");
 
             cmd.cmdParam = param;
             gvaCommandList.Add(cmd);
@@ -737,8 +737,8 @@ namespace CE603.HAL
 
             string param;
             byte[] byteValue = BitConverter.GetBytes(value);
-            int s = BitConverter.ToInt32(byteValue, 0);
-            param = s.ToString("X8");
+            int valueBits = BitConverter.ToInt32(byteValue, 0);
+            param = valueBits.ToString("X8");
 
             CE603_Plugin.Defines.Command cmd = new CE603_Plugin.Defines.Command();
             cmd.cmdID = Prefix.cmd_WRITE_CALIB;
@@ -793,8 +793,8 @@ namespace CE603.HAL
         {
             string hex;
             byte[] byteValue = BitConverter.GetBytes((float)Value);
-            int s = BitConverter.ToInt32(byteValue, 0);
-            hex = s.ToString("X8");
+            int floatBits = BitConverter.ToInt32(byteValue, 0);
+            hex = floatBits.ToString("X8");
 
             return hex;
         }
@@ -806,11 +806,11 @@ namespace CE603.HAL
         private string ExstractParam(string str)
         {
             string strRes = "";
-            int idx1 = str.IndexOf('[');
-            int idx2 = str.IndexOf(']');
-            if ((idx1 > -1) && (idx2 > -1))
+            int beginIdx = str.IndexOf('[');
+            int endIdx = str.IndexOf(']');
+            if ((beginIdx > -1) && (endIdx > -1))
             {
-                strRes = str.Substring(idx1 + 1, idx2 - idx1 - 1);
+                strRes = str.Substring(beginIdx + 1, endIdx - beginIdx - 1);
             }
             return strRes;
         }
@@ -1078,13 +1078,13 @@ namespace CE603.HAL
         private int GetInputIdx(string RxString)
         {
             string input = ExstractParam(RxString);
-            byte bt = Convert.ToByte(input);
-            if (bt == 0) return -1;
+            byte inputMask = Convert.ToByte(input);
+            if (inputMask == 0) return -1;
             int idx = 0;
-            while ((bt & 1) == 0)
+            while ((inputMask & 1) == 0)
             {
                 idx++;
-                bt >>= 1;
+                inputMask >>= 1;
             }
             return idx;
         }
