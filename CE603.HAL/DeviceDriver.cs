@@ -28,7 +28,7 @@ namespace CE603.HAL
 
         public CE603_Plugin.Defines.DeviceWorkMode geDeviceWorkMode;
 
-        public CE603_Plugin.Defines.DeviceParams gstDeviceParams = new CE603_Plugin.Defines.DeviceParams((byte)3);
+        public CE603_Plugin.Defines.DeviceParams gstDeviceParams = new CE603_Plugin.Defines.DeviceParams(3);
 
         public CE603_Plugin.Defines.ExchangeParams gstExchangeParams = new CE603_Plugin.Defines.ExchangeParams();
 
@@ -791,12 +791,10 @@ namespace CE603.HAL
         /// </summary>
         private string FloatToHex(double Value)
         {
-            string hex;
             byte[] byteValue = BitConverter.GetBytes((float)Value);
             int floatBits = BitConverter.ToInt32(byteValue, 0);
-            hex = floatBits.ToString("X8");
 
-            return hex;
+            return floatBits.ToString("X8");
         }
 
         /// <summary>
