@@ -46,29 +46,29 @@ namespace CE603.HAL
         /// </summary>
         private List<CE603_Plugin.Defines.Command> gvaCommandList = new List<CE603_Plugin.Defines.Command>();
 
-        public CE60x.Defines.DeviceMeasureResult newDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(40);
+        public CE60x.Defines.DeviceMeasureResult newDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(CE603_Plugin.Defines.Constant.HARMONIC_COUNT);
 
         /// <summary>
         /// Working result that the decoder fills as each measurement or harmonic reply arrives.
         /// GetLastMeasure hands out this same instance, so callers see it change under them as
         /// replies come in.
         /// </summary>
-        private CE60x.Defines.DeviceMeasureResult tempDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(40);
+        private CE60x.Defines.DeviceMeasureResult tempDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(CE603_Plugin.Defines.Constant.HARMONIC_COUNT);
 
         /// <summary>
         /// Running sums for the current averaging cycle. Each cycle's sums are zeroed when it is
         /// closed, so they never carry into the next cycle.
         /// </summary>
-        private CE60x.Defines.DeviceMeasureResult summDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(40);
+        private CE60x.Defines.DeviceMeasureResult summDeviceMeasureResult = new CE60x.Defines.DeviceMeasureResult(CE603_Plugin.Defines.Constant.HARMONIC_COUNT);
 
         /// <summary>
         /// Sin and cos sums of the harmonic angles. Angles are averaged as vectors so that values
         /// on either side of zero do not cancel out. For example, 350 and 10 degrees average to 0
         /// degrees instead of 180.
         /// </summary>
-        private double[,] deviceMeasureHarmonicAngleValue_Sin = new double[39, 40];
+        private double[,] deviceMeasureHarmonicAngleValue_Sin = new double[(int)CE60x.Defines.DeviceAngleComponent.angle_count, CE603_Plugin.Defines.Constant.HARMONIC_COUNT];
 
-        private double[,] deviceMeasureHarmonicAngleValue_Cos = new double[39, 40];
+        private double[,] deviceMeasureHarmonicAngleValue_Cos = new double[(int)CE60x.Defines.DeviceAngleComponent.angle_count, CE603_Plugin.Defines.Constant.HARMONIC_COUNT];
 
         /// <summary>
         /// gnMeasureCount is the number of samples per averaged result, set by SetMeasureCount.
