@@ -110,17 +110,17 @@ namespace CE603_Plugin.Decoder
                 scaleCoefZ[i] = 1;
             }
 
-            int paramspos = 0;
-            int tetspos = 0;
+            int phaseColumn = 0;
+            int typeRow = 0;
             for (int i = 16; i <= 51; i++)
             {
-                EnergyTypes[tetspos, paramspos] = i;
-                paramspos++;
-                if (paramspos > 3)
+                EnergyTypes[typeRow, phaseColumn] = i;
+                phaseColumn++;
+                if (phaseColumn > 3)
                 {
-                    EnergyTypes[tetspos, 4] = EnergyTypes[tetspos, 3];
-                    paramspos = 0;
-                    tetspos++;
+                    EnergyTypes[typeRow, 4] = EnergyTypes[typeRow, 3];
+                    phaseColumn = 0;
+                    typeRow++;
                 }
             }
         }
@@ -135,9 +135,9 @@ namespace CE603_Plugin.Decoder
             float res;
             try
             {
-                UInt32 prom = UInt32.Parse(Value, System.Globalization.NumberStyles.AllowHexSpecifier);
-                byte[] _data = (BitConverter.GetBytes(prom));
-                res = BitConverter.ToSingle(_data, 0);
+                UInt32 floatBits = UInt32.Parse(Value, System.Globalization.NumberStyles.AllowHexSpecifier);
+                byte[] floatBytes = (BitConverter.GetBytes(floatBits));
+                res = BitConverter.ToSingle(floatBytes, 0);
             }
             catch
             {
@@ -155,18 +155,18 @@ namespace CE603_Plugin.Decoder
         /// <returns></returns>
         public int InitEvent(string param, ref ExchangeParams ep)
         {
-            // An unparsable parameter leaves _num at −1, which is returned and matches no case.
+            // An unparsable parameter leaves eventCode at −1, which is returned and matches no case.
             // Code 0 stops waiting for an answer and stops the repeat.
-            int _num = -1;
+            int eventCode = -1;
             try
             {
-                _num = Convert.ToInt32(param, 16);
+                eventCode = Convert.ToInt32(param, 16);
             }
             catch
             {
             }
 
-            switch (_num)
+            switch (eventCode)
             {
                 case 0:
                     ep.IsWaitAnswer = false;
@@ -175,7 +175,7 @@ namespace CE603_Plugin.Decoder
                 case 1:
                     break;
             }
-            return _num;
+            return eventCode;
         }
         /// <summary>
         /// Функция для обработки информации о коэффициенте безопасности 
@@ -187,13 +187,12 @@ namespace CE603_Plugin.Decoder
             // The first three characters are single-hex-digit limits for phases 1..3. Characters
             // 3..4 are a hex flag byte, where bits 5, 4 and 3 mark overflow of phases 1, 2 and 3.
             string flags = param.Substring(3, 2);
-            int connections = Convert.ToInt32(flags, 16);
+            int overflowFlags = Convert.ToInt32(flags, 16);
 
             for (int j = 0; j < 3; j++)
             {
-                int temp = Convert.ToInt32(param[j] + "", 16);
-                dp.Limit[j] = temp;
-                dp.IsOverflow[j] = ((connections & (1 << (5 - j))) == (1 << (5 - j)));
+                dp.Limit[j] = Convert.ToInt32(param[j] + "", 16);
+                dp.IsOverflow[j] = ((overflowFlags & (1 << (5 - j))) == (1 << (5 - j)));
             }
         }
 
@@ -202,14 +201,13 @@ namespace CE603_Plugin.Decoder
             string flags = param.Substring(6, 2);
             // As in InitLimit, the flag pair is a hex byte, and bits 5..3 mark overflow of phases
             // 1..3.
-            int connections = Convert.ToInt32(flags, 16);
+            int overflowFlags = Convert.ToInt32(flags, 16);
 
             for (int j = 0; j < 3; j++)
             {
                 // Here each limit is two hex digits, taken at offsets 0, 2 and 4.
-                int temp = Convert.ToInt32(param.Substring(2 * j, 2), 16);
-                dp.Limit[j] = temp;
-                dp.IsOverflow[j] = ((connections & (1 << (5 - j))) == (1 << (5 - j)));
+                dp.Limit[j] = Convert.ToInt32(param.Substring(2 * j, 2), 16);
+                dp.IsOverflow[j] = ((overflowFlags & (1 << (5 - j))) == (1 << (5 - j)));
             }
         }
 
@@ -217,8 +215,7 @@ namespace CE603_Plugin.Decoder
         {
             for (int j = 0; j < 3; j++)
             {
-                int temp = Convert.ToInt32(param.Substring(2 * j, 2), 16);
-                dp.Limit_U[j] = temp;
+                dp.Limit_U[j] = Convert.ToInt32(param.Substring(2 * j, 2), 16);
             }
         }
         /// <summary>
@@ -287,8 +284,7 @@ namespace CE603_Plugin.Decoder
 
         public double InitCalib(int index, string param)
         {
-            double temp = HexToFloat(param);
-            return temp;
+            return HexToFloat(param);
         }
         /// <summary>
         /// Функция для обработки пакета "TEST_PART_OF_TIME"
