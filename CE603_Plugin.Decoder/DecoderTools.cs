@@ -19,32 +19,32 @@ namespace CE603_Plugin.Decoder
         /// </summary>
         public void InitZCoef(string str, string param)
         {
-            if (str.IndexOf("ZMU1") > -1)
+            if (str.IndexOf(Prefix.id_ZMU1) > -1)
             {
                 scaleCoefZ[0] = HexToFloat(param);
             }
             else
-                if (str.IndexOf("ZMU2") > -1)
+                if (str.IndexOf(Prefix.id_ZMU2) > -1)
                 {
                     scaleCoefZ[1] = HexToFloat(param);
                 }
                 else
-                    if (str.IndexOf("ZMU3") > -1)
+                    if (str.IndexOf(Prefix.id_ZMU3) > -1)
                     {
                         scaleCoefZ[2] = HexToFloat(param);
                     }
                     else
-                        if (str.IndexOf("ZMI1") > -1)
+                        if (str.IndexOf(Prefix.id_ZMI1) > -1)
                         {
                             scaleCoefZ[3] = HexToFloat(param);
                         }
                         else
-                            if (str.IndexOf("ZMI2") > -1)
+                            if (str.IndexOf(Prefix.id_ZMI2) > -1)
                             {
                                 scaleCoefZ[4] = HexToFloat(param);
                             }
                             else
-                                if (str.IndexOf("ZMI3") > -1)
+                                if (str.IndexOf(Prefix.id_ZMI3) > -1)
                                 {
                                     scaleCoefZ[5] = HexToFloat(param);
                                 }
