@@ -424,29 +424,29 @@ namespace CE603_Plugin.Decoder
             // is ignored, and every harmonic array keeps the values from the previous packet.
             if (param.Length == 3360)
             {
-                double Angle1 = 0;
+                double measuredFreq = 0;
                 double freq;
 
-                Angle1 = dmr.daDeviceMeasureMainParam[0];
+                measuredFreq = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_Frq];
                 freq = dp.calibrateFreq;
-                double tmp;
-                // tmp is a per-harmonic phase step derived from main parameter 0 and the
+                double phaseStep;
+                // phaseStep is a per-harmonic phase step derived from main parameter 0 and the
                 // calibration frequency. It feeds CorrectCoef below. If either the frequency or
                 // parameter 0 is zero, the result is infinite or zero.
-                tmp = Math.PI * Angle1 / (freq * Math.Pow(10, 6) * 32.768 * 9.0 / 2.0 / 210.0);
+                phaseStep = Math.PI * measuredFreq / (freq * Math.Pow(10, 6) * 32.768 * 9.0 / 2.0 / 210.0);
                 // Only the first harmonic uses the U1I1 tangents. Harmonics 2..40 all share the
                 // UnIn tangents. CalcVectorAngle multiplies the correction by the harmonic number.
                 CorrectAngle_UI1[0] = Math.Atan(dp.calibrateTgU1I1[0]);
                 CorrectAngle_UI2[0] = Math.Atan(dp.calibrateTgU1I1[1]);
                 CorrectAngle_UI3[0] = Math.Atan(dp.calibrateTgU1I1[2]);
-                double temp1 = Math.Atan(dp.calibrateTgUnIn[0]);
-                double temp2 = Math.Atan(dp.calibrateTgUnIn[1]);
-                double temp3 = Math.Atan(dp.calibrateTgUnIn[2]);
+                double correctAngleUnIn1 = Math.Atan(dp.calibrateTgUnIn[0]);
+                double correctAngleUnIn2 = Math.Atan(dp.calibrateTgUnIn[1]);
+                double correctAngleUnIn3 = Math.Atan(dp.calibrateTgUnIn[2]);
                 for (int i = 1; i < 40; i++)
                 {
-                    CorrectAngle_UI1[i] = temp1;
-                    CorrectAngle_UI2[i] = temp2;
-                    CorrectAngle_UI3[i] = temp3;
+                    CorrectAngle_UI1[i] = correctAngleUnIn1;
+                    CorrectAngle_UI2[i] = correctAngleUnIn2;
+                    CorrectAngle_UI3[i] = correctAngleUnIn3;
                 }
 
                 // Slots 40..43 are reset here because the loop below adds the Q of every harmonic
@@ -456,133 +456,133 @@ namespace CE603_Plugin.Decoder
                 dmr.daDeviceMeasureMainParam[42] = 0;
                 dmr.daDeviceMeasureMainParam[43] = 0;
 
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    for (int sumsumm = 0; sumsumm < 12; sumsumm++)
+                    for (int fieldIndex = 0; fieldIndex < 12; fieldIndex++)
                     {
                         // Each harmonic occupies 84 hex characters: 12 fields of 7 hex digits.
                         // Appending "0" turns each field into an 8-digit word, so it is read as a
                         // signed Int32 scaled by 16. For example "1234567" becomes 0x12345670.
-                        string hexValue = param.Substring(7 * sumsumm + 84 * psumm, 7) + "0";
+                        string hexValue = param.Substring(7 * fieldIndex + 84 * harmonicIndex, 7) + "0";
                         int temp = (Convert.ToInt32(hexValue, 16));
-                        // Fields come in Re/Im pairs, so sumsumm >> 1 selects the channel 0..5
+                        // Fields come in Re/Im pairs, so fieldIndex >> 1 selects the channel 0..5
                         // whose Z scale divides both parts of that pair.
-                        int b = (sumsumm >> 1);
-                        harmonicComplexComponentValue[sumsumm, psumm] = (double)temp / scaleCoefZ[b];
+                        int channelIndex = (fieldIndex >> 1);
+                        harmonicComplexComponentValue[fieldIndex, harmonicIndex] = (double)temp / scaleCoefZ[channelIndex];
                     }
                     // Rows 12..17 and 18..23 hold the differences between pairs of the first three
                     // channels' complex parts, in both orders. Rows 18..23 are read later by
                     // InitMeasureParam for the line-voltage magnitudes, so that method depends on
                     // this packet having been processed.
-                    harmonicComplexComponentValue[12, psumm] = harmonicComplexComponentValue[2, psumm] - harmonicComplexComponentValue[0, psumm];
-                    harmonicComplexComponentValue[13, psumm] = (harmonicComplexComponentValue[3, psumm] - harmonicComplexComponentValue[1, psumm]);
-                    harmonicComplexComponentValue[14, psumm] = (harmonicComplexComponentValue[4, psumm] - harmonicComplexComponentValue[2, psumm]);
-                    harmonicComplexComponentValue[15, psumm] = (harmonicComplexComponentValue[5, psumm] - harmonicComplexComponentValue[3, psumm]);
-                    harmonicComplexComponentValue[16, psumm] = harmonicComplexComponentValue[0, psumm] - harmonicComplexComponentValue[4, psumm];
-                    harmonicComplexComponentValue[17, psumm] = (harmonicComplexComponentValue[1, psumm] - harmonicComplexComponentValue[5, psumm]);
-                    harmonicComplexComponentValue[18, psumm] = (harmonicComplexComponentValue[0, psumm] - harmonicComplexComponentValue[2, psumm]);
-                    harmonicComplexComponentValue[19, psumm] = (harmonicComplexComponentValue[1, psumm] - harmonicComplexComponentValue[3, psumm]);
-                    harmonicComplexComponentValue[20, psumm] = (harmonicComplexComponentValue[2, psumm] - harmonicComplexComponentValue[4, psumm]);
-                    harmonicComplexComponentValue[21, psumm] = (harmonicComplexComponentValue[3, psumm] - harmonicComplexComponentValue[5, psumm]);
-                    harmonicComplexComponentValue[22, psumm] = (harmonicComplexComponentValue[4, psumm] - harmonicComplexComponentValue[0, psumm]);
-                    harmonicComplexComponentValue[23, psumm] = (harmonicComplexComponentValue[5, psumm] - harmonicComplexComponentValue[1, psumm]);
+                    harmonicComplexComponentValue[12, harmonicIndex] = harmonicComplexComponentValue[2, harmonicIndex] - harmonicComplexComponentValue[0, harmonicIndex];
+                    harmonicComplexComponentValue[13, harmonicIndex] = (harmonicComplexComponentValue[3, harmonicIndex] - harmonicComplexComponentValue[1, harmonicIndex]);
+                    harmonicComplexComponentValue[14, harmonicIndex] = (harmonicComplexComponentValue[4, harmonicIndex] - harmonicComplexComponentValue[2, harmonicIndex]);
+                    harmonicComplexComponentValue[15, harmonicIndex] = (harmonicComplexComponentValue[5, harmonicIndex] - harmonicComplexComponentValue[3, harmonicIndex]);
+                    harmonicComplexComponentValue[16, harmonicIndex] = harmonicComplexComponentValue[0, harmonicIndex] - harmonicComplexComponentValue[4, harmonicIndex];
+                    harmonicComplexComponentValue[17, harmonicIndex] = (harmonicComplexComponentValue[1, harmonicIndex] - harmonicComplexComponentValue[5, harmonicIndex]);
+                    harmonicComplexComponentValue[18, harmonicIndex] = (harmonicComplexComponentValue[0, harmonicIndex] - harmonicComplexComponentValue[2, harmonicIndex]);
+                    harmonicComplexComponentValue[19, harmonicIndex] = (harmonicComplexComponentValue[1, harmonicIndex] - harmonicComplexComponentValue[3, harmonicIndex]);
+                    harmonicComplexComponentValue[20, harmonicIndex] = (harmonicComplexComponentValue[2, harmonicIndex] - harmonicComplexComponentValue[4, harmonicIndex]);
+                    harmonicComplexComponentValue[21, harmonicIndex] = (harmonicComplexComponentValue[3, harmonicIndex] - harmonicComplexComponentValue[5, harmonicIndex]);
+                    harmonicComplexComponentValue[22, harmonicIndex] = (harmonicComplexComponentValue[4, harmonicIndex] - harmonicComplexComponentValue[0, harmonicIndex]);
+                    harmonicComplexComponentValue[23, harmonicIndex] = (harmonicComplexComponentValue[5, harmonicIndex] - harmonicComplexComponentValue[1, harmonicIndex]);
 
-                    if (tmp == 0)
-                        CorrectCoef[psumm] = 1;
+                    if (phaseStep == 0)
+                        CorrectCoef[harmonicIndex] = 1;
                     else
                     {
-                        // Correction is |64·sin(k·tmp) / sin(64·k·tmp)|^5, with k = harmonic
-                        // number (psumm+1). When tmp is 0 the coefficient is set to 1 directly,
+                        // Correction is |64·sin(k·phaseStep) / sin(64·k·phaseStep)|^5, with k = harmonic
+                        // number (harmonicIndex+1). When phaseStep is 0 the coefficient is set to 1 directly,
                         // because the formula would give 0/0.
-                        CorrectCoef[psumm] = Math.Pow(Math.Abs(64 * Math.Sin(tmp * (psumm + 1)) / (Math.Sin(64 * tmp * (psumm + 1)))), 5);
+                        CorrectCoef[harmonicIndex] = Math.Pow(Math.Abs(64 * Math.Sin(phaseStep * (harmonicIndex + 1)) / (Math.Sin(64 * phaseStep * (harmonicIndex + 1)))), 5);
                     }
 
-                    for (int Sx = 0; Sx < 6; Sx++)
+                    for (int channelIndex = 0; channelIndex < 6; channelIndex++)
                     {
-                        double DAC_Re = harmonicComplexComponentValue[2 * Sx, psumm];
-                        double DAC_Im = harmonicComplexComponentValue[2 * Sx + 1, psumm];
+                        double DAC_Re = harmonicComplexComponentValue[2 * channelIndex, harmonicIndex];
+                        double DAC_Im = harmonicComplexComponentValue[2 * channelIndex + 1, harmonicIndex];
                         double AmplitudeValue = Math.Sqrt(Math.Pow(DAC_Re, 2) + Math.Pow(DAC_Im, 2));
-                        deviceMeasureHarmonicAmplitudeValue_NotCorrected[Sx, psumm] = AmplitudeValue;
-                        dmr.daaDeviceMeasureHarmonicAmplitudeValue[Sx, psumm] = CorrectCoef[psumm] * AmplitudeValue;
+                        deviceMeasureHarmonicAmplitudeValue_NotCorrected[channelIndex, harmonicIndex] = AmplitudeValue;
+                        dmr.daaDeviceMeasureHarmonicAmplitudeValue[channelIndex, harmonicIndex] = CorrectCoef[harmonicIndex] * AmplitudeValue;
                     }
 
-                    for (int sumsumm = 0; sumsumm < 12; sumsumm++)
+                    for (int vectorIndex = 0; vectorIndex < 12; vectorIndex++)
                     {
-                        double DAC_Re = harmonicComplexComponentValue[2 * sumsumm, psumm];
-                        double DAC_Im = harmonicComplexComponentValue[2 * sumsumm + 1, psumm];
-                        // The loop runs over 12 vector-angle components but reads rows 2·sumsumm
-                        // and 2·sumsumm+1, so it needs rows up to 23. These are the difference
+                        double DAC_Re = harmonicComplexComponentValue[2 * vectorIndex, harmonicIndex];
+                        double DAC_Im = harmonicComplexComponentValue[2 * vectorIndex + 1, harmonicIndex];
+                        // The loop runs over 12 vector-angle components but reads rows 2·vectorIndex
+                        // and 2·vectorIndex+1, so it needs rows up to 23. These are the difference
                         // rows filled just above, so the fill must come before this loop.
-                        double VectorAngle = CalcVectorAngle((CE60x.Defines.DeviceVectorAngleComponent)sumsumm, DAC_Re, DAC_Im, psumm);
-                        dmr.daaDeviceMeasureHarmonicVectorAngleValue[sumsumm, psumm] = VectorAngle;
+                        double VectorAngle = CalcVectorAngle((CE60x.Defines.DeviceVectorAngleComponent)vectorIndex, DAC_Re, DAC_Im, harmonicIndex);
+                        dmr.daaDeviceMeasureHarmonicVectorAngleValue[vectorIndex, harmonicIndex] = VectorAngle;
                     }
 
                     // Angles between vectors are always normalised into [0, 2π) by CalcAngle, so
                     // their order in each pair (first minus second) sets the sign of sin used for
                     // Q below.
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_U2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_U3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_U1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_U23, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_U31, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_U12, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I1, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I2, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I3, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_U32, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_U21, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm]);
-                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_U13, psumm] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, psumm], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, psumm]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_U2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_U3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_U1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I1_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I2_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_I3_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U1_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U1, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U2_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U2, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U3_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U3, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U12_U23, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U23_U31, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U23, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U31_U12, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U31, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U12, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I1, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I1, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I2, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I2, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_I3, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_I3, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U13_U32, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U32_U21, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U32, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, harmonicIndex]);
+                    dmr.daaDeviceMeasureHarmonicAngleValue[(int)CE60x.Defines.DeviceAngleComponent.angle_U21_U13, harmonicIndex] = CalcAngle(dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U21, harmonicIndex], dmr.daaDeviceMeasureHarmonicVectorAngleValue[(int)CE60x.Defines.DeviceVectorAngleComponent.vector_U13, harmonicIndex]);
 
                     // Amplitude row indices are taken from these enum values. Voltage rows are
                     // 0..2 and current rows are 3..5.
                     CE60x.Defines.DeviceMeasureChannel[] U_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_U3 };
                     CE60x.Defines.DeviceMeasureChannel[] I_CHAN = new CE60x.Defines.DeviceMeasureChannel[3] { CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceMeasureChannel.channel_I3 };
                     CE60x.Defines.DeviceAngleComponent[] ANG_CHAN = new CE60x.Defines.DeviceAngleComponent[3] { CE60x.Defines.DeviceAngleComponent.angle_U1_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I3 };
-                    double[] sumPow = new double[3];
-                    for (int ip = 0; ip < 3; ip++)
+                    double[] harmonicQ = new double[3];
+                    for (int phaseIndex = 0; phaseIndex < 3; phaseIndex++)
                     {
-                        double tempPr = dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)U_CHAN[ip], psumm] * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)I_CHAN[ip], psumm];
+                        double amplitudeProduct = dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)U_CHAN[phaseIndex], harmonicIndex] * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)I_CHAN[phaseIndex], harmonicIndex];
                         // The uncorrected product is kept separately so that Correct_P can later
                         // swap the uncorrected harmonic sum for the corrected one.
-                        double tempPr_ = deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)U_CHAN[ip], psumm] * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)I_CHAN[ip], psumm];
-                        double sin = Math.Sin(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[ip], psumm]);
-                        double cos = Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[ip], psumm]);
-                        dmr.daaDeviceMeasureHarmonicPowerP[ip, psumm] = tempPr * cos / 2;
-                        deviceMeasureHarmonicPowerP_NotCorrected[ip, psumm] = tempPr_ * cos / 2;
-                        dmr.daaDeviceMeasureHarmonicPowerQ[ip, psumm] = tempPr * sin / 2;
-                        sumPow[ip] = dmr.daaDeviceMeasureHarmonicPowerQ[ip, psumm];
+                        double amplitudeProductNotCorrected = deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)U_CHAN[phaseIndex], harmonicIndex] * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)I_CHAN[phaseIndex], harmonicIndex];
+                        double sin = Math.Sin(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[phaseIndex], harmonicIndex]);
+                        double cos = Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)ANG_CHAN[phaseIndex], harmonicIndex]);
+                        dmr.daaDeviceMeasureHarmonicPowerP[phaseIndex, harmonicIndex] = amplitudeProduct * cos / 2;
+                        deviceMeasureHarmonicPowerP_NotCorrected[phaseIndex, harmonicIndex] = amplitudeProductNotCorrected * cos / 2;
+                        dmr.daaDeviceMeasureHarmonicPowerQ[phaseIndex, harmonicIndex] = amplitudeProduct * sin / 2;
+                        harmonicQ[phaseIndex] = dmr.daaDeviceMeasureHarmonicPowerQ[phaseIndex, harmonicIndex];
                     }
-                    dmr.daDeviceMeasureMainParam[40] += sumPow[0];
-                    dmr.daDeviceMeasureMainParam[41] += sumPow[1];
-                    dmr.daDeviceMeasureMainParam[42] += sumPow[2];
-                    dmr.daDeviceMeasureMainParam[43] += (sumPow[0] + sumPow[1] + sumPow[2]);
+                    dmr.daDeviceMeasureMainParam[40] += harmonicQ[0];
+                    dmr.daDeviceMeasureMainParam[41] += harmonicQ[1];
+                    dmr.daDeviceMeasureMainParam[42] += harmonicQ[2];
+                    dmr.daDeviceMeasureMainParam[43] += (harmonicQ[0] + harmonicQ[1] + harmonicQ[2]);
                 }
             }
         }
@@ -592,9 +592,9 @@ namespace CE603_Plugin.Decoder
         /// <param name="dvac"></param>
         /// <param name="hRe"></param>
         /// <param name="hIm"></param>
-        /// <param name="hNum"></param>
+        /// <param name="harmonicIndex"></param>
         /// <returns></returns>
-        private double CalcVectorAngle(CE60x.Defines.DeviceVectorAngleComponent dvac, double hRe, double hIm, int hNum)
+        private double CalcVectorAngle(CE60x.Defines.DeviceVectorAngleComponent dvac, double hRe, double hIm, int harmonicIndex)
         {
             // When Re is 0 the angle is π/2, or −π/2 for a negative Im, which the end of this
             // method maps to 3π/2.
@@ -618,11 +618,11 @@ namespace CE603_Plugin.Decoder
             // Only the current vectors are rotated. The angle correction grows with the harmonic
             // number, for example the 3rd harmonic gets 3·atan(tg).
             if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I1)
-                tmpAngle += (hNum + 1) * CorrectAngle_UI1[hNum];
+                tmpAngle += (harmonicIndex + 1) * CorrectAngle_UI1[harmonicIndex];
             else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I2)
-                tmpAngle += (hNum + 1) * CorrectAngle_UI2[hNum];
+                tmpAngle += (harmonicIndex + 1) * CorrectAngle_UI2[harmonicIndex];
             else if (dvac == CE60x.Defines.DeviceVectorAngleComponent.vector_I3)
-                tmpAngle += (hNum + 1) * CorrectAngle_UI3[hNum];
+                tmpAngle += (harmonicIndex + 1) * CorrectAngle_UI3[harmonicIndex];
             // Only one 2π is added, so an angle below −2π or above 2π after correction stays
             // outside [0, 2π).
             if (tmpAngle < 0)
@@ -819,12 +819,12 @@ namespace CE603_Plugin.Decoder
                 CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
                 CE60x.Defines.DeviceMeasureChannel channelI3 = CE60x.Defines.DeviceMeasureChannel.channel_I3;
                 CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.angle_I3_I1;
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
                     // RMS correction: each harmonic adds A²·(K² − 1)/2 to the squared RMS. With
                     // K=1 the term is zero, so the value is unchanged.
-                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
-                    deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
                 correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle + deltaAngle - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
@@ -855,9 +855,9 @@ namespace CE603_Plugin.Decoder
                         break;
                 }
 
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm], 2.0) * (Math.Pow((double)CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
                 // A negative sum under the root gives NaN.
@@ -893,10 +893,10 @@ namespace CE603_Plugin.Decoder
                     break;
             }
             double dAngle = 0, deltaAngle = 0;
-            for (int psumm = 0; psumm < 40; psumm++)
+            for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI1, psumm], 2.0) * (Math.Pow(CorrectCoef[psumm], 2) - 1.0) / 2;
-                deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI2, psumm], 2.0) * (Math.Pow(CorrectCoef[psumm], 2.0) - 1.0) / 2;
+                dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI1, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2) - 1.0) / 2;
+                deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI2, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
             }
 
             // The line-voltage correction adds the cross term between the two phase channels, with
@@ -932,12 +932,12 @@ namespace CE603_Plugin.Decoder
             }
 
             double A = 0, B = 0;
-            for (int psumm = 0; psumm < 40; psumm++)
+            for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
                 // Replaces the sum of uncorrected harmonic amplitudes with the corrected sum. Both
                 // are scaled by 1/(√2·1.11111).
-                A += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm] / (Math.Sqrt(2) * 1.11111);
-                B += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm] / (Math.Sqrt(2) * 1.11111);
+                A += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
+                B += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
             }
             correctedValue = value - B + A;
             return correctedValue;
@@ -958,10 +958,10 @@ namespace CE603_Plugin.Decoder
                 // hNum is the position of the phase after meas_P1, so the three phase members
                 // must stay consecutive in the enum.
                 int hNum = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    dAngle += (double)dmr.daaDeviceMeasureHarmonicPowerP[hNum, psumm];
-                    deltaAngle += deviceMeasureHarmonicPowerP_NotCorrected[hNum, psumm];
+                    dAngle += (double)dmr.daaDeviceMeasureHarmonicPowerP[hNum, harmonicIndex];
+                    deltaAngle += deviceMeasureHarmonicPowerP_NotCorrected[hNum, harmonicIndex];
                 }
                 correctedValue = value - deltaAngle + dAngle;
             }
@@ -1077,11 +1077,11 @@ namespace CE603_Plugin.Decoder
         private double Calculate_P(ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
         {
             double retVal = 0;
-            for (int psumm = 0; psumm < 40; psumm++)
+            for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
-                               * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
-                               * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm]);
+                retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                               * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                               * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
             }
             retVal = retVal / 2;
             return retVal;
@@ -1089,11 +1089,11 @@ namespace CE603_Plugin.Decoder
         private double Calculate_Pk(ref CE60x.Defines.DeviceMeasureResult dmr, CE60x.Defines.DeviceMeasureChannel channelU, CE60x.Defines.DeviceMeasureChannel channelI, CE60x.Defines.DeviceAngleComponent angle)
         {
             double retVal = 0;
-            for (int psumm = 0; psumm < 40; psumm++)
+            for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
-                               * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
-                               * (double)Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm]);
+                retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                               * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                               * (double)Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
             }
             retVal = retVal / 2;
             return retVal;
@@ -1108,20 +1108,20 @@ namespace CE603_Plugin.Decoder
             double retVal = 0;
             if (integral)
             {
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
-                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - Math.PI / 2) / (2 * (psumm + 1));
+                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
                 }
             }
             else
             {
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, psumm]
-                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, psumm]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - (psumm + 1) * Math.PI / 2) / 2;
+                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
                 }
             }
             return retVal;
@@ -1136,20 +1136,20 @@ namespace CE603_Plugin.Decoder
             double retVal = 0;
             if (integral)
             {
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
-                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - Math.PI / 2) / (2 * (psumm + 1));
+                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
                 }
             }
             else
             {
-                for (int psumm = 0; psumm < 40; psumm++)
+                for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, psumm]
-                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, psumm]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, psumm] - (psumm + 1) * Math.PI / 2) / 2;
+                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
                 }
             }
             return retVal;
