@@ -742,12 +742,12 @@ namespace CE603_Plugin.Decoder
                 dmr.daDeviceMeasureMainParam[51] = dmr.daDeviceMeasureMainParam[48] + dmr.daDeviceMeasureMainParam[49] + dmr.daDeviceMeasureMainParam[50];
                 for (int i = 0; i < 3; i++)
                 {
-                    double temp1 = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 16], 2);
-                    double temp2 = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 48], 2);
-                    double above = temp2 - temp1;
+                    double squareP = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 16], 2);
+                    double squareS = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 48], 2);
+                    double above = squareS - squareP;
                     if (above > 0)
                     {
-                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(temp2 - temp1);
+                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(squareS - squareP);
                     }
                     else
                     {
@@ -815,7 +815,7 @@ namespace CE603_Plugin.Decoder
             // angle, because it is not measured directly.
             if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_I2))
             {
-                double dAngle = 0, deltaAngle = 0;
+                double squareCorrectionI1 = 0, squareCorrectionI3 = 0;
                 CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
                 CE60x.Defines.DeviceMeasureChannel channelI3 = CE60x.Defines.DeviceMeasureChannel.channel_I3;
                 CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.angle_I3_I1;
@@ -823,15 +823,15 @@ namespace CE603_Plugin.Decoder
                 {
                     // RMS correction: each harmonic adds A²·(K² − 1)/2 to the squared RMS. With
                     // K=1 the term is zero, so the value is unchanged.
-                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
-                    deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrectionI1 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrectionI3 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
-                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle + deltaAngle - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
+                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + squareCorrectionI1 + squareCorrectionI3 - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
             }
             else
             {
-                double dAngle = 0;
+                double squareCorrection = 0;
                 CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                 switch (dmp)
                 {
@@ -857,11 +857,11 @@ namespace CE603_Plugin.Decoder
 
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrection += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
                 // A negative sum under the root gives NaN.
-                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle);
+                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + squareCorrection);
             }
 
             return correctedValue;
@@ -871,37 +871,37 @@ namespace CE603_Plugin.Decoder
         {
             double correctedValue = 0;
 
-            CE60x.Defines.DeviceMeasureChannel channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
-            CE60x.Defines.DeviceMeasureChannel channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+            CE60x.Defines.DeviceMeasureChannel firstChannel = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+            CE60x.Defines.DeviceMeasureChannel secondChannel = CE60x.Defines.DeviceMeasureChannel.channel_U2;
             CE60x.Defines.DeviceAngleComponent angle = CE60x.Defines.DeviceAngleComponent.angle_U1_U2;
             switch (dmp)
             {
                 case CE60x.Defines.DeviceMeasureParam.meas_UL1:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+                    firstChannel = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+                    secondChannel = CE60x.Defines.DeviceMeasureChannel.channel_U2;
                     angle = CE60x.Defines.DeviceAngleComponent.angle_U1_U2;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_UL2:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U2;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U3;
+                    firstChannel = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+                    secondChannel = CE60x.Defines.DeviceMeasureChannel.channel_U3;
                     angle = CE60x.Defines.DeviceAngleComponent.angle_U2_U3;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_UL3:
-                    channelI1 = CE60x.Defines.DeviceMeasureChannel.channel_U3;
-                    channelI2 = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+                    firstChannel = CE60x.Defines.DeviceMeasureChannel.channel_U3;
+                    secondChannel = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                     angle = CE60x.Defines.DeviceAngleComponent.angle_U3_U1;
                     break;
             }
-            double dAngle = 0, deltaAngle = 0;
+            double firstSquareCorrection = 0, secondSquareCorrection = 0;
             for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                dAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI1, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2) - 1.0) / 2;
-                deltaAngle += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI2, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                firstSquareCorrection += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)firstChannel, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2) - 1.0) / 2;
+                secondSquareCorrection += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)secondChannel, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
             }
 
             // The line-voltage correction adds the cross term between the two phase channels, with
             // the sign opposite to the three-wire I2 case above.
-            correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + dAngle + deltaAngle + 2 * Calculate_P(ref dmr, channelI1, channelI2, angle) - 2 * Calculate_Pk(ref dmr, channelI1, channelI2, angle));
+            correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + firstSquareCorrection + secondSquareCorrection + 2 * Calculate_P(ref dmr, firstChannel, secondChannel, angle) - 2 * Calculate_Pk(ref dmr, firstChannel, secondChannel, angle));
             return correctedValue;
         }
 
@@ -954,16 +954,16 @@ namespace CE603_Plugin.Decoder
             }
             else
             {
-                double dAngle = 0, deltaAngle = 0;
-                // hNum is the position of the phase after meas_P1, so the three phase members
+                double correctedSum = 0, uncorrectedSum = 0;
+                // phaseIndex is the position of the phase after meas_P1, so the three phase members
                 // must stay consecutive in the enum.
-                int hNum = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
+                int phaseIndex = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    dAngle += (double)dmr.daaDeviceMeasureHarmonicPowerP[hNum, harmonicIndex];
-                    deltaAngle += deviceMeasureHarmonicPowerP_NotCorrected[hNum, harmonicIndex];
+                    correctedSum += (double)dmr.daaDeviceMeasureHarmonicPowerP[phaseIndex, harmonicIndex];
+                    uncorrectedSum += deviceMeasureHarmonicPowerP_NotCorrected[phaseIndex, harmonicIndex];
                 }
-                correctedValue = value - deltaAngle + dAngle;
+                correctedValue = value - uncorrectedSum + correctedSum;
             }
 
             return correctedValue;
