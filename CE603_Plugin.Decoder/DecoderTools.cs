@@ -451,10 +451,10 @@ namespace CE603_Plugin.Decoder
 
                 // Slots 40..43 are reset here because the loop below adds the Q of every harmonic
                 // into them: phases 1..3 and their total.
-                dmr.daDeviceMeasureMainParam[40] = 0;
-                dmr.daDeviceMeasureMainParam[41] = 0;
-                dmr.daDeviceMeasureMainParam[42] = 0;
-                dmr.daDeviceMeasureMainParam[43] = 0;
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM1] = 0;
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM2] = 0;
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM3] = 0;
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARME] = 0;
 
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
@@ -579,10 +579,10 @@ namespace CE603_Plugin.Decoder
                         dmr.daaDeviceMeasureHarmonicPowerQ[phaseIndex, harmonicIndex] = amplitudeProduct * sin / 2;
                         harmonicQ[phaseIndex] = dmr.daaDeviceMeasureHarmonicPowerQ[phaseIndex, harmonicIndex];
                     }
-                    dmr.daDeviceMeasureMainParam[40] += harmonicQ[0];
-                    dmr.daDeviceMeasureMainParam[41] += harmonicQ[1];
-                    dmr.daDeviceMeasureMainParam[42] += harmonicQ[2];
-                    dmr.daDeviceMeasureMainParam[43] += (harmonicQ[0] + harmonicQ[1] + harmonicQ[2]);
+                    dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM1] += harmonicQ[0];
+                    dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM2] += harmonicQ[1];
+                    dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARM3] += harmonicQ[2];
+                    dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QHARME] += (harmonicQ[0] + harmonicQ[1] + harmonicQ[2]);
                 }
             }
         }
@@ -734,12 +734,12 @@ namespace CE603_Plugin.Decoder
                 dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINTE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QDINT3];
                 // Slot 35 is the sum of slots 32..34, following the same pattern as the named
                 // totals above.
-                dmr.daDeviceMeasureMainParam[35] = dmr.daDeviceMeasureMainParam[32] + dmr.daDeviceMeasureMainParam[33] + dmr.daDeviceMeasureMainParam[34];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QNTE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QNT1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QNT2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QNT3];
 
-                dmr.daDeviceMeasureMainParam[48] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U1] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I1];
-                dmr.daDeviceMeasureMainParam[49] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U2] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I2];
-                dmr.daDeviceMeasureMainParam[50] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U3] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I3];
-                dmr.daDeviceMeasureMainParam[51] = dmr.daDeviceMeasureMainParam[48] + dmr.daDeviceMeasureMainParam[49] + dmr.daDeviceMeasureMainParam[50];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S1] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U1] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I1];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S2] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U2] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I2];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S3] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_U3] * dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_I3];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_SE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S3];
                 for (int i = 0; i < 3; i++)
                 {
                     double squareP = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 16], 2);
@@ -765,7 +765,7 @@ namespace CE603_Plugin.Decoder
                         dmr.daDeviceMeasureMainParam[i + 24] = -Math.Abs(dmr.daDeviceMeasureMainParam[i + 24]);
                     }
                 }
-                dmr.daDeviceMeasureMainParam[27] = dmr.daDeviceMeasureMainParam[24] + dmr.daDeviceMeasureMainParam[25] + dmr.daDeviceMeasureMainParam[26];
+                dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPIFE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPIF1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPIF2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_QPIF3];
                 // First-harmonic amplitudes of channels 0 and 1 and the line magnitudes from rows
                 // 18..23 are divided by √2 to give RMS. These values come from the last harmonic
                 // packet.
