@@ -307,8 +307,8 @@ namespace CE603_Plugin.Decoder
                 double active = dmr.daDeviceMeasureMainParam[(int)dp.mistakeParam[index - 1].MeasurePower];
                 // Reference energy increment is |P| / (3600 · f · window / 3) × part of time. In
                 // this mode the divisor is a third of the metrology one.
-                double enrgVar = Math.Abs((active) / (3600 * dp.calibrateFreq * dp.windowInSecond / coef));
-                EtalonEnergy[index - 1] += (enrgVar * dp.mistakeParam[index - 1].PartOfTime);
+                double energyRate = Math.Abs((active) / (3600 * dp.calibrateFreq * dp.windowInSecond / coef));
+                EtalonEnergy[index - 1] += (energyRate * dp.mistakeParam[index - 1].PartOfTime);
             }
             else if (dwm == DeviceWorkMode.mode_MeasureEnergy) // Режим метрологии
             {
@@ -320,8 +320,8 @@ namespace CE603_Plugin.Decoder
                     // previous accumulated value.
                     if (((dp.connectionType == CE60x.Defines.ConnectionType.conType_3p4w) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35) || (EnergyTypes[i, dp.activePhaseIndex] == 20) || (EnergyTypes[i, dp.activePhaseIndex] == 21) || (EnergyTypes[i, dp.activePhaseIndex] == 22) || (EnergyTypes[i, dp.activePhaseIndex] == 23)))) continue;
                     if (((dp.activePhaseIndex == 4) && ((EnergyTypes[i, dp.activePhaseIndex] == 32) || (EnergyTypes[i, dp.activePhaseIndex] == 33) || (EnergyTypes[i, dp.activePhaseIndex] == 34) || (EnergyTypes[i, dp.activePhaseIndex] == 35)))) continue;
-                    double valueVar = Math.Abs((dmr.daDeviceMeasureMainParam[EnergyTypes[i, dp.activePhaseIndex]]) / (3600 * dp.windowInSecond * dp.calibrateFreq / coef));
-                    EnergyArray[i, index - 1] += valueVar * dp.mistakeParam[index - 1].PartOfTime;
+                    double energyRate = Math.Abs((dmr.daDeviceMeasureMainParam[EnergyTypes[i, dp.activePhaseIndex]]) / (3600 * dp.windowInSecond * dp.calibrateFreq / coef));
+                    EnergyArray[i, index - 1] += energyRate * dp.mistakeParam[index - 1].PartOfTime;
                 }
                 // Shares this instance's array with DeviceParams, so later accumulation is visible
                 // there too.
