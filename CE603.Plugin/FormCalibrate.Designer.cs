@@ -1,76 +1,7 @@
-using CE603.HAL;
-using CE60x.Defines;
-using SE600_StructsAccess;
-using System;
-using System.Windows.Forms;
-
 namespace CE603.Plugin
 {
     partial class FormCalibrate
     {
-        private DeviceDriver deviceDriver;
-        private SetCalibrateAngle setCalibrateAngle;
-
-        /// <summary>
-        /// driver - драйвер прибора, setCalibrateAngle вызывается с true при старте
-        /// измерения погрешности и с false при его остановке
-        /// </summary>
-        public FormCalibrate(DeviceDriver driver, SetCalibrateAngle setCalibrateAngle)
-        {
-            InitializeComponent();
-            this.deviceDriver = driver;
-            this.setCalibrateAngle = setCalibrateAngle;
-
-            // Одна строка на каждое поле таблицы коэффициентов, номер строки = индекс
-            for (int i = 0; i < SE603FramField.ucSizeOfFramData(); i++)
-            {
-                dataGridView_AllCoef.Rows.Add(i, null);
-            }
-            comboBox_Mistake_Input.SelectedIndex = 0;
-            comboBox_Isp.SelectedIndex = deviceDriver.gstDeviceParams.deviceModification < comboBox_Isp.Items.Count ? deviceDriver.gstDeviceParams.deviceModification : 0;
-        }
-
-        /// <summary>
-        /// Вывод мгновенных значений первой фазы
-        /// </summary>
-        public void ViewMeasure(ref DeviceMeasureResult dmr)
-        {
-            double p = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_P1];
-            double s = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_S1];
-            textBox_U1.Text = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_U1].ToString("F3");
-            textBox_I1.Text = dmr.daDeviceMeasureMainParam[(int)DeviceMeasureParam.meas_I1].ToString("F4");
-            textBox_P1.Text = p.ToString("F3");
-            textBox_Cos1.Text = (s != 0 ? p / s : 0).ToString("F4");
-        }
-
-        /// <summary>
-        /// Вывод считанного коэффициента в строку таблицы
-        /// </summary>
-        public void ViewCalibCoef(int index, double value)
-        {
-            if (index < dataGridView_AllCoef.Rows.Count)
-            {
-                dataGridView_AllCoef.Rows[index].Cells["Column_Value"].Value = value;
-            }
-            if (toolStripProgressBar.Value < toolStripProgressBar.Maximum)
-            {
-                toolStripProgressBar.Value++;
-            }
-        }
-
-        /// <summary>
-        /// Считать все коэффициенты
-        /// </summary>
-        private void button_All_Read_Click(object sender, EventArgs e)
-        {
-            toolStripProgressBar.Value = 0;
-            toolStripProgressBar.Maximum = SE603FramField.ucSizeOfFramData();
-            for (int i = 0; i < SE603FramField.ucSizeOfFramData(); i++)
-            {
-                deviceDriver.ReadCalibrate(i);
-            }
-        }
-
         #region Windows Form Designer generated code
 
         private System.ComponentModel.IContainer components = null;
