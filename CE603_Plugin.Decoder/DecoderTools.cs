@@ -383,7 +383,7 @@ namespace CE603_Plugin.Decoder
                 {
                     // Meter energy = pulses / constant × 1000. For example, 500 pulses at 1000 per
                     // unit gives 500. With a reference of 490, the error is 100·10/490 ≈ 2.041%.
-                    double EnergyInMetter = (double)((double)dp.mistakeParam[index - 1].ImpulsCount / (double)dp.mistakeParam[index - 1].MetterReduct) * 1000;
+                    double EnergyInMetter = ((double)dp.mistakeParam[index - 1].ImpulsCount / dp.mistakeParam[index - 1].MetterReduct) * 1000;
                     double mistake = 100 * (EnergyInMetter - EtalonEnergy[index - 1]) / EtalonEnergy[index - 1]; // перевод в проценты и расчитывание погрешноти
                     dp.mistakeParam[index - 1].MetterMistake = mistake;
                     // Decimals shrink as the error grows: 3 below 10%, 2 below 100%, otherwise 1.
@@ -742,8 +742,8 @@ namespace CE603_Plugin.Decoder
                 dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_SE] = dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S1] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S2] + dmr.daDeviceMeasureMainParam[(int)CE60x.Defines.DeviceMeasureParam.meas_S3];
                 for (int i = 0; i < 3; i++)
                 {
-                    double squareP = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 16], 2);
-                    double squareS = Math.Pow((double)dmr.daDeviceMeasureMainParam[i + 48], 2);
+                    double squareP = Math.Pow(dmr.daDeviceMeasureMainParam[i + 16], 2);
+                    double squareS = Math.Pow(dmr.daDeviceMeasureMainParam[i + 48], 2);
                     double above = squareS - squareP;
                     if (above > 0)
                     {
@@ -769,11 +769,11 @@ namespace CE603_Plugin.Decoder
                 // First-harmonic amplitudes of channels 0 and 1 and the line magnitudes from rows
                 // 18..23 are divided by √2 to give RMS. These values come from the last harmonic
                 // packet.
-                double u1 = (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[0, 0] / (Math.Sqrt(2));
-                double u2 = (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[1, 0] / (double)(Math.Sqrt(2));
-                double reA = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[18, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[19, 0], 2)) / (double)(Math.Sqrt(2));
-                double reB = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[20, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[21, 0], 2)) / (double)(Math.Sqrt(2));
-                double reC = CorrectCoef[0] * Math.Sqrt(Math.Pow((double)harmonicComplexComponentValue[22, 0], 2) + Math.Pow((double)harmonicComplexComponentValue[23, 0], 2)) / (double)(Math.Sqrt(2));
+                double u1 = dmr.daaDeviceMeasureHarmonicAmplitudeValue[0, 0] / (Math.Sqrt(2));
+                double u2 = dmr.daaDeviceMeasureHarmonicAmplitudeValue[1, 0] / (Math.Sqrt(2));
+                double reA = CorrectCoef[0] * Math.Sqrt(Math.Pow(harmonicComplexComponentValue[18, 0], 2) + Math.Pow(harmonicComplexComponentValue[19, 0], 2)) / (Math.Sqrt(2));
+                double reB = CorrectCoef[0] * Math.Sqrt(Math.Pow(harmonicComplexComponentValue[20, 0], 2) + Math.Pow(harmonicComplexComponentValue[21, 0], 2)) / (Math.Sqrt(2));
+                double reC = CorrectCoef[0] * Math.Sqrt(Math.Pow(harmonicComplexComponentValue[22, 0], 2) + Math.Pow(harmonicComplexComponentValue[23, 0], 2)) / (Math.Sqrt(2));
                 double u0 = 0;
                 double delta = 99999999999;
                 double uv = 0;
@@ -781,17 +781,17 @@ namespace CE603_Plugin.Decoder
                 // zero.
                 if (reA != 0)
                 {
-                    u0 = (Math.Pow((double)u2, 2) - Math.Pow((double)u1, 2)) / (double)(reA);
-                    uv = (Math.Pow((double)reB, 2) - Math.Pow((double)reC, 2)) / (double)(reA);
+                    u0 = (Math.Pow(u2, 2) - Math.Pow(u1, 2)) / (reA);
+                    uv = (Math.Pow(reB, 2) - Math.Pow(reC, 2)) / (reA);
                 }
                 else
                 {
                     u0 = 0;
                     uv = 0;
                 }
-                delta = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U0] = Math.Sqrt(Math.Pow((double)(uv - 3 * u0), 2) + Math.Pow(Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(reA + uv, 2)) - 3 * Math.Sqrt(4 * Math.Pow((double)u2, 2) - Math.Pow(reA + u0, 2)), 2)) / (double)6;
-                double UcpP = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U1] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA + Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow((uv + reA), 2))), 2) + Math.Pow((double)uv, (double)2)) / 12);
-                double UcpN = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U2] = Math.Sqrt((Math.Pow((double)(Math.Sqrt(3) * reA - Math.Sqrt(4 * Math.Pow((double)reB, 2) - Math.Pow(uv + reA, 2))), 2) + Math.Pow((double)uv, 2.0)) / 12);
+                delta = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U0] = Math.Sqrt(Math.Pow((uv - 3 * u0), 2) + Math.Pow(Math.Sqrt(4 * Math.Pow(reB, 2) - Math.Pow(reA + uv, 2)) - 3 * Math.Sqrt(4 * Math.Pow(u2, 2) - Math.Pow(reA + u0, 2)), 2)) / (double)6;
+                double UcpP = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U1] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA + Math.Sqrt(4 * Math.Pow(reB, 2) - Math.Pow((uv + reA), 2))), 2) + Math.Pow(uv, (double)2)) / 12);
+                double UcpN = dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_U2] = Math.Sqrt((Math.Pow((Math.Sqrt(3) * reA - Math.Sqrt(4 * Math.Pow(reB, 2) - Math.Pow(uv + reA, 2))), 2) + Math.Pow(uv, 2.0)) / 12);
                 // Both ratios divide by UcpP. A zero UcpP gives infinity or NaN. A negative
                 // argument to the inner square roots also gives NaN, which then propagates.
                 dmr.daDeviceMeasureNetworkQualityParam[(int)CE60x.Defines.NetworkQualityParam.nqlt_NonSinCoef_K2U] = 100 * UcpN / UcpP;
@@ -823,11 +823,11 @@ namespace CE603_Plugin.Decoder
                 {
                     // RMS correction: each harmonic adds A²·(K² − 1)/2 to the squared RMS. With
                     // K=1 the term is zero, so the value is unchanged.
-                    squareCorrectionI1 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
-                    squareCorrectionI3 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrectionI1 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrectionI3 += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI3, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
-                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + squareCorrectionI1 + squareCorrectionI3 - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
+                correctedValue = Math.Sqrt(Math.Pow(value, 2) + squareCorrectionI1 + squareCorrectionI3 - 2 * Calculate_P(ref dmr, channelI, channelI3, angle) + 2 * Calculate_Pk(ref dmr, channelI, channelI3, angle));
             }
             else
             {
@@ -857,11 +857,11 @@ namespace CE603_Plugin.Decoder
 
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    squareCorrection += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow((double)CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
+                    squareCorrection += Math.Pow(deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex], 2.0) * (Math.Pow(CorrectCoef[harmonicIndex], 2.0) - 1.0) / 2;
                 }
 
                 // A negative sum under the root gives NaN.
-                correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + squareCorrection);
+                correctedValue = Math.Sqrt(Math.Pow(value, 2) + squareCorrection);
             }
 
             return correctedValue;
@@ -901,7 +901,7 @@ namespace CE603_Plugin.Decoder
 
             // The line-voltage correction adds the cross term between the two phase channels, with
             // the sign opposite to the three-wire I2 case above.
-            correctedValue = Math.Sqrt(Math.Pow((double)value, 2) + firstSquareCorrection + secondSquareCorrection + 2 * Calculate_P(ref dmr, firstChannel, secondChannel, angle) - 2 * Calculate_Pk(ref dmr, firstChannel, secondChannel, angle));
+            correctedValue = Math.Sqrt(Math.Pow(value, 2) + firstSquareCorrection + secondSquareCorrection + 2 * Calculate_P(ref dmr, firstChannel, secondChannel, angle) - 2 * Calculate_Pk(ref dmr, firstChannel, secondChannel, angle));
             return correctedValue;
         }
 
@@ -936,7 +936,7 @@ namespace CE603_Plugin.Decoder
             {
                 // Replaces the sum of uncorrected harmonic amplitudes with the corrected sum. Both
                 // are scaled by 1/(√2·1.11111).
-                A += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
+                A += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
                 B += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
             }
             correctedValue = value - B + A;
@@ -960,7 +960,7 @@ namespace CE603_Plugin.Decoder
                 int phaseIndex = dmp - CE60x.Defines.DeviceMeasureParam.meas_P1;
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    correctedSum += (double)dmr.daaDeviceMeasureHarmonicPowerP[phaseIndex, harmonicIndex];
+                    correctedSum += dmr.daaDeviceMeasureHarmonicPowerP[phaseIndex, harmonicIndex];
                     uncorrectedSum += deviceMeasureHarmonicPowerP_NotCorrected[phaseIndex, harmonicIndex];
                 }
                 correctedValue = value - uncorrectedSum + correctedSum;
@@ -978,20 +978,20 @@ namespace CE603_Plugin.Decoder
 
             if ((conType == CE60x.Defines.ConnectionType.conType_3p3w) && (dmp == CE60x.Defines.DeviceMeasureParam.meas_QPV2))
             {
-                retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) + Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3));
+                retVal = devide * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U1_I1) + Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U3_I3));
             }
             else
             {
                 switch (dmp)
                 {
                     case CE60x.Defines.DeviceMeasureParam.meas_QPV1:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1));
+                        retVal = devide * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U2_I1) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I1, CE60x.Defines.DeviceAngleComponent.angle_U3_I1));
                         break;
                     case CE60x.Defines.DeviceMeasureParam.meas_QPV2:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2));
+                        retVal = devide * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U3, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U3_I2) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I2, CE60x.Defines.DeviceAngleComponent.angle_U1_I2));
                         break;
                     case CE60x.Defines.DeviceMeasureParam.meas_QPV3:
-                        retVal = devide * (double)(Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3));
+                        retVal = devide * (Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U1, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U1_I3) - Calculate_Pk(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3) + Calculate_P(ref dmr, CE60x.Defines.DeviceMeasureChannel.channel_U2, CE60x.Defines.DeviceMeasureChannel.channel_I3, CE60x.Defines.DeviceAngleComponent.angle_U2_I3));
                         break;
                 }
             }
@@ -1079,9 +1079,9 @@ namespace CE603_Plugin.Decoder
             double retVal = 0;
             for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
-                               * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
-                               * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
+                retVal += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                               * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                               * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
             }
             retVal = retVal / 2;
             return retVal;
@@ -1091,9 +1091,9 @@ namespace CE603_Plugin.Decoder
             double retVal = 0;
             for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
-                retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
-                               * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
-                               * (double)Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
+                retVal += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                               * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                               * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex]);
             }
             retVal = retVal / 2;
             return retVal;
@@ -1110,18 +1110,18 @@ namespace CE603_Plugin.Decoder
             {
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
-                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
+                    retVal += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                                   * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                                   * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
                 }
             }
             else
             {
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
-                                   * (double)deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
+                    retVal += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelU, harmonicIndex]
+                                   * deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex]
+                                   * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
                 }
             }
             return retVal;
@@ -1138,18 +1138,18 @@ namespace CE603_Plugin.Decoder
             {
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
-                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
+                    retVal += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                                   * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                                   * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - Math.PI / 2) / (2 * (harmonicIndex + 1));
                 }
             }
             else
             {
                 for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
                 {
-                    retVal += (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
-                                   * (double)dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
-                                   * Math.Cos((double)dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
+                    retVal += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelU, harmonicIndex]
+                                   * dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex]
+                                   * Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[(int)angle, harmonicIndex] - (harmonicIndex + 1) * Math.PI / 2) / 2;
                 }
             }
             return retVal;
