@@ -826,14 +826,12 @@ namespace CE603.HAL
                 
                 case CE60x.Defines.ParamAveragingMode.averaging_Mean:
                     {
-                        // The loop bounds 52, 19, 6 and 39 rows by 40 must match the array sizes
-                        // inside DeviceMeasureResult.
-                        for (int i = 0; i < 52; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureParam.meas_count; i++)
                         {
                             summDeviceMeasureResult.daDeviceMeasureMainParam[i] += dmr.daDeviceMeasureMainParam[i]; 
                         }
 
-                        for (int i = 0; i < 19; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.NetworkQualityParam.nqlt_count; i++)
                         {
                             summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] += dmr.daDeviceMeasureNetworkQualityParam[i]; 
                         }
@@ -843,12 +841,12 @@ namespace CE603.HAL
 
                 case CE60x.Defines.ParamAveragingMode.averaging_RMS:
                     {
-                        for (int i = 0; i < 52; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureParam.meas_count; i++)
                         {
                             summDeviceMeasureResult.daDeviceMeasureMainParam[i] += dmr.daDeviceMeasureMainParam[i] * dmr.daDeviceMeasureMainParam[i]; 
                         }
 
-                        for (int i = 0; i < 19; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.NetworkQualityParam.nqlt_count; i++)
                         {
                             summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] +=  dmr.daDeviceMeasureNetworkQualityParam[i] * dmr.daDeviceMeasureNetworkQualityParam[i]; 
                         }
@@ -856,17 +854,17 @@ namespace CE603.HAL
                     }
             }
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureChannel.channel_count; i++)
             {
-                for (int j = 0; j < 40; j++)
+                for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                 {
                     summDeviceMeasureResult.daaDeviceMeasureHarmonicAmplitudeValue[i, j] += dmr.daaDeviceMeasureHarmonicAmplitudeValue[i, j];
                 }
             }
 
-            for (int i = 0; i < 39; i++)
+            for (int i = 0; i < (int)CE60x.Defines.DeviceAngleComponent.angle_count; i++)
             {
-                for (int j = 0; j < 40; j++)
+                for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                 {
                     deviceMeasureHarmonicAngleValue_Sin[i, j] += Math.Sin(dmr.daaDeviceMeasureHarmonicAngleValue[i, j]);
                     deviceMeasureHarmonicAngleValue_Cos[i, j] += Math.Cos(dmr.daaDeviceMeasureHarmonicAngleValue[i, j]);
@@ -883,13 +881,13 @@ namespace CE603.HAL
                 switch (gstDeviceParams.averagingMode)
                 {
                     case CE60x.Defines.ParamAveragingMode.averaging_Mean:
-                        for (int i = 0; i < 52; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureParam.meas_count; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureMainParam[i] = summDeviceMeasureResult.daDeviceMeasureMainParam[i] / gnMeasureNumber; 
                             summDeviceMeasureResult.daDeviceMeasureMainParam[i] = 0;
                         }
 
-                        for (int i = 0; i < 19; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.NetworkQualityParam.nqlt_count; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] = summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] / gnMeasureNumber; 
                             summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] = 0;
@@ -897,13 +895,13 @@ namespace CE603.HAL
                         break;
 
                     case CE60x.Defines.ParamAveragingMode.averaging_RMS:
-                        for (int i = 0; i < 52; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureParam.meas_count; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureMainParam[i] = Math.Sqrt(summDeviceMeasureResult.daDeviceMeasureMainParam[i] / gnMeasureNumber); 
                             summDeviceMeasureResult.daDeviceMeasureMainParam[i] = 0;
                         }
 
-                        for (int i = 0; i < 19; i++)
+                        for (int i = 0; i < (int)CE60x.Defines.NetworkQualityParam.nqlt_count; i++)
                         {
                             newDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] = Math.Sqrt(summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] / gnMeasureNumber);
                             summDeviceMeasureResult.daDeviceMeasureNetworkQualityParam[i] = 0;
@@ -911,18 +909,18 @@ namespace CE603.HAL
                         break;
                 }
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < (int)CE60x.Defines.DeviceMeasureChannel.channel_count; i++)
                 {
-                    for (int j = 0; j < 40; j++)
+                    for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                     {
                         newDeviceMeasureResult.daaDeviceMeasureHarmonicAmplitudeValue[i, j] = summDeviceMeasureResult.daaDeviceMeasureHarmonicAmplitudeValue[i, j] / gnMeasureNumber;
                         summDeviceMeasureResult.daaDeviceMeasureHarmonicAmplitudeValue[i, j] = 0;
                     }
                 }
 
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < (int)CE60x.Defines.DeviceVectorAngleComponent.vector_count; i++)
                 {
-                    for (int j = 0; j < 40; j++)
+                    for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                     {
                         // Vector angles and harmonic powers are not averaged. The values from the
                         // closing sample are copied as they are.
@@ -930,9 +928,9 @@ namespace CE603.HAL
                     }
                 }
 
-                for (int i = 0; i < 39; i++)
+                for (int i = 0; i < (int)CE60x.Defines.DeviceAngleComponent.angle_count; i++)
                 {
-                    for (int j = 0; j < 40; j++)
+                    for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                     {
                         double valRes = 0;
 
@@ -975,7 +973,7 @@ namespace CE603.HAL
 
                 for (int i = 0; i < 3; i++)
                 {
-                    for (int j = 0; j < 40; j++)
+                    for (int j = 0; j < CE603_Plugin.Defines.Constant.HARMONIC_COUNT; j++)
                     {
                         newDeviceMeasureResult.daaDeviceMeasureHarmonicPowerP[i, j] = dmr.daaDeviceMeasureHarmonicPowerP[i, j];
                         newDeviceMeasureResult.daaDeviceMeasureHarmonicPowerQ[i, j] = dmr.daaDeviceMeasureHarmonicPowerQ[i, j];
