@@ -464,11 +464,11 @@ namespace CE603_Plugin.Decoder
                         // Appending "0" turns each field into an 8-digit word, so it is read as a
                         // signed Int32 scaled by 16. For example "1234567" becomes 0x12345670.
                         string hexValue = param.Substring(7 * fieldIndex + 84 * harmonicIndex, 7) + "0";
-                        int temp = (Convert.ToInt32(hexValue, 16));
+                        int rawValue = (Convert.ToInt32(hexValue, 16));
                         // Fields come in Re/Im pairs, so fieldIndex >> 1 selects the channel 0..5
                         // whose Z scale divides both parts of that pair.
                         int channelIndex = (fieldIndex >> 1);
-                        harmonicComplexComponentValue[fieldIndex, harmonicIndex] = (double)temp / scaleCoefZ[channelIndex];
+                        harmonicComplexComponentValue[fieldIndex, harmonicIndex] = (double)rawValue / scaleCoefZ[channelIndex];
                     }
                     // Rows 12..17 and 18..23 hold the differences between pairs of the first three
                     // channels' complex parts, in both orders. Rows 18..23 are read later by
@@ -744,8 +744,8 @@ namespace CE603_Plugin.Decoder
                 {
                     double squareP = Math.Pow(dmr.daDeviceMeasureMainParam[i + 16], 2);
                     double squareS = Math.Pow(dmr.daDeviceMeasureMainParam[i + 48], 2);
-                    double above = squareS - squareP;
-                    if (above > 0)
+                    double squareQ = squareS - squareP;
+                    if (squareQ > 0)
                     {
                         dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(squareS - squareP);
                     }
@@ -908,38 +908,38 @@ namespace CE603_Plugin.Decoder
         private double Correct_UIM(CE60x.Defines.ConnectionType conType, CE60x.Defines.DeviceMeasureParam dmp, double value, ref CE60x.Defines.DeviceMeasureResult dmr)
         {
             double correctedValue = 0;
-            CE60x.Defines.DeviceMeasureChannel channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+            CE60x.Defines.DeviceMeasureChannel channel = CE60x.Defines.DeviceMeasureChannel.channel_U1;
             switch (dmp)
             {
                 case CE60x.Defines.DeviceMeasureParam.meas_UM1:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U1;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_U1;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_UM2:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U2;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_U2;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_UM3:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_U3;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_U3;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_IM1:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I1;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_I1;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_IM2:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I2;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_I2;
                     break;
                 case CE60x.Defines.DeviceMeasureParam.meas_IM3:
-                    channelI = CE60x.Defines.DeviceMeasureChannel.channel_I3;
+                    channel = CE60x.Defines.DeviceMeasureChannel.channel_I3;
                     break;
             }
 
-            double A = 0, B = 0;
+            double correctedSum = 0, uncorrectedSum = 0;
             for (int harmonicIndex = 0; harmonicIndex < 40; harmonicIndex++)
             {
                 // Replaces the sum of uncorrected harmonic amplitudes with the corrected sum. Both
                 // are scaled by 1/(√2·1.11111).
-                A += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
-                B += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channelI, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
+                correctedSum += dmr.daaDeviceMeasureHarmonicAmplitudeValue[(int)channel, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
+                uncorrectedSum += deviceMeasureHarmonicAmplitudeValue_NotCorrected[(int)channel, harmonicIndex] / (Math.Sqrt(2) * 1.11111);
             }
-            correctedValue = value - B + A;
+            correctedValue = value - uncorrectedSum + correctedSum;
             return correctedValue;
         }
 
