@@ -4,11 +4,11 @@ namespace CE60x.Defines
 {
     public static class EnumToStrConverter
     {
-        public static string GetString(MeasuringParamTables eStr)
+        public static string GetString(MeasuringParamTables table)
         {
             // Looks the field up by the member's name, so a value outside the declared members
             // makes GetField return null and this line throws.
-            object[] attrib = typeof(MeasuringParamTables).GetField(eStr.ToString()).GetCustomAttributes(typeof(EnumStrAttribute), false);
+            object[] attrib = typeof(MeasuringParamTables).GetField(table.ToString()).GetCustomAttributes(typeof(EnumStrAttribute), false);
             if ((attrib != null) && (attrib.Length > 0))
             {
                     // If several attributes were present, the last one returned wins.
