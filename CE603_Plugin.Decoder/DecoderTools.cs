@@ -747,7 +747,7 @@ namespace CE603_Plugin.Decoder
                     double squareQ = squareS - squareP;
                     if (squareQ > 0)
                     {
-                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(squareS - squareP);
+                        dmr.daDeviceMeasureMainParam[i + 24] = Math.Sqrt(squareQ);
                     }
                     else
                     {
